@@ -1,0 +1,71 @@
+using System;
+using System.Runtime.ExceptionServices;
+
+public partial class HistogramHandle : IDisposable
+{
+    /// <summary>
+    /// Either borrowed from the caller or owned, as IsOwned records.
+    /// </summary>
+    internal unsafe a6d* Handle;
+    internal bool IsOwned;
+    /// <summary>
+    /// Wraps an existing native histogram without taking ownership, so IsOwned starts false.
+    /// </summary>
+    public unsafe HistogramHandle(a6d* native)
+    {
+        this.Handle = native;
+        this.IsOwned = false;
+    }
+    ~HistogramHandle()
+    {
+        this.a();
+    }
+    private void DisposeManaged()
+    {
+        this.a();
+    }
+    public unsafe int GetBinCount(int first, int last)
+    {
+        return Module1.a(this.Handle, first, last);
+    }
+    public unsafe int GetTotal()
+    {
+        return Module1.a(this.Handle);
+    }
+    public unsafe int GetBin(int index)
+    {
+        return Module1.a(this.Handle, index);
+    }
+    public unsafe int GetMaximum()
+    {
+        return Module1.b(this.Handle);
+    }
+    public unsafe int GetPercentile(int percent)
+    {
+        return Module1.b(this.Handle, percent);
+    }
+    /// <summary>
+    /// Reads through a sub-object that starts 80 bytes into the native histogram.
+    /// </summary>
+    public unsafe int GetValueAt(Point3D point)
+    {
+        return Module1.a((a60*)((nint)this.Handle + 80), point.ml);
+    }
+    [HandleProcessCorruptedStateExceptions]
+    protected virtual void DisposeCore(bool disposing)
+    {
+        if (disposing)
+        {
+            this.DisposeManaged();
+        }
+        else
+        {
+            this.a();
+        }
+    }
+    public void Dispose()
+    {
+        this.DisposeCore(true);
+        GC.SuppressFinalize(this);
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Runtime.ExceptionServices;
+
+public partial class StatusProbe : IDisposable
+{
+    /// <summary>
+    /// Wraps a native object whose only exposed value is an integer state.
+    /// </summary>
+    internal unsafe a6h* Handle;
+    ~StatusProbe()
+    {
+        this.a();
+    }
+    private void DisposeManaged()
+    {
+        this.a();
+    }
+    public unsafe int GetState()
+    {
+        return Module1.a(this.Handle);
+    }
+    [HandleProcessCorruptedStateExceptions]
+    protected virtual void DisposeCore(bool disposing)
+    {
+        // Both paths release through the same method.
+        if (disposing)
+        {
+            this.DisposeManaged();
+        }
+        else
+        {
+            this.a();
+        }
+    }
+    public void Dispose()
+    {
+        this.DisposeCore(true);
+        GC.SuppressFinalize(this);
+    }
+}

@@ -1,0 +1,36 @@
+using System.Runtime;
+using System.Runtime.CompilerServices;
+using System.Security;
+using System.Security.Permissions;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.Versioning;
+
+/// <summary>
+/// Sets a 256-bit key and 128-bit block size; no Initialize override is shown here, so the base
+/// returning 0 applies.
+/// </summary>
+internal class Aes256Cipher : CipherBase
+{
+	private int keyBitLength;
+
+	private int blockBitLength;
+
+	public Aes256Cipher()
+	{
+		bool flag = false;
+		try
+		{
+			keyBitLength = 256;
+			blockBitLength = 128;
+			flag = true;
+		}
+		finally
+		{
+			// Releases any handles if a field assignment fails during construction.
+			if (!flag)
+			{
+				base.Dispose46(true);
+			}
+		}
+	}
+}
