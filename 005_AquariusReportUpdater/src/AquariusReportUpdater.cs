@@ -10,12 +10,12 @@ namespace AquariusReportUpdater
 {
     internal class AquariusReportUpdater
     {
-        private const string ReportTemplateFolder = "AquariusReport\\ReportTemplate";
-        private const string SiteInfoFolder = "AquariusReport\\ReportTemplate\\SiteInfo";
+        private const string ReportTemplateFolder = "AquariusReport/ReportTemplate";
+        private const string SiteInfoFolder = "AquariusReport/ReportTemplate/SiteInfo";
         private const string CustomizedReportTemplateFolder = "CustomizedAquariusReport\\ReportTemplate";
         private const string CustomizedTemplatesFolder = "CustomizedAquariusReport";
-        private const string CustomizedSourceFolder = "AquariusReport\\Source\\CustomizedReport";
-        private const string ReportsDotFilePath = "AquariusReport\\Source\\Reports.dot";
+        private const string CustomizedSourceFolder = "AquariusReport/Source/CustomizedReport";
+        private const string ReportsDotFilePath = "AquariusReport/Source/Reports.dot";
         private const string DefaultBackUpDir = "C:\\AQi\\_Backup";
 
         //Report folder registry key path
