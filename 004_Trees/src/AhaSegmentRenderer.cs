@@ -113,13 +113,13 @@ public class AhaSegmentRenderer : PolarMapRenderer
 				}
 				float relativeRadius = (float)((double)distance / (double)Radius);
 				int index = segmentIndex(values.Count, relativeRadius, angle);
-				// Index 0 is never drawn, so values are effectively 1-based.
-				if (index < 1 || values.Count <= index)
+				// Segment indices are 1-based: segment i takes values[i - 1], the centre the last value.
+				if (index < 1 || values.Count < index)
 				{
 					continue;
 				}
-				byte* pixel = scan0 + BytesPerPixel * (x + (Center.X + ImageWidth * (y + Center.Y)));
-				float value = values[index];
+				byte* pixel = scan0 + BytesPerPixel * (x + Center.X) + LockedData.Stride * (y + Center.Y);
+				float value = values[index - 1];
 				int colorIndex = (int)(((double)value - (double)MinValue) * colorScale + 0.5);
 				if (colorIndex < 0)
 				{

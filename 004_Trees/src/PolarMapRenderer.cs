@@ -149,7 +149,7 @@ public class PolarMapRenderer
 				// with 3 rings, a distance of 0.5 gives position 1.0, which is ring 1.
 				float ringPosition = (float)((double)(rings.Count + 1) * (double)distance - 1.0);
 				// No bounds check is done here, so the whole circle must lie inside the bitmap.
-				byte* pixel = scan0 + BytesPerPixel * (x + (Center.X + ImageWidth * (y + Center.Y)));
+				byte* pixel = scan0 + BytesPerPixel * (x + Center.X) + LockedData.Stride * (y + Center.Y);
 				if (ringPosition < 0f)
 				{
 					WritePixel(pixel, Color.Black);
@@ -238,7 +238,7 @@ public class PolarMapRenderer
 		for (int row = top; row <= bottom; row++, rowStep++)
 		{
 			int colorIndex = colorCount - (int)((double)rowStep * (double)colorScale) - 1;
-			byte* rowStart = scan0 + BytesPerPixel * ImageWidth * row;
+			byte* rowStart = scan0 + LockedData.Stride * row;
 			for (int column = left; column <= right; column++)
 			{
 				Color color = colors[colorIndex];
@@ -263,27 +263,27 @@ public class PolarMapRenderer
 				WritePixel(rowStart + BytesPerPixel * column, color);
 			}
 		}
-		byte* topRow = scan0 + BytesPerPixel * ImageWidth * top;
+		byte* topRow = scan0 + LockedData.Stride * top;
 		for (int column = left; column <= right; column++)
 		{
 			WritePixel(topRow + BytesPerPixel * column, frameColor);
 		}
-		byte* bottomRow = scan0 + BytesPerPixel * ImageWidth * bottom;
+		byte* bottomRow = scan0 + LockedData.Stride * bottom;
 		for (int column = left; column <= right; column++)
 		{
 			WritePixel(bottomRow + BytesPerPixel * column, frameColor);
 		}
 		for (int row = top; row <= bottom; row++)
 		{
-			WritePixel(scan0 + (ImageWidth * row + left) * BytesPerPixel, frameColor);
-			WritePixel(scan0 + (ImageWidth * row + right) * BytesPerPixel, frameColor);
+			WritePixel(scan0 + LockedData.Stride * row + left * BytesPerPixel, frameColor);
+			WritePixel(scan0 + LockedData.Stride * row + right * BytesPerPixel, frameColor);
 		}
 		// There is one tick every Step value, measured upward from the bottom row; with 0..100,
 		// Step 10 and a height of 200, ticks fall 20 rows apart.
 		float tickSpacing = (float)((double)Step * (double)height / ((double)MaxValue - (double)MinValue));
 		for (int tick = 0; tick <= tickCount; tick++)
 		{
-			byte* tickRow = scan0 + BytesPerPixel * ImageWidth * (bottom - (int)((double)tick * (double)tickSpacing));
+			byte* tickRow = scan0 + LockedData.Stride * (bottom - (int)((double)tick * (double)tickSpacing));
 			// Ticks extend three pixels to the left of the frame, so Region.Left must be at least
 			// 3.
 			for (int column = left - 3; column <= left; column++)
