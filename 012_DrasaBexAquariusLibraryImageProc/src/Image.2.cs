@@ -30,7 +30,9 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
         Color24BitPixelOrder = 6,
         Color32BitPixelOrder = 7,
         Float32Bit = 8,
-        GrayscaleUnsigned10Bit = 9
+        GrayscaleUnsigned10Bit = 9,
+        Rgba = 10,
+        RgbaMask = 11
     }
 
     /// <summary>
@@ -43,7 +45,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
     /// 3) 16-bit signed grayscale
     /// 4) 16-bit unsigned grayscale
     /// </summary>
-    public class ImageMinMax
+    public partial class ImageMinMax
     {
         private Image srcImage;
         private int min;
@@ -100,7 +102,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
     /// <summary>
     /// ImageExternal class
     /// </summary>
-    public class ImageExternal : Image
+    public partial class ImageExternal : Image
     {
         private IDisposable _externalObject;
         private unsafe Byte* _pixelData;

@@ -4,7 +4,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 	/// Holds the source, the destination and the lookup table for a LUT pass; callers dispose each
 	/// part themselves.
 	/// </summary>
-	public class ImageLUT : IImageOperation
+	public partial class ImageLUT : IImageOperation
 	{
 		private Image srcImage;
 

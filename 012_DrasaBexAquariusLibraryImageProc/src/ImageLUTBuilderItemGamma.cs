@@ -5,7 +5,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
     /// 
     /// Apply Gamma Correction from LUT Data
     ///
-    public class ImageLUTBuilderItemGamma : ImageLUTBuilderItemBase
+    public class ImageLUTBuilderItemGamma : ImageLUTBuilderItem
     {
         private Double _gamma;
         private Double _maxOutputValue;
@@ -100,7 +100,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
         {
             unsafe
             {
-                fixed (double* dataPointer = lutData.GetData())
+                double* dataPointer = (double*)lutData.GetData()->Value;
                 {
                     // Starts the cache at 0, so a leading run of zero entries needs no pow call;
                     // runs of equal table entries reuse the cached result.

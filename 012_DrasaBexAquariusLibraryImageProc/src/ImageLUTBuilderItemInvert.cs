@@ -6,7 +6,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
     /// Lookup table step that mirrors each entry about the top of the output range, so 0 becomes
     /// the maximum and the maximum becomes 0.
     /// </summary>
-    public class ImageLUTBuilderItemInvert : ImageLUTBuilderItemBase
+    public class ImageLUTBuilderItemInvert : ImageLUTBuilderItem
     {
         private Int32 _maxOutputValue;
 
@@ -32,7 +32,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
             {
                 unsafe
                 {
-                    fixed (Double* dataPointer = lutData.GetData())
+                    Double* dataPointer = (Double*)lutData.GetData()->Value;
                     {
                         var inputMaxValue = ((Int32)_maxOutputValue);
                         var numberOfInputElements = lutData.NumberOfElements;
@@ -53,7 +53,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
                 // Process in 32-bit unit 
                 unsafe
                 {
-                    fixed (Double* dataPointer = lutData.GetData())
+                    Double* dataPointer = (Double*)lutData.GetData()->Value;
                     {
                         // Color tables are stored as doubles but handled here as packed 64-bit
                         // words, inverting each 8-bit channel against 0xFF.

@@ -1,6 +1,6 @@
 namespace DrasaBex.Aquarius.Library.ImageProcessing
 {
-    public abstract class ImageLUTBuilderItemModalityLUT : ImageLUTBuilderItemBase 
+    public abstract class ImageLUTBuilderItemModalityLUT : ImageLUTBuilderItem
     {
         public ImageLUTBuilderItemModalityLUT()
         {

@@ -10,11 +10,17 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
         private Double _rescaleSlope;
         private Double _rescaleIntercept;
 
+        public ImageLUTBuilderItemModalityLUTRescaleSlopeIntercept(Double rescaleSlope, Double rescaleIntercept)
+        {
+            _rescaleSlope = rescaleSlope;
+            _rescaleIntercept = rescaleIntercept;
+        }
+
         internal override ImageLUTBuilderData Execute(ImageLUTBuilderData lutData, Int32 minPixelValue, Int32 maxPixelValue)
         {
             unsafe
             {
-                fixed (Double* lutDataPointer = lutData.GetData())
+                Double* lutDataPointer = (Double*)lutData.GetData()->Value;
                 {
                     Double rescaleSlope = _rescaleSlope;
 
@@ -25,7 +31,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
                         // Count is inclusive of both ends, so a range from 0 to 4095 gives 4096
                         // entries.
                         Int32 length = maxPixelValue - minPixelValue + 1;
-                        IpPlImport.ippsMulC_64f_I(rescaleSlope, lutDataPointer + minPixelValue, length );
+                        Module1.ippsMulC_64f_I(rescaleSlope, lutDataPointer + minPixelValue, length );
                     }
 
                     Double rescaleIntercept = _rescaleIntercept;
@@ -33,7 +39,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
                     if (rescaleIntercept != 0.0)
                     {
                         Int32 length = maxPixelValue - minPixelValue + 1;
-                        IpPlImport.ippsAddC_64f_I(rescaleIntercept, lutDataPointer + minPixelValue, length);
+                        Module1.ippsAddC_64f_I(rescaleIntercept, lutDataPointer + minPixelValue, length);
                     }
 
                     // We also need to adjust output min and max values too

@@ -12,6 +12,13 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
         private Double _windowWidth;
         private Int32 _maxOutputValue;
 
+        public ImageLUTBuilderItemVOILUTLinear(Double windowLevel, Double windowWidth, Int32 outputBitDepth)
+        {
+            _windowLevel = windowLevel;
+            _windowWidth = windowWidth;
+            _maxOutputValue = (Int32)Math.Pow(2.0, (Double)outputBitDepth) - 1;
+        }
+
         ///
         /// Calculate the window value from the input
         ///
@@ -61,7 +68,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
         {
             unsafe
             {
-                fixed (Double* lutDataPointer = lutData.GetData())
+                Double* lutDataPointer = (Double*)lutData.GetData()->Value;
                 {
                     Double ymax = _maxOutputValue, ymin = 0.0;
                     Double yrange = ymax - ymin;

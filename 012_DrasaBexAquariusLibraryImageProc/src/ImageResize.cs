@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace DrasaBex.Aquarius.Library.ImageProcessing
 {
-    internal static class NativeMethods
+    internal static partial class NativeMethods
     {
         [DllImport("ipps.dll")]
         internal static extern unsafe byte* ippsMalloc_8u(int len);
@@ -83,7 +83,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
         }
     }
 
-    public class ImageResize : IImageOperation
+    public partial class ImageResize : IImageOperation
     {
         private Image srcImage;
         private Image destImage;

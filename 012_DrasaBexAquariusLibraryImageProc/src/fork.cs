@@ -712,13 +712,13 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 
 		public unsafe static ImageLUTData BuildLUT(IList<ImageLUTBuilderItem> items, ImageFormat sourceFormat, int minPixelValue, int maxPixelValue, ImageFormat destinationFormat, ImageLUTBuilderPixelPadding pixelPadding)
 		{
-			Initializer.initIPP();
+			Module1.initIPP();
 			ImageLUTBuilderData imageLUTBuilderData2;
 			ImageLUTBuilderData imageLUTBuilderData = new ImageLUTBuilderData();
 			switch (sourceFormat)
 			{
 			case ImageFormat.GrayscaleUnsigned8Bit:
-			case ImageFormat.Color24BitRgb:
+			case ImageFormat.Color24BitPixelOrder:
 			case ImageFormat.Color32BitPixelOrder:
 				imageLUTBuilderData.NumberOfElements = 256;
 				imageLUTBuilderData.GrayScale = true;
@@ -746,7 +746,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			int len = maxPixelValue - minPixelValue + 1;
 			// Fill the working range with the identity ramp min, min+1, ..., max, so an empty item
 			// list yields a table that maps each stored value to itself.
-			Initializer.ippsVectorRamp_64f(pDst, len, (float)minPixelValue, 1f);
+			Module1.ippsVectorRamp_64f(pDst, len, (float)minPixelValue, 1f);
 			// Each item receives the previous item's output, so order matters. Every item is
 			// disposed and its slot in the caller's list is set to null, which means the list
 			// cannot be reused.
@@ -877,6 +877,11 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 	internal class Image_LUT : Image
 	{
 		private ImageLUTData _lut;
+
+		public Image_LUT(object argumentLUT)
+		{
+			this.Init(argumentLUT as ImageLUTData);
+		}
 
 		public override unsafe void* PixelData
 		{
