@@ -211,6 +211,7 @@ public partial class CommandRegistry : IDisposable
 
 	private void Destroy()
 	{
+		this.handlers.Clear();
 	}
 
 	/// <summary>

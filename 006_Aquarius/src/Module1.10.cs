@@ -1147,10 +1147,12 @@ internal partial class Module1
 	{
 	}
 
+#if false // IdentityMapRef(MapRef*) stands in Module1.5.cs too, with the same body; that copy is built.
 	internal static unsafe MapRef* IdentityMapRef(MapRef* reference)
 	{
 		return reference;
 	}
+#endif
 
 	/// <summary>
 	/// Only the list at offset 24 needs destruction; the scalar fields before it do not.

@@ -549,37 +549,37 @@ internal partial class Module1
 
     internal static void ClearCounterA()
     {
-        moduleEntered = 0;
+        FirstCount = 0;
     }
 
     internal static void ClearCounterB()
     {
-        moduleExited = 0;
+        SecondCount = 0;
     }
 
     internal static void ClearFlag()
     {
-        initFlag = false;
+        IsReady = false;
     }
 
     internal static void ClearProgressA()
     {
-        progressA = CrtImplementationDetails.Progress.NotStarted;
+        FirstProgress = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ClearProgressB()
     {
-        progressB = CrtImplementationDetails.Progress.NotStarted;
+        SecondProgress = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ClearProgressC()
     {
-        progressC = CrtImplementationDetails.Progress.NotStarted;
+        ThirdProgress = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ClearProgressD()
     {
-        progressD = CrtImplementationDetails.Progress.NotStarted;
+        FourthProgress = CrtImplementationDetails.Progress.NotStarted;
     }
 
     [SecuritySafeCritical]
@@ -629,7 +629,7 @@ internal partial class Module1
     {
         // The exchange lets shutdown run once per domain even if unload fires more than once;
         // nothing happens if the module was never entered.
-        if (moduleEntered != 0 && Interlocked.Exchange(ref moduleExited, 1) == 0)
+        if (FirstCount != 0 && Interlocked.Exchange(ref SecondCount, 1) == 0)
         {
             // Only the domain that takes the count to zero finalizes the module.
             bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;

@@ -57,6 +57,7 @@ namespace DrasaBex.Aquarius.ServerPlugin
                 m_clientPluginID = 55;
                 m_clientPluginMajorVersion = 2;
                 m_clientPluginMinorVersion = 0;
+                RegisterResultHandlers();
 
                 cleanup = true;
             }

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace DrasaBex.Aquarius.ServerPlugin
 {
-    public class LiverSegmentationPluginContext : PluginContext
+    public partial class LiverSegmentationPluginContext : PluginContext
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="LiverSegmentationPluginContext" /> class.

@@ -7,7 +7,7 @@ namespace DrasaBex.Aquarius.ServerPlugin
     /// <summary>
     ///  ObjectBoundingBoxPluginContext.
     /// </summary>  
-    public class ObjectBoundingBoxPluginContext : PluginContext
+    public partial class ObjectBoundingBoxPluginContext : PluginContext
     {
         /// <summary>
         /// ObjectBoundingPluginContext Constructor

@@ -48,8 +48,8 @@ namespace DrasaBex.Aquarius.ServerPlugin
         // thread access flag
         protected volatile bool isRunning;
         /// <summary>
-        /// Set by Cancel; nothing in this class reads it, so cancelling here does not stop a
-        /// command already sent.
+        /// Set by Cancel; SetProgress reports it to the engine, which then ends the command with
+        /// ErrorCode.Cancelled.
         /// </summary>
         protected volatile bool isCancelled;
 
@@ -273,7 +273,7 @@ namespace DrasaBex.Aquarius.ServerPlugin
             // otherwise the first field points to it.
             if (*(uint*)((byte*)messageBuffer + 20) >= 16)
                 message = *(sbyte**)messageBuffer;
-            var str1 = string.Format(": kpAqEngineStatus : Error: {0}, Message: {1}", errorCode, Module1.ToManagedString(message));
+            var str1 = string.Format(": kpAqEngineStatus : Error: {0}, Message: {1}", errorCode, Module1.Utf8ToString(message));
 
             OnStatusUpdate(new ProgressReport(ProgressReport.Status.Failed, errorCode));
 

@@ -9,7 +9,7 @@ namespace DrasaBex.Aquarius.ServerPlugin
     /// <summary>
     ///  TVAPluginContext.
     /// </summary>    
-    public class TVAPluginContext : TVABasePluginContext
+    public partial class TVAPluginContext : TVABasePluginContext
     {
 
         #region public constructor
@@ -21,6 +21,7 @@ namespace DrasaBex.Aquarius.ServerPlugin
         public TVAPluginContext(VolumeContext[] volumeContextCollection, PluginInfo pluginInfo)
             : base(volumeContextCollection, pluginInfo)
         {
+            RegisterResultHandlers();
         }
         #endregion public constructot
 

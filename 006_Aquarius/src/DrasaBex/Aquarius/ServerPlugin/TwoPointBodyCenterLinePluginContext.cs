@@ -7,7 +7,7 @@ namespace DrasaBex.Aquarius.ServerPlugin
     /// <summary>
     /// Context for client plugin 3, version 2.0, over a single volume.
     /// </summary>
-    public class TwoPointBodyCenterLinePluginContext : PluginContext
+    public partial class TwoPointBodyCenterLinePluginContext : PluginContext
     {
         public TwoPointBodyCenterLinePluginContext(VolumeContext volumeContext, PluginInfo pluginInfo)
           : base(volumeContext, pluginInfo)

@@ -7,7 +7,7 @@ namespace DrasaBex.Aquarius.ServerPlugin
 	/// <summary>
 	/// Context for client plugin 6, version 2.0, over a single volume.
 	/// </summary>
-	public class TwoPointCardiacCenterLinePluginContext : PluginContext
+	public partial class TwoPointCardiacCenterLinePluginContext : PluginContext
 	{
 		public TwoPointCardiacCenterLinePluginContext(VolumeContext volumeContext, PluginInfo pluginInfo)
 		  : base(volumeContext, pluginInfo)
