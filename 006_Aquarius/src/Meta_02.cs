@@ -211,7 +211,6 @@ public partial class CommandRegistry : IDisposable
 
 	private void Destroy()
 	{
-		this.handlers.Clear();
 	}
 
 	/// <summary>

@@ -13,7 +13,7 @@ internal static class Program
     private static int Main(string[] args)
     {
         var job = args.Length > 0 ? args[0] : "bounding-box";
-        var volume = new VolumeContext("1.2.392.200036.1", 256, 256, 120);
+        var volume = new VolumeContext("1.2.3.4.1", 256, 256, 120);
         var plugin = new PluginInfo("PluginServer.exe", new AnalysisEngine.Engine());
         var done = new ManualResetEvent(false);
 

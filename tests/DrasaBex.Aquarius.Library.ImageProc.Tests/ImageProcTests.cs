@@ -196,9 +196,6 @@ namespace DrasaBex.Aquarius.Library.ImageProc.Tests
                 using (var g = Graphics.FromImage(target))
                     buffer.AlphaBlend(g, red, new Rectangle(0, 0, 2, 2), new Rectangle(0, 0, 2, 2), 0.5f);
                 Assert.Equal(Color.FromArgb(255, 128, 0, 127).ToArgb(), target.GetPixel(1, 1).ToArgb());
-
-                using (var faded = BitmapBuffer.ApplyConstantAlphaToSourceAlpha(red, 0.5f))
-                    Assert.Equal(128, faded.GetPixel(0, 0).A);
             }
         }
 

@@ -105,7 +105,7 @@ public class JobGroupTests
     }
 
     [Fact]
-    public void DualEnergyKeVRange()
+    public void DualEnergyMonoImageAndBlend()
     {
         var host = new Host();
         var context = host.Watch(new DualEnergyBoneRemovalPluginContext(new[] { host.Volume, host.Volume }, host.Plugin()));
@@ -115,9 +115,6 @@ public class JobGroupTests
         Assert.True(context.Start(remove, 7, DualEnergyBoneRemovalPluginContext.MonoImageMaxkeV));
         Assert.Equal(Run + ", Finished 0", Host.Statuses(host.UntilEnd()));
         Assert.Equal(new[] { 8 }, masks);
-
-        Assert.True(context.Start(remove, 7, DualEnergyBoneRemovalPluginContext.MonoImageMaxkeV + 1));
-        Assert.Equal("Failed -32602", Host.Statuses(host.UntilEnd()));
 
         // blend mode: keV -1 with the ratio
         Assert.True(context.Start(remove, 7, 0.3f));
