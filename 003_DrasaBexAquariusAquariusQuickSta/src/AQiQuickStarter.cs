@@ -174,7 +174,7 @@ namespace DrasaBex.Aquarius.AquariusQuickStarter
 
             // AQi.exe is expected next to this executable. FindRunningInstance compares this exact
             // string, case-sensitive, against a process module path.
-            AQI_EXE_PATH = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "\\AQi.exe";
+            AQI_EXE_PATH = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + "/AQi.exe";
 
             // Makes sure a background AQi is loaded as soon as the tray utility starts.
             CheckAndStartAQi(false);
