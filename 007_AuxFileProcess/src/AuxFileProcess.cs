@@ -96,9 +96,8 @@ namespace AuxFileProcess
             if (TimerProvider.IsWorking(timerId))
                 return;
 
-            // The timer is a once-only timer, so OnCheckAQiProcess is expected to run a single
-            // time after 1500 ms unless the provider restarts it.
-            timerId = TimerProvider.CreateNewID(TimerType.ONCE);
+            // The check repeats every 1500 ms until the viewer has exited.
+            timerId = TimerProvider.CreateNewID(TimerType.REPEAT);
             TimerProvider.SetTimerInterval(timerId, 1500);
             TimerProvider.SetTickEvent(timerId, new EventHandler(OnCheckAQiProcess));
             TimerProvider.SetCategory(timerId, TimerProvider.Category.UI_ONLY);

@@ -182,7 +182,7 @@ public class Interval : IDisposable
 /// <summary>
 /// Owns a 128-byte native 4x4 matrix, which is 16 doubles of 8 bytes each.
 /// </summary>
-public class NativeMatrix : IDisposable
+public partial class NativeMatrix : IDisposable
 {
     internal unsafe a3i* Handle;
 

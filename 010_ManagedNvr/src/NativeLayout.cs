@@ -55,7 +55,7 @@ public class NativeLayout : IDisposable
         {
             // The int at offset 76 is passed to Region. Later changes to the layout do not update
             // an instance already returned.
-            return new Region(*(int*)((byte*)handle + 76));
+            return new Region((RegionHandle*)(*(int*)((byte*)handle + 76)));
         }
     }
 

@@ -65,7 +65,7 @@ public class NvrContext : IDisposable
 
     public unsafe int IntersectRanges(Point3D first, Point3D second, Point3D third)
     {
-        return Module1.NvrIntersectRanges(handle, first.handle, second.handle, third.handle);
+        return Module1.NvrIntersectRanges(handle, first.ml, second.ml, third.ml);
     }
 
     public unsafe int GetCount()

@@ -6,10 +6,10 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.Versioning;
 
 /// <summary>
-/// Sets a 256-bit key and 128-bit block size; no Initialize override is shown here, so the base
-/// returning 0 applies.
+/// Sets a 256-bit key and 128-bit block size; its Initialize, Encrypt and Decrypt overrides are in
+/// Aes256Cipher.Crypt.cs.
 /// </summary>
-internal class Aes256Cipher : CipherBase
+internal partial class Aes256Cipher : CipherBase
 {
 	private int keyBitLength;
 

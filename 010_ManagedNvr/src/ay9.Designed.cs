@@ -166,7 +166,7 @@ public partial class PolygonExtractor
 			}
 			// The row offset here is width times row, not the BitmapData stride, so it assumes
 			// rows with no padding.
-			return (sbyte)(*(byte*)(num2 / 8 + ((nint)data + num * num3)));
+			return (sbyte)(*(byte*)(num2 + ((nint)data + num * num3)));
 		}
 		// Bit 7 is the leftmost pixel, so the result is the mask bit, not 0 or 1, e.g. column 9
 		// tests 0x40 of byte 1.

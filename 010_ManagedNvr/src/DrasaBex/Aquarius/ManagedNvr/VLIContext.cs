@@ -948,7 +948,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
             Monitor.Enter(this.lockObject);
             try
             {
-                NativeDicomServer* ptr = Module1.a(this.context, (int)iType, 0);
+                NativeDicomServer* ptr = Module1.a(this.context, (int)iType, (void*)null);
                 result = ((ptr == null) ? null : new SeriesRecord(ptr));
             }
             finally
@@ -1054,7 +1054,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
                 }
                 else
                 {
-                    EntryPointer* ptr = Module1.a(this.context, pjb, 0);
+                    EntryPointer* ptr = Module1.a(this.context, pjb, (sbyte*)null);
                     result = ((ptr == null) ? null : new VolumeImage(ptr));
                 }
             }
