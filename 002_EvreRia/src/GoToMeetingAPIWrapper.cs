@@ -17,6 +17,8 @@ namespace EvreRia
         public static string cJoinMeetingURL = "http://www.gotomeeting.com/join/";
         public static string cRedirectURI = "http%3A%2F%2Fwww.vendor.example%2Fcloud";
         public static string cApplicationName = "Aquarius+Viewer";
+        // The meeting service's address, from the .config appSettings key "MeetingServiceUrl".
+        public static string cApiURL = System.Configuration.ConfigurationManager.AppSettings["MeetingServiceUrl"] ?? "https://api.citrixonline.com";
         // Sample of building web request against G2M api.
         // https://developer.citrixonline.com/api/go-to-meeting
 
@@ -50,7 +52,7 @@ namespace EvreRia
 
         public static string AuthorizationURI()
         {
-            string authorizationURI = "https://api.citrixonline.com/oauth/authorize?client_id=" + cApplicationAPIKey;
+            string authorizationURI = cApiURL + "/oauth/authorize?client_id=" + cApplicationAPIKey;
             return (authorizationURI);
         }
 
@@ -101,7 +103,7 @@ namespace EvreRia
         public static string GetG2MUserAccessToken(string username, string password)
         {
             string responseString = string.Empty;
-            string url = string.Format("https://api.citrixonline.com/oauth/access_token?grant_type=password&user_id={0}&password={1}&client_id={2}",
+            string url = string.Format(cApiURL + "/oauth/access_token?grant_type=password&user_id={0}&password={1}&client_id={2}",
                 username, password, cApplicationAPIKey);
             WebRequest request = WebRequest.Create(url);
 
@@ -151,7 +153,7 @@ namespace EvreRia
 
         public static string ExchangeToken(string responseKey)
         {
-            string url = "https://api.citrixonline.com/oauth/access_token"
+            string url = cApiURL + "/oauth/access_token"
                          + "?grant_type=authorization_code&code=" + responseKey + "&client_id=" + cApplicationAPIKey;
             WebRequest request = WebRequest.Create(url);
             request.Method = "POST";
@@ -195,7 +197,7 @@ namespace EvreRia
                 accesscode = joinURL = "";
                 return -1;
             }
-            string createMeetingUri = "https://api.citrixonline.com/G2M/rest/meetings?oauth_token=" + token;
+            string createMeetingUri = cApiURL + "/G2M/rest/meetings?oauth_token=" + token;
             WebRequest request = WebRequest.Create(createMeetingUri);
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded";
@@ -262,7 +264,7 @@ namespace EvreRia
 
         public static int DeleteMeeting(string token, string meetingKey)
         {
-            string deteleMeetingUri = "https://api.citrixonline.com/G2M/rest/meetings/" + meetingKey + "?oauth_token=" + token;
+            string deteleMeetingUri = cApiURL + "/G2M/rest/meetings/" + meetingKey + "?oauth_token=" + token;
             WebRequest request = WebRequest.Create(deteleMeetingUri);
             request.ContentLength = 0;
             request.Method = "DELETE";
@@ -300,7 +302,7 @@ namespace EvreRia
             DateTime nowStarting = DateTime.Now.ToUniversalTime();
             DateTime nowEnding = nowStarting + TimeSpan.FromMinutes(60);
 
-            string getMeetingsUri = string.Format("https://api.citrixonline.com/G2M/rest/meetings/{0}?oauth_token={1}&scheduled=true&startDate={2}&endDate={3}",
+            string getMeetingsUri = string.Format(cApiURL + "/G2M/rest/meetings/{0}?oauth_token={1}&scheduled=true&startDate={2}&endDate={3}",
                 meetingID, token, nowStarting.ToString("yyyy-MM-ddTHH:mm:ssK"), nowEnding.ToString("yyyy-MM-ddTHH:mm:ssK"));
 
             WebRequest request = WebRequest.Create(getMeetingsUri);
@@ -347,7 +349,7 @@ namespace EvreRia
             DateTime nowStarting = DateTime.Now.ToUniversalTime() + TimeSpan.FromMinutes(5);
             DateTime nowEnding = nowStarting + TimeSpan.FromMinutes(60);
 
-            string getMeetingsUri = "https://api.citrixonline.com/G2M/rest/meetings?oauth_token=" + token
+            string getMeetingsUri = cApiURL + "/G2M/rest/meetings?oauth_token=" + token
                 + "&scheduled=true&startDate=" + nowStarting.ToString("yyyy-MM-ddTHH:mm:ssK")
                 + "&endDate=" + nowEnding.ToString("yyyy-MM-ddTHH:mm:ssK");
 
@@ -401,7 +403,7 @@ namespace EvreRia
 
         public static Hashtable GetAttendeesByMeeting(string token, string meetingKey)
         {
-            string GetAttendeesURI = "https://api.citrixonline.com/G2M/rest/meetings/" + meetingKey + "/attendees?oauth_token=" + token;
+            string GetAttendeesURI = cApiURL + "/G2M/rest/meetings/" + meetingKey + "/attendees?oauth_token=" + token;
             DateTime now = DateTime.Now.ToUniversalTime();
             DateTime then = now + TimeSpan.FromMinutes(60);
             GetAttendeesURI += "&startDate=" + now.ToString("yyyy-MM-ddTHH:mm:ssK")
@@ -447,7 +449,7 @@ namespace EvreRia
         //http://devcenter.citrixonline.com/mediawiki/index.php?title=Create_Organizer
         public static string CreateOrganizer(string token, string organizerEmail, string organizerGroupKey)
         {
-            string addOrganizerUri = "https://api.citrixonline.com/G2M/rest/organizers?oauth_token=" + token;
+            string addOrganizerUri = cApiURL + "/G2M/rest/organizers?oauth_token=" + token;
 
             WebRequest request = WebRequest.Create(addOrganizerUri);
             request.Method = "POST";
@@ -483,7 +485,7 @@ namespace EvreRia
 
         public static ArrayList GetGroups(string token)
         {
-            string groupAddUri = "https://api.citrixonline.com/G2M/rest/groups?oauth_token=" + token;
+            string groupAddUri = cApiURL + "/G2M/rest/groups?oauth_token=" + token;
             WebRequest request = WebRequest.Create(groupAddUri);
             request.ContentLength = 0;
             request.Method = "GET";

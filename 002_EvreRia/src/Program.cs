@@ -1,4 +1,3 @@
-using AqClient;
 using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;

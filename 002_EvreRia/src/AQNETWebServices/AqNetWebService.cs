@@ -40,7 +40,7 @@ namespace EvreRia.AQNETWebServices
             // app, not only this client.
             ServicePointManager.ServerCertificateValidationCallback = poCertPolicy.TrustAllCertificateCallback;
             AQNetWebService poService = new AQNetWebService();
-            poService.Url = String.Format("https://{0}/WebService/AQNetWebService.asmx", iServerIP);
+            poService.Url = String.Format(System.Configuration.ConfigurationManager.AppSettings["AQNetWebServiceUrl"] ?? "https://{0}/WebService/AQNetWebService.asmx", iServerIP);
             return poService;
         }
     }
