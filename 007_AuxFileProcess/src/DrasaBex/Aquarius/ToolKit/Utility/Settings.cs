@@ -15,13 +15,8 @@ namespace DrasaBex.Aquarius.ToolKit.Utility
     /// </summary>
     public static class Settings
     {
-        private static bool initialized;
-
         public static void InitSettings(bool reload)
         {
-            if (initialized && !reload)
-                return;
-            initialized = true;
             CommonControlSetting.Setting = null;
             if (CommonControlSetting.ColorSchemeType != CommonColorScheme.Custom || string.IsNullOrEmpty(CustomColorScheme.CustomColorSchemeNamePref))
                 return;
