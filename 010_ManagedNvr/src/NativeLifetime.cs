@@ -484,6 +484,14 @@ public partial class VliAuxRecord
 
 public partial class ValueAdjuster
 {
+    /// <summary>
+    /// Creates the native light record that AddLight sends and GetLight fills.
+    /// </summary>
+    public unsafe ValueAdjuster()
+    {
+        nativeHandle = (ValueAdjusterHandle*)Module1.aao(16U);
+    }
+
     private unsafe void a()
     {
         NativeClient.Release(nativeHandle);

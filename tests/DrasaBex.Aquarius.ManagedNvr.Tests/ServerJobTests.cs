@@ -29,6 +29,27 @@ public class ServerJobTests
     }
 
     [Fact]
+    public void Session_LoadBalanceTokensAndWorkflowTracking()
+    {
+        VLIContext.EnableLoadBalance(1);
+        VLIContext context = VLIContext.Create("127.0.0.1", ServerFixture.User, ServerFixture.Password, 1200, null, null, 5121, "user-token", null);
+        VLIContext.EnableLoadBalance(0);
+        Assert.Equal(1, context.IsLoadBalanced());
+        Assert.Equal("user-token", context.GetUserToken(null));
+        string access = context.GetUserAccessToken();
+        Assert.False(string.IsNullOrEmpty(access));
+        Assert.Equal(access, context.GetUserAccessToken());
+        StudyRecord studies = context.GetListOfPatientsAndStudies(context.GetListOfPatients()[0]);
+        Assert.Equal(ServerFixture.SeriesUID, context.GetListOfSeries(studies[0])[0].GetSeriesUidText());
+        context.LoadSeries(ServerFixture.SeriesUID, ServerFixture.StudyUID);
+        Assert.Equal(0, context.EndWorkflowTracking(1));
+        Assert.Null(context.GetAsyncTaskStatus(1));
+        Assert.Equal((int)ErrorCode.kVLIErrParameter, context.EndWorkflowTracking(1));
+        Assert.Null(context.GetVLIUniqueDeviceIdentifier());
+        context.Release();
+    }
+
+    [Fact]
     public void Login_RefusesWrongPasswordAndUnknownUser()
     {
         Assert.Null(VLIContext.Create("127.0.0.1", ServerFixture.User, "wrong"));
@@ -52,6 +73,10 @@ public class ServerJobTests
         Assert.True(status.Magic >= 1);
         Assert.Equal(2u, status.Checksum);
         Assert.Equal("data", status.Caption);
+        ObjectEntry figures = context.GetServerStatusEx();
+        Assert.Equal("Sessions", figures[0].GetName());
+        Assert.True(figures[0].GetCount() >= 1);
+        Assert.True(figures[6].IsEmpty());
         context.Release();
     }
 
@@ -265,6 +290,10 @@ public class ServerJobTests
         Assert.Null(context.GetAsyncTaskStatus(3));
         Assert.Equal(2, context.HideAsyncTaskStatus(VLITaskStatus.kVLITaskCompleted));
         Assert.Null(context.GetAsyncTaskStatus(1));
+        LabelRenderer stored = new LabelRenderer();
+        Assert.Equal(0, context.SavePluginData(1, "scores", null, stored, new byte[] { 1, 2, 3 }));
+        Assert.Equal("CalciumScore", stored.GetDescription());
+        Assert.Equal(3, stored.GetWidth());
         context.Release();
     }
 

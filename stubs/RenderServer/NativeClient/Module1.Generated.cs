@@ -90,7 +90,6 @@ internal static partial class Module1
     internal static unsafe RenderOptionsHandle* RenderOptions_Construct(RenderOptionsHandle* p0) { return p0; }
     internal static unsafe float RenderOptions_GetOpacity(RenderOptionsHandle* p0) { return NativeRecords.Value<float>(p0, "GetOpacity"); }
     internal static unsafe int RenderOptions_GetSampleCount(RenderOptionsHandle* p0) { return NativeRecords.Value<int>(p0, "GetSampleCount"); }
-    internal static unsafe void RenderOptions_SetSampleCount(RenderOptionsHandle* p0, int p1) { NativeRecords.Set(p0, "SetSampleCount", p1); }
     internal static unsafe void RenderOptions_SetThreshold(RenderOptionsHandle* p0, double p1) { NativeRecords.Set(p0, "SetThreshold", p1); }
     internal static unsafe void RenderTarget_SetViewport(RenderTarget* p0, float p1, float p2, float p3, float p4) { }
     internal static unsafe void SessionInitialize() { }
@@ -153,7 +152,6 @@ internal static partial class Module1
     internal static unsafe float a(CurveModelHandle* p0) { return NativeRecords.Value<float>(p0, "GetValue"); }
     internal static unsafe int a(CurveModelHandle* p0, double p1) { return default(int); }
     internal static unsafe int a(CurveModelHandle* p0, double p1, double p2, double p3, double p4) { return default(int); }
-    internal static unsafe CurveModelHandle* a(CurveModelHandle* p0, int p1, double p2, double p3, double p4, double p5, double p6, double p7, int p8) { return p0; }
     internal static unsafe FeatureTableHandle* a(FeatureTableHandle* p0) { return p0; }
     internal static unsafe void a(FeatureTableHandle* p0, FeatureTableHandle* p1) { }
     internal static unsafe void a(FeatureTableHandle* p0, bool p1) { NativeRecords.Set(p0, "SetFlag", p1); }
@@ -213,12 +211,7 @@ internal static partial class Module1
     internal static unsafe int a(a2z* p0, int p1) { return default(int); }
     internal static unsafe int a(a2z* p0, int p1, int p2, int p3) { return default(int); }
     internal static unsafe int a(a2z* p0, nvli.VLIMajorPlane p1) { return default(int); }
-    internal static unsafe a3i* a(a3i* p0) { return p0; }
-    internal static unsafe void a(a3i* p0, BoundsBuffer* p1, BoundsBuffer* p2) { }
-    internal static unsafe void a(a3i* p0, a3i* p1) { }
-    internal static unsafe void a(a3i* p0, double p1, double p2, double p3, double p4, double p5, double p6, double p7, double p8, double p9, double p10, double p11, double p12, double p13, double p14, double p15, double p16) { }
     internal static unsafe a3t* a(a3t* p0) { return p0; }
-    internal static unsafe a3t* a(a3t* p0, float p1, float p2, float p3, float p4, float p5, float p6, int p7) { return p0; }
     internal static unsafe void a(a3t* p0, uint p1) { NativeRecords.Set(p0, "CropFilter", p1); }
     internal static unsafe int a(a3u* p0) { return NativeRecords.Value<int>(p0, "GetWidth"); }
     internal static unsafe void a(a3u* p0, int p1) { NativeRecords.Set(p0, "SetAlignment", p1); }
@@ -250,51 +243,15 @@ internal static partial class Module1
     internal static unsafe void a(arh* p0, uint p1) { NativeRecords.Set(p0, "VLIBlendOperation", p1); }
     internal static unsafe void a(int p0) { }
     internal static unsafe void a(int p0, int p1, NativeNodeHeader* p2) { }
-    internal static unsafe int a(nvli.VLIContext* p0, CurveModelHandle* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, ColorMapHandle* p2, CameraHandle* p3) { return NativeClient.Unimplemented; }
-    internal static unsafe EntryPointer* a(nvli.VLIContext* p0, EntryPointer* p1, NativeLineEntry* p2, int p3, BoundsBuffer* p4, int p5) { return null; }
     internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, NativeParameters* p2) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, NativeRibCage* p2, int p3) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a2h* p2, int p3) { return NativeClient.Unimplemented; }
     internal static unsafe EntryPointer* a(nvli.VLIContext* p0, EntryPointer* p1, a2n* p2, int p3, int p4) { return null; }
     internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a2n* p2, int p3, nvli.VLIContext.VLIROIOperation p4, int p5) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a2s* p2, int p3) { return NativeClient.Unimplemented; }
-    internal static unsafe EntryPointer* a(nvli.VLIContext* p0, EntryPointer* p1, a2z* p2, EntryPointer* p3, a2z* p4, int p5, int p6, int p7) { return null; }
-    internal static unsafe NativeVoxelStatistics* a(nvli.VLIContext* p0, EntryPointer* p1, a2z* p2, NativeFloatPair* p3, int p4, int p5, int p6, int p7) { return null; }
     internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a2z* p2, NativeRoiEntry* p3, int p4, int p5) { return NativeClient.Unimplemented; }
     internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a6c* p2, a6d* p3) { return NativeClient.Unimplemented; }
     internal static unsafe float a(nvli.VLIContext* p0, EntryPointer* p1, a6d* p2, BoundsBuffer* p3, int p4) { return default(float); }
     internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a6e* p2) { return NativeClient.Unimplemented; }
     internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a6f* p2, a6h* p3) { return NativeClient.Unimplemented; }
-    internal static unsafe EntryPointer* a(nvli.VLIContext* p0, EntryPointer* p1, double p2, int p3) { return null; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, int* p2, int* p3, int p4, int p5, int p6) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, int* p2, int p3, bool p4) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, int* p2, int p3, ushort p4) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, int p2, EntryPointer* p3, int p4, int p5, BoundsBuffer* p6, bool p7, bool p8) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, int p2, NativeDepthTarget* p3, NativeDepthTarget* p4, int p5, int p6) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, int p2, int p3, int p4, int p5) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, int p2, int p3, int p4, int p5, NativeBuffer* p6) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, FeatureTableHandle* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, NativeDeviceId* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, NativeGeometry* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, NativeGeometry** p1, int p2) { return NativeClient.Unimplemented; }
-    internal static unsafe sbyte* a(nvli.VLIContext* p0, NativeUserSource* p1) { return null; }
-    internal static unsafe int a(nvli.VLIContext* p0, RenderOptionsHandle* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, ValueAdjusterHandle* p1) { return NativeClient.Unimplemented; }
     internal static unsafe int a(nvli.VLIContext* p0, a1g* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe NativeGeometry* a(nvli.VLIContext* p0, a3i* p1, uint p2, NativeColorData* p3, uint* p4, NativeColorData* p5, uint p6, NativeNormalData* p7) { return null; }
-    internal static unsafe int a(nvli.VLIContext* p0, a3t* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, arh* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, float p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, float p1, float p2) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, int p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, int* p1, int p2) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, int p1, CurveModelHandle* p2) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, int p1, RenderHandle* p2) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, int p1, ValueAdjusterHandle* p2) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, int p1, int p2, int p3) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, nvli.VLIBlendMode p1) { return NativeClient.Unimplemented; }
     internal static unsafe sbyte* aa(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetStudyNumber"); }
     internal static unsafe sbyte* ab(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetBirthDate"); }
     internal static unsafe sbyte* ac(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetImagesInStudy"); }
@@ -306,17 +263,8 @@ internal static partial class Module1
     internal static unsafe int adb(a6e* p0) { return NativeRecords.Value<int>(p0, "GetLength"); }
     internal static unsafe int adj(a2h* p0) { return NativeRecords.Value<int>(p0, "GetCapacity"); }
     internal static unsafe int adk(a2h* p0, BoundsBuffer* p1, BoundsBuffer* p2) { return default(int); }
-    internal static unsafe int ady(nvli.VLIContext* p0) { return NativeClient.Unimplemented; }
     internal static unsafe sbyte* ae(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetRadiologistName"); }
-    internal static unsafe int aea(nvli.VLIContext* p0, a3i* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int aeb(nvli.VLIContext* p0) { return NativeClient.Unimplemented; }
     internal static unsafe int aeg(a2n* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
-    internal static unsafe int aeh(nvli.VLIContext* p0) { return NativeClient.Unimplemented; }
-    internal static unsafe int aei(nvli.VLIContext* p0) { return NativeClient.Unimplemented; }
-    internal static unsafe int aej(nvli.VLIContext* p0) { return NativeClient.Unimplemented; }
-    internal static unsafe int aek(nvli.VLIContext* p0) { return NativeClient.Unimplemented; }
-    internal static unsafe int ael(nvli.VLIContext* p0) { return NativeClient.Unimplemented; }
-    internal static unsafe int aen(nvli.VLIContext* p0, RenderOptionsHandle* p1) { return NativeClient.Unimplemented; }
     internal static unsafe sbyte* aet(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetProtocolName"); }
     internal static unsafe sbyte* aeu(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetSeriesUid"); }
     internal static unsafe int aew(FeatureTableHandle* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
@@ -382,23 +330,6 @@ internal static partial class Module1
     internal static unsafe void b(a9m* p0) { }
     internal static unsafe void b(a9v* p0) { }
     internal static unsafe void b(a9z* p0) { }
-    internal static unsafe void b(int p0) { }
-    internal static unsafe int b(nvli.VLIContext* p0, CurveModelHandle* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe EntryPointer* b(nvli.VLIContext* p0, EntryPointer* p1, double p2, int p3) { return null; }
-    internal static unsafe sbyte* b(nvli.VLIContext* p0, EntryPointer* p1, int p2) { return null; }
-    internal static unsafe int b(nvli.VLIContext* p0, EntryPointer* p1, int* p2, int* p3, int p4, int p5, int p6) { return NativeClient.Unimplemented; }
-    internal static unsafe int b(nvli.VLIContext* p0, EntryPointer* p1, int* p2, int p3, bool p4) { return NativeClient.Unimplemented; }
-    internal static unsafe int b(nvli.VLIContext* p0, EntryPointer* p1, int* p2, int p3, ushort p4) { return NativeClient.Unimplemented; }
-    internal static unsafe EntryPointer* b(nvli.VLIContext* p0, EntryPointer* p1, int p2, int p3) { return null; }
-    internal static unsafe int b(nvli.VLIContext* p0, FeatureTableHandle* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe ulong b(nvli.VLIContext* p0, NativeGeometry* p1) { return default(ulong); }
-    internal static unsafe int b(nvli.VLIContext* p0, NativeGeometry** p1, int p2) { return NativeClient.Unimplemented; }
-    internal static unsafe NativePatientStudyList* b(nvli.VLIContext* p0, NativePatientStudyList* p1) { return null; }
-    internal static unsafe int b(nvli.VLIContext* p0, ValueAdjusterHandle* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int b(nvli.VLIContext* p0, a3i* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int b(nvli.VLIContext* p0, double p1, double p2, double p3, double p4) { return NativeClient.Unimplemented; }
-    internal static unsafe int b(nvli.VLIContext* p0, float p1, float p2) { return NativeClient.Unimplemented; }
-    internal static unsafe int b(nvli.VLIContext* p0, int p1, int p2) { return NativeClient.Unimplemented; }
     internal static unsafe sbyte* c(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetDescription"); }
     internal static unsafe NativeDicomServer* c(NativeDicomServer* p0) { return p0; }
     internal static unsafe sbyte* c(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetPatientsName"); }
@@ -416,10 +347,6 @@ internal static partial class Module1
     internal static unsafe sbyte* c(a3u* p0) { return NativeRecords.Text(p0, "GetDescription"); }
     internal static unsafe int c(a6e* p0) { return NativeRecords.Value<int>(p0, "GetLevel"); }
     internal static unsafe void c(float* p0) { }
-    internal static unsafe int c(nvli.VLIContext* p0) { return NativeClient.Unimplemented; }
-    internal static unsafe int c(nvli.VLIContext* p0, CurveModelHandle* p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int c(nvli.VLIContext* p0, int p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int c(nvli.VLIContext* p0, int p1, int p2) { return NativeClient.Unimplemented; }
     internal static unsafe sbyte* d(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetUnit"); }
     internal static unsafe sbyte* d(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetModality"); }
     internal static unsafe sbyte* d(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetPatientId"); }
@@ -443,8 +370,6 @@ internal static partial class Module1
     internal static unsafe float e(a2h* p0) { return NativeRecords.Value<float>(p0, "GetMaximum"); }
     internal static unsafe void e(a2h* p0, float p1) { NativeRecords.Set(p0, "SetMaximum", p1); }
     internal static unsafe bool e(a2s* p0) { return NativeRecords.Value<bool>(p0, "IsEnabled"); }
-    internal static unsafe int e(nvli.VLIContext* p0, int p1) { return NativeClient.Unimplemented; }
-    internal static unsafe int e(nvli.VLIContext* p0, int p1, int p2) { return NativeClient.Unimplemented; }
     internal static unsafe sbyte* f(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetNote"); }
     internal static unsafe NativeDeviceId* f(NativeDeviceId* p0) { return p0; }
     internal static unsafe sbyte* f(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetSourceAet"); }
@@ -454,7 +379,6 @@ internal static partial class Module1
     internal static unsafe sbyte* f(a1g* p0) { return NativeRecords.Text(p0, "GetName"); }
     internal static unsafe float f(a2h* p0) { return NativeRecords.Value<float>(p0, "GetTolerance"); }
     internal static unsafe bool f(a2s* p0) { return NativeRecords.Value<bool>(p0, "IsVisible"); }
-    internal static unsafe int f(nvli.VLIContext* p0, int p1) { return NativeClient.Unimplemented; }
     internal static unsafe sbyte* g(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetCategory"); }
     internal static unsafe bool g(NativeDicomServer* p0) { return NativeRecords.Value<bool>(p0, "IsLocked"); }
     internal static unsafe sbyte* g(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetStudyDescription"); }
@@ -464,7 +388,6 @@ internal static partial class Module1
     internal static unsafe int g(a2h* p0) { return NativeRecords.Value<int>(p0, "GetLength"); }
     internal static unsafe bool g(a2s* p0) { return NativeRecords.Value<bool>(p0, "IsLocked"); }
     internal static unsafe bool g(nvli.VLIContext* p0) { return default(bool); }
-    internal static unsafe int g(nvli.VLIContext* p0, int p1) { return NativeClient.Unimplemented; }
     internal static unsafe sbyte* h(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetSource"); }
     internal static unsafe sbyte* h(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetTimeStamp"); }
     internal static unsafe sbyte* h(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetStudyTime"); }
@@ -474,13 +397,11 @@ internal static partial class Module1
     internal static unsafe int h(a2h* p0) { return NativeRecords.Value<int>(p0, "GetOffset"); }
     internal static unsafe bool h(a2s* p0) { return NativeRecords.Value<bool>(p0, "IsInverted"); }
     internal static unsafe bool h(nvli.VLIContext* p0) { return default(bool); }
-    internal static unsafe int h(nvli.VLIContext* p0, int p1) { return NativeClient.Unimplemented; }
     internal static unsafe int i(NativeAsyncTaskStatus* p0) { return NativeRecords.Value<int>(p0, "GetSize"); }
     internal static unsafe sbyte* i(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetAccessionNumber"); }
     internal static unsafe sbyte* i(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetDescription"); }
     internal static unsafe int i(a1g* p0) { return NativeRecords.Value<int>(p0, "GetWidth"); }
     internal static unsafe int i(a2s* p0) { return NativeRecords.Value<int>(p0, "GetPriority"); }
-    internal static unsafe int i(nvli.VLIContext* p0) { return NativeClient.Unimplemented; }
     internal static unsafe int j(NativeAsyncTaskStatus* p0) { return NativeRecords.Value<int>(p0, "GetOffset"); }
     internal static unsafe int j(NativePatientStudyList* p0) { return NativeRecords.Value<int>(p0, "GetInstanceCount"); }
     internal static unsafe sbyte* j(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetDetail"); }
@@ -495,12 +416,10 @@ internal static partial class Module1
     internal static unsafe sbyte* l(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetReference"); }
     internal static unsafe int l(a1g* p0) { return NativeRecords.Value<int>(p0, "GetOffsetY"); }
     internal static unsafe int l(a2s* p0) { return NativeRecords.Value<int>(p0, "ReadBuffer"); }
-    internal static unsafe NativeServerStatusEx* l(nvli.VLIContext* p0) { return null; }
     internal static unsafe sbyte* m(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetSeriesDescriptionText"); }
     internal static unsafe sbyte* m(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetIdentifier"); }
     internal static unsafe int m(a1g* p0) { return NativeRecords.Value<int>(p0, "GetOffsetZ"); }
     internal static unsafe void* m(a2s* p0) { return null; }
-    internal static unsafe int m(nvli.VLIContext* p0) { return NativeClient.Unimplemented; }
     internal static unsafe sbyte* n(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetBodyPart"); }
     internal static unsafe sbyte* n(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetSeries"); }
     internal static unsafe int n(a1g* p0) { return NativeRecords.Value<int>(p0, "GetStartIndex"); }
@@ -508,7 +427,6 @@ internal static partial class Module1
     internal static unsafe sbyte* o(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetSourceAet"); }
     internal static unsafe sbyte* o(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetStudy"); }
     internal static unsafe int o(a1g* p0) { return NativeRecords.Value<int>(p0, "GetEndIndex"); }
-    internal static unsafe sbyte* o(nvli.VLIContext* p0) { return null; }
     internal static unsafe uint p(NativePatientStudyList* p0) { return NativeRecords.Value<uint>(p0, "GetStatusFlags"); }
     internal static unsafe sbyte* p(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetPatient"); }
     internal static unsafe int p(a1g* p0) { return NativeRecords.Value<int>(p0, "GetStepCount"); }

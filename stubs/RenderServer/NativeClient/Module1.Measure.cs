@@ -78,7 +78,7 @@ internal static partial class Module1
     /// <summary>MaskObjectOperation: VLIMaskOperation what of the source onto the destination.</summary>
     internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, int what, int source, int destination, int backup, bool reverseDestination, bool newUUID)
     {
-        return Ask(context, "MASKOP", VolumeId(volume), Text(what | (reverseDestination ? 0x10000 : 0)), Text(source), Text(destination));
+        return Ask(context, "MASKOP", VolumeId(volume), Text(what | (reverseDestination ? 0x10000 : 0)), Text(source), Text(destination), newUUID ? "1" : "0");
     }
 
     /// <summary>GetAngle: the angle in degrees at the second of three points of the slice.</summary>
@@ -95,12 +95,17 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe NativeVoxelStatistics* a(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, NativeFloatPair* points, int count, int shape)
     {
+        return VoxelStat(context, volume, slicer, points, count, shape, 0, 0);
+    }
+
+    private static unsafe NativeVoxelStatistics* VoxelStat(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, NativeFloatPair* points, int count, int shape, int slicesAbove, int slicesBelow)
+    {
         ServerLink link = Link(context);
         if (link == null)
         {
             return null;
         }
-        string[] answer = link.Call("STAT", VolumeId(volume), SliceOf(slicer), Text(shape), Points((float*)points, count));
+        string[] answer = link.Call("STAT", VolumeId(volume), SliceOf(slicer), Text(shape), Points((float*)points, count), Text(slicesAbove), Text(slicesBelow));
         if (Code(answer) < 0)
         {
             return null;

@@ -25,6 +25,7 @@ internal sealed class ServerLink
     internal string Token;
     internal string Source;
     internal IntPtr CurrentVolume;
+    internal bool LoadBalanced;
 
     /// <summary>Sends one request; the answer's first field is the status code.</summary>
     internal string[] Call(params string[] request)
@@ -136,7 +137,7 @@ internal static partial class Module1
     // ---- sessions ----
     internal static unsafe nvli.VLIContext* VLIContextCreate(string address, string user, string password, int port, string group, string domain, int type, string token, string source)
     {
-        ServerLink link = new ServerLink { Address = address, Port = port, User = user, Password = password, Group = group, Domain = domain, Type = type, Token = token, Source = source };
+        ServerLink link = new ServerLink { Address = address, Port = port, User = user, Password = password, Group = group, Domain = domain, Type = type, Token = token, Source = source, LoadBalanced = loadBalance != 0 };
         if (!Connect(link))
         {
             return null;
@@ -594,6 +595,9 @@ internal static partial class Module1
     }
 
     // ---- pieces the wrappers call that only the client holds ----
+    // The CMPR transforms map through the curve of the CMPR a login rendered; no CMPR record can
+    // be made here (LayerMeasure only wraps a native pointer that nothing hands out), so they
+    // answer kVLIErrUnimplemented.
     internal static unsafe int TransformCMPR2DTo3D(nvli.VLIContext* context, a22* point2D, BoundsBuffer* point3D)
     {
         return NativeClient.Unimplemented;
@@ -604,9 +608,20 @@ internal static partial class Module1
         return NativeClient.Unimplemented;
     }
 
+    /// <summary>SavePluginData: the stored record (name, plug-in, size) goes to result.</summary>
     internal static unsafe int SavePluginData(nvli.VLIContext* context, int pluginID, string name, byte[] data, a3u* result)
     {
-        return Ask(context, "SAVEPLUGINDATA", Text(pluginID), name, (data == null) ? null : Convert.ToBase64String(data));
+        ServerLink link = Link(context);
+        if (link == null)
+        {
+            return -500;
+        }
+        string[] answer = link.Call("SAVEPLUGINDATA", Text(pluginID), name, (data == null) ? null : Convert.ToBase64String(data));
+        if (Code(answer) >= 0 && result != null)
+        {
+            NativeRecords.Fill(result, Wire.ParseRecord(answer[1]));
+        }
+        return Code(answer);
     }
 
     internal static unsafe int DbTableGetColumnCount(DbTableHandle* table) { return NativeRecords.Value<int>(table, "ColumnCount"); }

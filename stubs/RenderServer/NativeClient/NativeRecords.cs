@@ -73,6 +73,16 @@ internal static class NativeRecords
         }
     }
 
+    /// <summary>The record's fields as one Wire record text ("" for none).</summary>
+    internal static unsafe string Dump(void* record)
+    {
+        lock (records)
+        {
+            Dictionary<string, string> fields;
+            return (record != null && records.TryGetValue((IntPtr)record, out fields)) ? Wire.Record(fields) : string.Empty;
+        }
+    }
+
     /// <summary>Copies the fields of one record onto another.</summary>
     internal static unsafe void Copy(void* source, void* target)
     {

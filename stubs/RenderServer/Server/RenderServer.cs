@@ -26,7 +26,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
-internal sealed class Volume
+internal sealed partial class Volume
 {
     public int Id;
     public int Owner;
@@ -40,7 +40,10 @@ internal sealed class Volume
     public int Modality;
     public string Label;
     public byte[] Voxels;
+    public string Study;
     public readonly Dictionary<int, bool[]> Masks = new Dictionary<int, bool[]>();
+    public readonly Dictionary<int, string> MaskUuids = new Dictionary<int, string>();
+    public readonly Dictionary<int, int> MaskFlags = new Dictionary<int, int>();
 
     public int Get(int x, int y, int z)
     {
@@ -66,9 +69,10 @@ internal sealed class Session
     public readonly Dictionary<int, RenderResult> Renders = new Dictionary<int, RenderResult>();
     public int LastRender = -1;
     public readonly List<Dictionary<string, string>> Tasks = new List<Dictionary<string, string>>();
+    public readonly Dictionary<string, string> State = new Dictionary<string, string>();
 }
 
-internal static class RenderServer
+internal static partial class RenderServer
 {
     private static string dataFolder;
     private static readonly object sync = new object();
@@ -290,11 +294,11 @@ internal static class RenderServer
                     record["GetStudyTime"] = s.Length > 3 ? s[2] + " " + s[3] : "";
                     record["GetStudyDescription"] = s.Length > 4 ? s[4] : "";
                     record["GetAccessionNumber"] = s.Length > 5 ? s[5] : "";
-                    record["GetModalities"] = string.Join("\\", Table("series.tsv").Where(x => x[1] == s[0]).Select(x => ModalityName(x[2])).Distinct().ToArray());
+                    record["GetModalities"] = string.Join("\\", Series().Where(x => x[1] == s[0]).Select(x => ModalityName(x[2])).Distinct().ToArray());
                     return record;
                 }));
             case "SERIES":
-                return List(Table("series.tsv").Where(s => s[1] == r[1]).Select(s => new Dictionary<string, string>
+                return List(Series().Where(s => s[1] == r[1]).Select(s => new Dictionary<string, string>
                 {
                     { "GetSeriesUidText", s[0] },
                     { "GetStudyNumber", s[1] },
@@ -322,13 +326,13 @@ internal static class RenderServer
                 }));
             case "LOADSERIES":
             {
-                string[] s = Table("series.tsv").FirstOrDefault(x => x[0] == r[1] && (string.IsNullOrEmpty(r[2]) || x[1] == r[2]));
+                string[] s = Series().FirstOrDefault(x => x[0] == r[1] && (string.IsNullOrEmpty(r[2]) || x[1] == r[2]));
                 if (s == null)
                 {
                     return new[] { "-32" };
                 }
                 string path = Path.Combine(dataFolder, s[11]);
-                if (!File.Exists(path))
+                if (!savedVoxels.ContainsKey(s[0]) && !File.Exists(path))
                 {
                     return new[] { "-22" };
                 }
@@ -338,7 +342,8 @@ internal static class RenderServer
                     Width = int.Parse(s[4], CultureInfo.InvariantCulture), Height = int.Parse(s[5], CultureInfo.InvariantCulture),
                     Depth = int.Parse(s[6], CultureInfo.InvariantCulture), BytesPerVoxel = int.Parse(s[7], CultureInfo.InvariantCulture),
                     SpacingX = double.Parse(s[8], CultureInfo.InvariantCulture), SpacingY = double.Parse(s[9], CultureInfo.InvariantCulture),
-                    SpacingZ = double.Parse(s[10], CultureInfo.InvariantCulture), Voxels = File.ReadAllBytes(path)
+                    SpacingZ = double.Parse(s[10], CultureInfo.InvariantCulture), Study = s[1],
+                    Voxels = savedVoxels.ContainsKey(s[0]) ? (byte[])savedVoxels[s[0]].Clone() : File.ReadAllBytes(path)
                 };
                 if (v.Voxels.Length < v.Width * v.Height * v.Depth * v.BytesPerVoxel)
                 {
@@ -485,7 +490,7 @@ internal static class RenderServer
                 return new[] { "0", N(vx), N(vy), N(slice) };
             }
             case "SERVERSTATUS":
-                return new[] { "0", N(sessionsOpen), N(volumes.Count), N(Table("patients.tsv").Count), N(Table("studies.tsv").Count), N(Table("series.tsv").Count), "RenderServer stand-in", Path.GetFileName(dataFolder.TrimEnd(Path.DirectorySeparatorChar)) };
+                return new[] { "0", N(sessionsOpen), N(volumes.Count), N(Table("patients.tsv").Count), N(Table("studies.tsv").Count), N(Series().Count), "RenderServer stand-in", Path.GetFileName(dataFolder.TrimEnd(Path.DirectorySeparatorChar)) };
             case "VOLUMEDATA":
             {
                 Volume v = Find(r[1]);
@@ -513,7 +518,7 @@ internal static class RenderServer
             case "AUXSTATUS":
                 return new[] { "0" };
             default:
-                return new[] { "-29" };
+                return Edit(session, r);
         }
     }
 
@@ -557,8 +562,7 @@ internal static class RenderServer
                 int zMin = Math.Max(0, I(r[6])), zMax = Math.Min(v.Depth - 1, I(r[7]) < 0 ? v.Depth - 1 : I(r[7])), step = Math.Max(1, I(r[8]));
                 if (!v.Masks.TryGetValue(id, out mask) || I(r[9]) != 0)
                 {
-                    mask = new bool[plane * v.Depth];
-                    v.Masks[id] = mask;
+                    mask = v.NewMask(id);
                 }
                 for (int z = zMin; z <= zMax; z += step)
                 {
@@ -574,6 +578,8 @@ internal static class RenderServer
             case "MASKLOADED":
                 return new[] { v.Masks.ContainsKey(I(r[2])) ? "1" : "0" };
             case "MASKDELETE":
+                v.MaskUuids.Remove(I(r[2]));
+                v.MaskFlags.Remove(I(r[2]));
                 return new[] { v.Masks.Remove(I(r[2])) ? "0" : "-11" };
             case "MASKVOLUME":
                 return v.Masks.TryGetValue(I(r[2]), out mask) ? new[] { "0", N(mask.Count(b => b) * v.SpacingX * v.SpacingY * v.SpacingZ) } : new[] { "-11" };
@@ -604,8 +610,17 @@ internal static class RenderServer
                 bool[] target;
                 if (!v.Masks.TryGetValue(I(r[4]), out target))
                 {
-                    target = new bool[source.Length];
-                    v.Masks[I(r[4])] = target;
+                    target = v.NewMask(I(r[4]));
+                }
+                int flags;
+                v.MaskFlags.TryGetValue(I(r[4]), out flags);
+                if (((what & 64) != 0 && (flags & NonClearable) != 0) || ((what & 0xFFFF) == 128 && (flags & NonReversable) != 0))
+                {
+                    return new[] { "-16" };
+                }
+                if ((what & 0xFFFF) == 256)
+                {
+                    v.MaskUuids[I(r[4])] = (r.Length > 5 && r[5] == "1") ? Guid.NewGuid().ToString() : v.MaskUuids[I(r[3])];
                 }
                 bool[] src = (bool[])source.Clone();
                 for (int i = 0; i < target.Length; i++)
@@ -647,17 +662,23 @@ internal static class RenderServer
                 {
                     return new[] { "-11" };
                 }
+                // A slab: the slices above and below the slicer's (r[5], r[6]) count too.
+                int zFirst = Math.Max(0, z - (r.Length > 6 ? I(r[6]) : 0)), zLast = Math.Min(v.Depth - 1, z + (r.Length > 5 ? I(r[5]) : 0));
                 List<int> values = new List<int>();
-                double cx = 0, cy = 0;
-                for (int y = 0; y < v.Height; y++)
+                double cx = 0, cy = 0, cz = 0;
+                for (int slice = zFirst; slice <= zLast; slice++)
                 {
-                    for (int x = 0; x < v.Width; x++)
+                    for (int y = 0; y < v.Height; y++)
                     {
-                        if (Inside(p, p.Length / 2, shape, x, y))
+                        for (int x = 0; x < v.Width; x++)
                         {
-                            values.Add(v.Get(x, y, z));
-                            cx += x;
-                            cy += y;
+                            if (Inside(p, p.Length / 2, shape, x, y))
+                            {
+                                values.Add(v.Get(x, y, slice));
+                                cx += x;
+                                cy += y;
+                                cz += slice;
+                            }
                         }
                     }
                 }
@@ -667,7 +688,7 @@ internal static class RenderServer
                 }
                 double mean = values.Average();
                 double sd = Math.Sqrt(values.Sum(x => (x - mean) * (x - mean)) / values.Count);
-                return new[] { "0", string.Join(" ", new[] { values.Min(), values.Max(), mean, sd, values.Count * v.SpacingX * v.SpacingY, values.Sum(x => (double)x), values.Count, cx / values.Count, cy / values.Count, z }.Select(x => N(Convert.ToDouble(x))).ToArray()) };
+                return new[] { "0", string.Join(" ", new[] { values.Min(), values.Max(), mean, sd, values.Count * v.SpacingX * v.SpacingY / (zLast - zFirst + 1), values.Sum(x => (double)x), values.Count, cx / values.Count, cy / values.Count, cz / values.Count }.Select(x => N(Convert.ToDouble(x))).ToArray()) };
             }
         }
     }
@@ -683,7 +704,7 @@ internal static class RenderServer
         return new Volume
         {
             Width = v.Width, Height = v.Height, Depth = v.Depth, BytesPerVoxel = v.BytesPerVoxel, SpacingX = v.SpacingX,
-            SpacingY = v.SpacingY, SpacingZ = v.SpacingZ, Modality = v.Modality, Label = v.Label
+            SpacingY = v.SpacingY, SpacingZ = v.SpacingZ, Modality = v.Modality, Label = v.Label, Study = v.Study
         };
     }
 
