@@ -153,7 +153,7 @@ namespace EvreRia
 
         public static string ExchangeToken(string responseKey)
         {
-            string url = cApiURL + "/oauth/access_token"
+            string url = "https://api.citrixonline.com/oauth/access_token"
                          + "?grant_type=authorization_code&code=" + responseKey + "&client_id=" + cApplicationAPIKey;
             WebRequest request = WebRequest.Create(url);
             request.Method = "POST";
@@ -403,7 +403,7 @@ namespace EvreRia
 
         public static Hashtable GetAttendeesByMeeting(string token, string meetingKey)
         {
-            string GetAttendeesURI = cApiURL + "/G2M/rest/meetings/" + meetingKey + "/attendees?oauth_token=" + token;
+            string GetAttendeesURI = "https://api.citrixonline.com/G2M/rest/meetings/" + meetingKey + "/attendees?oauth_token=" + token;
             DateTime now = DateTime.Now.ToUniversalTime();
             DateTime then = now + TimeSpan.FromMinutes(60);
             GetAttendeesURI += "&startDate=" + now.ToString("yyyy-MM-ddTHH:mm:ssK")
@@ -449,7 +449,7 @@ namespace EvreRia
         //http://devcenter.citrixonline.com/mediawiki/index.php?title=Create_Organizer
         public static string CreateOrganizer(string token, string organizerEmail, string organizerGroupKey)
         {
-            string addOrganizerUri = cApiURL + "/G2M/rest/organizers?oauth_token=" + token;
+            string addOrganizerUri = "https://api.citrixonline.com/G2M/rest/organizers?oauth_token=" + token;
 
             WebRequest request = WebRequest.Create(addOrganizerUri);
             request.Method = "POST";
@@ -485,7 +485,7 @@ namespace EvreRia
 
         public static ArrayList GetGroups(string token)
         {
-            string groupAddUri = cApiURL + "/G2M/rest/groups?oauth_token=" + token;
+            string groupAddUri = "https://api.citrixonline.com/G2M/rest/groups?oauth_token=" + token;
             WebRequest request = WebRequest.Create(groupAddUri);
             request.ContentLength = 0;
             request.Method = "GET";

@@ -92,7 +92,7 @@ namespace MeetingService
                 }
                 string token = Guid.NewGuid().ToString("N");
                 lock (tokens) tokens[token] = user;
-                Reply(context, 200, new Dictionary<string, object> { { "access_token", token }, { "expires_in", 3600 } });
+                Reply(context, 200, new Dictionary<string, object> { { "access_token", token } });
                 return;
             }
             if (!path.StartsWith("/G2M/rest/meetings"))

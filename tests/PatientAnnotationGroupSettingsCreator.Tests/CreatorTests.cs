@@ -151,6 +151,11 @@ namespace PatientAnnotationGroupSettingsCreator.Tests
         PatientAnnotationGroupSetting ReadBack()
         {
             Answer("Information", "OK");    // "Succeeded in saving a xml file"
+            return ReadSavedFile();
+        }
+
+        PatientAnnotationGroupSetting ReadSavedFile()
+        {
             var doc = new XmlDocument();
             doc.Load(SavedFile);
             var node = doc.SelectSingleNode("/Settings/Section[@Name='PatientAnnotationGroupSetting']/PatientAnnotationGroupSetting/*");
@@ -243,19 +248,10 @@ namespace PatientAnnotationGroupSettingsCreator.Tests
             AddTo("HideAlways", 1);
             Save();
             Answer("Warning", "No");
-            Assert.Empty(ReadBackAfterNo().HideAlways);
+            Assert.Empty(ReadSavedFile().HideAlways);
             Save();
             Answer("Warning", "Yes");
             Assert.Equal("PatientID", Names(ReadBack().HideAlways));
-        }
-
-        PatientAnnotationGroupSetting ReadBackAfterNo()
-        {
-            var doc = new XmlDocument();
-            doc.Load(SavedFile);
-            var node = doc.SelectSingleNode("/Settings/Section/PatientAnnotationGroupSetting/*");
-            using (var reader = new StringReader(node.OuterXml))
-                return (PatientAnnotationGroupSetting)new XmlSerializer(typeof(PatientAnnotationGroupSetting)).Deserialize(reader);
         }
     }
 }
