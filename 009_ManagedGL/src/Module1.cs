@@ -270,10 +270,6 @@ internal partial class Module1 {
   [System.Security.SuppressUnmanagedCodeSecurity]
   internal static unsafe extern void* wglGetProcAddress(sbyte* p0);
 
-  [System.Runtime.InteropServices.DllImport("msvcrt", EntryPoint = "malloc")]
-  [System.Security.SuppressUnmanagedCodeSecurity]
-  internal static unsafe extern void* malloc(nuint p0);
-
   [System.Runtime.InteropServices.DllImport("opengl32", EntryPoint = "glGetString")]
   [System.Security.SuppressUnmanagedCodeSecurity]
   internal static unsafe extern sbyte* glGetString(uint p0);

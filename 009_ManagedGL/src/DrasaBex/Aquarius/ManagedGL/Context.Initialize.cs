@@ -25,7 +25,7 @@ namespace DrasaBex.Aquarius.ManagedGL {
         descriptor.dwFlags = 0x24U;
       } else {
         this.hDC = Module1.CreateCompatibleDC((NativeDeviceContext *)0);
-        this.pBitmapInfoHeader = (NativeBitmapInfoHeader *)Module1.malloc((nuint)sizeof(NativeBitmapInfoHeader));
+        this.pBitmapInfoHeader = (NativeBitmapInfoHeader *)Module1.j((uint)sizeof(NativeBitmapInfoHeader));
         *this.pBitmapInfoHeader = new NativeBitmapInfoHeader();
         this.pBitmapInfoHeader->biSize = (uint)sizeof(NativeBitmapInfoHeader);
         this.pBitmapInfoHeader->biWidth = width;
