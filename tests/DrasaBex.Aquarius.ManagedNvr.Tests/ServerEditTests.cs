@@ -159,6 +159,13 @@ public class ServerEditTests
         Assert.Equal((int)ErrorCode.kVLIErrParameter, context.UpdateCutPlane(first));
         Assert.Equal((int)ErrorCode.kVLIErrParameter, context.GetCutPlane(id, ref found));
 
+        FeatureTable table = new FeatureTable(), copy = new FeatureTable();
+        Assert.Equal(0, table.SetMixedColumn(0, 256, new byte[256], new float[256]));
+        Assert.Equal((int)ErrorCode.kVLIErrParameter, table.SetFloatValue(4096, 1f));
+        table.CopyTo(copy);
+        Assert.Equal(256, copy.GetCount());
+        Assert.Equal(0, context.SetLookupTable(copy));
+
         ValueAdjuster light = new ValueAdjuster();
         int lightID = context.AddLight(light);
         Assert.Equal(1, context.GetLightCount());

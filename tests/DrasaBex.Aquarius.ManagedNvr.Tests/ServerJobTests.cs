@@ -98,6 +98,15 @@ public class ServerJobTests
         Assert.Equal("CalciumScore", plugins[1].GetFirstName());
         Assert.True(plugins[2].IsEmpty());
         Assert.Equal("RIS_GATEWAY", context.GetListOfHL7Nodes()[0].GetName());
+        using (NativeQuery query = new NativeQuery())
+        {
+            // Preset 2 looks for MR series, run on this (the last) login.
+            Assert.Equal(0, query.Execute(2, 0));
+            Assert.Equal("MSK/Knee", query.GetPath());
+            uint knee = context.GetListOfSeries("1.2.826.0.1.3680043.10.1.2.2").GetDataSize();
+            Assert.Equal((int)knee, query.GetCount());
+            Assert.Equal((int)(knee + series.GetDataSize()), query.GetTotal());
+        }
         context.Release();
     }
 
@@ -112,6 +121,19 @@ public class ServerJobTests
         Assert.Equal(VolumeImage.VLIModality.kVLIModalityCT, volume.GetModality());
         VolumeImage created = context.CreateVolume(volume, new byte[32 * 32 * 8 * 2]);
         VolumeImage copy = context.DupVolume(volume, 0);
+        using (NvrContext list = new NvrContext(context, copy))
+        using (Point3D overlap = new Point3D())
+        {
+            Assert.Equal(3, list.GetCount());
+            Assert.Equal(2, list.LookupById(copy));
+            Assert.Equal(0, list.MoveIndex(0));
+            Assert.Equal(0, list.LookupById(copy));
+            Assert.Equal((int)ErrorCode.kVLIErrParameter, list.SelectIndex(3));
+            Assert.NotEqual(list.LookupByIndex(0), list.LookupByIndex(1));
+            // The box cut to the CT (25.6 x 25.6 x 40 mm) and the created volume (unit spacing: 32 x 32 x 8 mm).
+            Assert.Equal(0, list.IntersectRanges(new Point3D(-5, -5, -5), new Point3D(100, 10, 100), overlap));
+            Assert.Equal(new[] { 25.6, 10, 8 }, new[] { overlap.X, overlap.Y, overlap.Z });
+        }
         using (VolumeLayer slice = new VolumeLayer(VolumeLayer.VLIMajorPlane.kVLIAxial, 4))
         {
             Assert.Equal(0, context.GetVoxelValue(created, slice, 16, 16));

@@ -13,13 +13,6 @@ internal static partial class Module1
     internal static unsafe int Cursor_GetCount(CursorHandle* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
     internal static unsafe int Cursor_GetItemAt(CursorHandle* p0, int p1) { return default(int); }
     internal static unsafe CurveHandle* CurveSettings_Construct(CurveHandle* p0) { return p0; }
-    internal static unsafe void Deallocate(EntryHandle* p0, uint p1) { NativeRecords.Set(p0, "ReleaseNative", p1); }
-    internal static unsafe void Deallocate(LayoutHandle* p0, uint p1) { NativeRecords.Set(p0, "ReleaseNative", p1); }
-    internal static unsafe void Deallocate(NvrHandle* p0, uint p1) { NativeRecords.Set(p0, "NvrContext", p1); }
-    internal static unsafe void Deallocate(ParameterHandle* p0, uint p1) { NativeRecords.Set(p0, "ParameterSet", p1); }
-    internal static unsafe void Deallocate(QueryHandle* p0, uint p1) { NativeRecords.Set(p0, "NativeQuery", p1); }
-    internal static unsafe void Deallocate(RecordHandle* p0, uint p1) { NativeRecords.Set(p0, "ReleaseNative", p1); }
-    internal static unsafe void Deallocate(RecordItemHandle* p0, uint p1) { NativeRecords.Set(p0, "RecordItem", p1); }
     internal static unsafe void DeallocateArray(EntryPointer** p0) { }
     internal static unsafe int DiscInfoGetCapacity(DiscInfoHandle* p0) { return NativeRecords.Value<int>(p0, "DiscInfoGetCapacity"); }
     internal static unsafe int DiscInfoGetId(DiscInfoHandle* p0) { return NativeRecords.Value<int>(p0, "DiscInfoGetId"); }
@@ -35,16 +28,9 @@ internal static partial class Module1
     internal static unsafe void HistogramBuffer_Destruct(HistogramHandle2* p0) { }
     internal static unsafe void LayoutDestroy(LayoutHandle* p0) { }
     internal static unsafe void NativeMatrix_Assign(a3i* p0, a3i* p1) { }
-    internal static unsafe NvrHandle* NvrConstruct(NvrHandle* p0, nvli.VLIContext* p1, EntryPointer* p2) { return p0; }
     internal static unsafe void NvrDestroy(NvrHandle* p0) { }
     internal static unsafe int NvrGetCount(NvrHandle* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
-    internal static unsafe int NvrIntersectRanges(NvrHandle* p0, BoundsBuffer* p1, BoundsBuffer* p2, BoundsBuffer* p3) { return default(int); }
-    internal static unsafe int NvrLookupById(NvrHandle* p0, EntryPointer* p1) { return default(int); }
-    internal static unsafe int NvrLookupByIndex(NvrHandle* p0, int p1) { return default(int); }
-    internal static unsafe int NvrMoveIndex(NvrHandle* p0, int p1) { return default(int); }
-    internal static unsafe int NvrSelectIndex(NvrHandle* p0, int p1) { return default(int); }
     internal static unsafe ParameterHandle* ParametersConstruct(ParameterHandle* p0) { return p0; }
-    internal static unsafe ParameterHandle* ParametersCopy(ParameterHandle* p0, ParameterHandle* p1) { return p0; }
     internal static unsafe void ParametersDestroy(ParameterHandle* p0) { }
     internal static unsafe int ParametersGetCount(ParameterHandle* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
     internal static unsafe int ParametersGetInt(ParameterHandle* p0, int p1) { return default(int); }
@@ -57,7 +43,6 @@ internal static partial class Module1
     internal static unsafe bool ParametersIsValid(ParameterHandle* p0, int p1) { return default(bool); }
     internal static unsafe QueryHandle* QueryConstruct(QueryHandle* p0) { return p0; }
     internal static unsafe void QueryDestroy(QueryHandle* p0) { }
-    internal static unsafe int QueryExecute(QueryHandle* p0, int p1, int p2) { return default(int); }
     internal static unsafe int QueryGetCount(QueryHandle* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
     internal static unsafe sbyte* QueryGetDescription(QueryHandle* p0) { return NativeRecords.Text(p0, "GetDescription"); }
     internal static unsafe sbyte* QueryGetLabel(QueryHandle* p0) { return NativeRecords.Text(p0, "GetLabel"); }
@@ -153,12 +138,7 @@ internal static partial class Module1
     internal static unsafe int a(CurveModelHandle* p0, double p1) { return default(int); }
     internal static unsafe int a(CurveModelHandle* p0, double p1, double p2, double p3, double p4) { return default(int); }
     internal static unsafe FeatureTableHandle* a(FeatureTableHandle* p0) { return p0; }
-    internal static unsafe void a(FeatureTableHandle* p0, FeatureTableHandle* p1) { }
     internal static unsafe void a(FeatureTableHandle* p0, bool p1) { NativeRecords.Set(p0, "SetFlag", p1); }
-    internal static unsafe int a(FeatureTableHandle* p0, int p1, float p2) { return default(int); }
-    internal static unsafe int a(FeatureTableHandle* p0, int p1, int p2, float* p3) { return default(int); }
-    internal static unsafe int a(FeatureTableHandle* p0, int p1, int p2, int p3, int p4) { return default(int); }
-    internal static unsafe int a(FeatureTableHandle* p0, int p1, int p2, ushort* p3, ushort* p4, ushort* p5) { return default(int); }
     internal static unsafe bool a(NativeAsyncTaskStatus* p0) { return NativeRecords.Value<bool>(p0, "HasFlag"); }
     internal static unsafe NativeBlockHandle* a(NativeBlockHandle* p0) { return p0; }
     internal static unsafe NativeBufferHandle* a(NativeBufferHandle* p0) { return p0; }
@@ -173,10 +153,6 @@ internal static partial class Module1
     internal static unsafe int a(NativeServerStatus* p0) { return NativeRecords.Value<int>(p0, "GetDataSize"); }
     internal static unsafe sbyte* a(NativeServerStatusEx* p0) { return NativeRecords.Text(p0, "GetName"); }
     internal static unsafe void a(NativeVectorHeader* p0) { }
-    internal static unsafe int a(ValueAdjusterHandle* p0, BoundsBuffer* p1) { return default(int); }
-    internal static unsafe int a(ValueAdjusterHandle* p0, float p1) { return default(int); }
-    internal static unsafe int a(ValueAdjusterHandle* p0, float p1, float p2) { return default(int); }
-    internal static unsafe int a(ValueAdjusterHandle* p0, float p1, float p2, float p3) { return default(int); }
     internal static unsafe bool a(VliContextHandle* p0) { return NativeRecords.Value<bool>(p0, "HasData"); }
     internal static unsafe void a(VliContextHandle* p0, VliContextHandle* p1) { }
     internal static unsafe void a(VliContextHandle* p0, bool p1) { NativeRecords.Set(p0, "SetFlag", p1); }
@@ -300,7 +276,6 @@ internal static partial class Module1
     internal static unsafe void b(NativeRecord72* p0, NativeRecord72* p1) { }
     internal static unsafe void b(NativeRecord8* p0) { }
     internal static unsafe int b(NativeServerStatusEx* p0) { return NativeRecords.Value<int>(p0, "GetIndex"); }
-    internal static unsafe int b(ValueAdjusterHandle* p0, BoundsBuffer* p1) { return default(int); }
     internal static unsafe int b(VliContextHandle* p0) { return NativeRecords.Value<int>(p0, "GetRecordCount"); }
     internal static unsafe void b(VliContextHandle* p0, int p1) { NativeRecords.Set(p0, "SetLength", p1); }
     internal static unsafe int b(a1g* p0) { return NativeRecords.Value<int>(p0, "GetRange"); }
@@ -346,7 +321,6 @@ internal static partial class Module1
     internal static unsafe void c(a2z* p0) { }
     internal static unsafe sbyte* c(a3u* p0) { return NativeRecords.Text(p0, "GetDescription"); }
     internal static unsafe int c(a6e* p0) { return NativeRecords.Value<int>(p0, "GetLevel"); }
-    internal static unsafe void c(float* p0) { }
     internal static unsafe sbyte* d(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetUnit"); }
     internal static unsafe sbyte* d(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetModality"); }
     internal static unsafe sbyte* d(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetPatientId"); }

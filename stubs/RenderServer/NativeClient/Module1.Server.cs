@@ -131,6 +131,7 @@ internal static partial class Module1
             link.Close();
             return false;
         }
+        lastLink = link;
         return true;
     }
 

@@ -15,6 +15,7 @@
 //   dicomservers.tsv AE title, host, port, type
 //   plugins.tsv      name, type name, flags
 //   hl7nodes.tsv     name, vendor, version
+//   presets.tsv      preset id, name, description, path, label, modality the preset looks for
 //   aux/<series UID>/  the auxiliary data files of a series
 using System;
 using System.Collections.Generic;
@@ -517,6 +518,16 @@ internal static partial class RenderServer
                 return new[] { N(session.Tasks.RemoveAll(t => (I(t["Status"]) & I(r[1])) != 0)) };
             case "AUXSTATUS":
                 return new[] { "0" };
+            case "PRESET":
+            {
+                // A stored query: its record, with how many series hold its modality of how many.
+                string[] p = Table("presets.tsv").FirstOrDefault(x => x[0] == r[1]);
+                return (p == null) ? new[] { "-11" } : new[] { "0", Wire.Record(new Dictionary<string, string>
+                {
+                    { "GetName", p[1] }, { "GetDescription", p[2] }, { "GetPath", p[3] }, { "GetLabel", p[4] },
+                    { "GetCount", N(Series().Count(s => ModalityName(s[2]) == p[5])) }, { "GetTotal", N(Series().Count) }
+                }) };
+            }
             default:
                 return Edit(session, r);
         }
