@@ -151,6 +151,9 @@ namespace EvreRia
             webBrowser.Url = new System.Uri(GoToMeetingAPIWrapper.AuthorizationURI());
             checkBoxShowBrowser.Checked = webBrowser.Visible = false;
             ShowJoinMeetingGUI(false);
+            // Mono keeps the children of a form minimized in the constructor and restored in Load stacked in creation
+            // order (group box on top); hiding and showing the panel restacks it in the form's control order.
+            ShowCreateMeetingGUI(false);
             ShowCreateMeetingGUI(true);
             checkBoxSaveToAQNET.Enabled = false;
 

@@ -185,6 +185,9 @@ namespace EvreRia.Tests
         {
             var run = EvreRia("-l bob@corp -p pw -AqServer 127.0.0.1:" + aqnetPort + " -Subject \"Tumour board\"");
             Click("Save to AQNET");
+            // xwininfo lists the top-most window first: the account fields stand above the group box.
+            string tree = Tool("xwininfo", "-root -tree");
+            Assert.InRange(tree.IndexOf("\"UserName\""), 0, tree.IndexOf("\"Create a Conference\""));
             Click("Start");
             Assert.True(run.WaitForExit(60000));
             Assert.Equal(new[] { "alice", "secret", "Tumour board" }, aqnet.AccountOf("bob@corp"));
