@@ -1,6 +1,6 @@
 // Stand-in for the native analysis engine (the server plug-in process): builds the native records
-// the plug-in contexts read. Records live in memory below 4 GB (mmap MAP_32BIT), because the
-// contexts read the records' vector pointers as 32-bit values, as the native 32-bit engine wrote them.
+// the plug-in contexts read. Records live in memory below 2 GB (mmap at a free low address), because the
+// contexts read the records' vector pointers as signed 32-bit values, as the native 32-bit engine wrote them.
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -18,10 +18,17 @@ namespace AnalysisEngine
 
         public NativeMessage()
         {
-            // PROT_READ | PROT_WRITE; MAP_PRIVATE | MAP_ANONYMOUS | MAP_32BIT
-            memory = (byte*)mmap(IntPtr.Zero, (UIntPtr)Size, 3, 0x02 | 0x20 | 0x40, -1, IntPtr.Zero);
-            if ((long)memory == -1)
-                throw new OutOfMemoryException("no memory below 4 GB");
+            // PROT_READ | PROT_WRITE; MAP_PRIVATE | MAP_ANONYMOUS | MAP_FIXED_NOREPLACE, at the first free
+            // hint below 2 GB; kernels before 4.17 take the flag as a plain hint: a block elsewhere goes back
+            for (long hint = 0x10000000; hint <= 0x80000000L - Size; hint += Size)
+            {
+                memory = (byte*)mmap((IntPtr)hint, (UIntPtr)Size, 3, 0x02 | 0x20 | 0x100000, -1, IntPtr.Zero);
+                if ((long)memory == hint)
+                    return;
+                if ((long)memory != -1)
+                    munmap((IntPtr)memory, (UIntPtr)Size);
+            }
+            throw new OutOfMemoryException("no free memory below 2 GB");
         }
 
         public byte* Alloc(int size)

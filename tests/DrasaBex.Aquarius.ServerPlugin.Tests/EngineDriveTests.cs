@@ -41,10 +41,11 @@ public class EngineDriveTests
     }
 
     [Fact]
-    public void ErrorRecordFailsWithItsCodeAndDropsItsResult()
+    public unsafe void ErrorRecordFailsWithItsCodeAndDropsItsResult()
     {
         var host = new Host();
-        var context = host.Watch(new ObjectBoundingBoxPluginContext(host.Volume, host.Plugin()));
+        var engine = new Recorder();
+        var context = host.Watch(new ObjectBoundingBoxPluginContext(host.Volume, new PluginInfo("PluginServer.exe", engine)));
 
         Assert.True(context.Start(new[] { 3, 0 }));
 
@@ -53,7 +54,12 @@ public class EngineDriveTests
         Assert.Equal(ProgressReport.Status.Failed, ((ProgressReport)updates[0]).GetStatus());
         Assert.Equal((int)DrasaBex.Aquarius.ServerPlugin.PluginContext.ErrorCode.InvalidParamsError, ((ProgressReport)updates[0]).GetCount());
 
-        // the context can start again after a failure, and the failed command's result id is gone
+        // the failed command's result id is gone: a result under it reaches no callback
+        using (var message = new AnalysisEngine.NativeMessage())
+            context.Respond((IntPtr)message.Record(4, BitConverter.ToInt64(engine.Sent, 8)));
+        Assert.Empty(host.Pending());
+
+        // the context can start again after a failure
         Assert.True(context.Start(1));
         Assert.Equal(ProgressReport.Status.Finished, ((ProgressReport)host.UntilEnd()[6]).GetStatus());
     }
@@ -62,18 +68,22 @@ public class EngineDriveTests
     public unsafe void ResultsGoToTheirCallbackByIdOnly()
     {
         var host = new Host();
-        var context = host.Watch(new ObjectBoundingBoxPluginContext(host.Volume, host.Plugin()));
-        Assert.True(context.Start(2));
-        host.UntilEnd();
+        var context = new ObjectBoundingBoxPluginContext(host.Volume, host.Plugin());
 
         using (var message = new AnalysisEngine.NativeMessage())
         {
-            // an id nobody waits for, and a result without an id: both dropped
-            var unknown = message.Record(4, 999);
-            context.Respond((IntPtr)unknown);
-            context.Respond((IntPtr)message.Record(4, 0));
+            // while the box result is awaited, an id nobody waits for and a result without an id: both
+            // dropped (sent on each update before the host sees it)
+            context.StatusUpdated += (sender, status) =>
+            {
+                context.Respond((IntPtr)message.Record(4, 999));
+                context.Respond((IntPtr)message.Record(4, 0));
+            };
+            host.Watch(context);
+            Assert.True(context.Start(2));
+
+            Assert.Equal("Started 0, Started 25, Started 50, Started 75, Started 100, List`1, Finished 0", Host.Statuses(host.UntilEnd()));
         }
-        Assert.Empty(host.Pending());
     }
 
     [Fact]
@@ -111,6 +121,31 @@ public class EngineDriveTests
         var update = Assert.Single(host.Pending());
         Assert.Equal(PluginStatus.Status.Terminated, Assert.IsType<PluginStatus>(update).State);
         Assert.False(context.Start());
+    }
+
+    /// <summary>
+    ///   The engine stand-in, keeping the last command it is sent.
+    /// </summary>
+    private sealed class Recorder : IPluginEngine
+    {
+        private readonly AnalysisEngine.Engine engine = new AnalysisEngine.Engine();
+        public byte[] Sent;
+
+        public void Connect(PluginContext client)
+        {
+            engine.Connect(client);
+        }
+
+        public void Send(PluginContext client, byte[] data)
+        {
+            Sent = data;
+            engine.Send(client, data);
+        }
+
+        public void Terminate(PluginContext client)
+        {
+            engine.Terminate(client);
+        }
     }
 
     private sealed class SilentEngine : IPluginEngine
