@@ -1,7 +1,7 @@
 // Example caller of the 010 ManagedNvr library: logs in to the render/database server (the
 // stand-in under stubs/RenderServer), lists patients, studies and series, loads a series, renders
-// and fetches an image, saves it as PNG, reads a voxel value, lists the series' auxiliary data and
-// logs out.
+// and fetches an image, saves it as PNG, reads a voxel value, renders and picks a sagittal slice
+// through it, lists the series' auxiliary data and logs out.
 //
 //   mono ManagedNvrExample.exe [address] [user] [password] [output.png]
 using System;
@@ -64,6 +64,13 @@ internal static class Program
         {
             int x = volume.GetWidth() / 2, y = volume.GetHeight() / 2;
             Console.WriteLine("Voxel ({0}, {1}) of slice {2}: {3}", x, y, volume.GetDepth() / 2, context.GetVoxelValue(volume, slice, x, y));
+            // The slicer turned to the sagittal plane through that voxel: render it and pick the image's centre.
+            slice.ComputeForPlane(VolumeLayer.VLIMajorPlane.kVLISagittal);
+            slice.ComputeFromVector(new Point3D(x, y, volume.GetDepth() / 2));
+            Point3D picked = new Point3D();
+            result = context.Render(volume, slice, 2, 0);
+            result = (result < 0) ? result : context.Pick(volume, slice, new Interval(64, 64), ref picked, 1f);
+            Console.WriteLine("Sagittal slice x = {0}: render {1}, centre pixel shows voxel ({2}, {3}, {4})", x, result, picked.X, picked.Y, picked.Z);
         }
 
         VliAuxRecord aux = new VliAuxRecord();

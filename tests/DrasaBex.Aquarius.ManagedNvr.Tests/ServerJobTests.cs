@@ -242,6 +242,51 @@ public class ServerJobTests
         context.Release();
     }
 
+    [Fact]
+    public void Slicer_PlaneAndPositionItComputesAreWhatRenderPickAndVoxelUse()
+    {
+        VLIContext context = server.Login();
+        VolumeImage volume = context.LoadSeries(ServerFixture.SeriesUID, ServerFixture.StudyUID);
+        context.SetImageSize(64, 32);
+        context.SetBackgroundColor(0.0, 0.0, 1.0);
+        NativeMatrix coronal = new NativeMatrix();
+        coronal.SetElements(1, 0, 0, 0, 0, 0, 1, 15, 0, 1, 0, 0, 0, 0, 0, 1);   // the slice's normal turned to y, at y = 15
+        VolumeRenderer mesh = context.CreateGeometry(new NativeMatrix(), new float[9], new int[3], new float[9], new[] { 0, 1, 2 });
+        Assert.Equal(0, mesh.Render(volume, coronal));
+        Image image;
+        Assert.Equal(0, context.Fetch(out image));
+        using (Bitmap bitmap = image.ToBitmap())
+        {
+            Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(32, 2).ToArgb());
+        }
+        using (VolumeLayer slice = new VolumeLayer(VolumeLayer.VLIMajorPlane.kVLIAxial, 3))
+        using (CurveModel cut = new CurveModel())
+        {
+            // Sagittal through x = 20: a 32 x 8 (y, z) slice drawn 64 x 16 from row 8.
+            Assert.Equal(0, slice.ComputeForPlane(VolumeLayer.VLIMajorPlane.kVLISagittal));
+            Assert.Equal(0, slice.ComputeFromVector(new Point3D(20, 0, 0)));
+            Assert.Equal(924, context.GetVoxelValue(volume, slice, 15, 6));
+            Point3D picked = new Point3D();
+            Assert.Equal(0, context.Pick(volume, slice, new Interval(40, 10), ref picked, 1f));
+            Assert.Equal(new[] { 20.0, 20.0, 1.0 }, new[] { picked.X, picked.Y, picked.Z });
+            Assert.Equal(0, context.Render(volume, slice, 5, 0));
+            Assert.Equal(0, context.Fetch(out image, 5));
+            using (Bitmap bitmap = image.ToBitmap())
+            {
+                Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(32, 2).ToArgb());
+            }
+            Assert.Equal(0, cut.Evaluate(0, 0, 1, -6));   // the cut plane z = 6
+            Assert.Equal(0, slice.ComputeFromBuffer(cut));
+            Assert.Equal(944, context.GetVoxelValue(volume, slice, 15, 15));
+            Assert.Equal(0, slice.ComputeFromMatrix(coronal));
+            Assert.Equal(998, context.GetVoxelValue(volume, slice, 15, 3));
+            slice.SetScale(2);
+            Assert.Equal(0, context.Pick(volume, slice, new Interval(40, 10), ref picked, 1f));
+            Assert.Equal(new[] { 18.0, 15.0, 2.0 }, new[] { picked.X, picked.Y, picked.Z });
+        }
+        context.Release();
+    }
+
     private sealed class LoadMonitor : NativeResource
     {
         public readonly System.Collections.Generic.List<int> Calls = new System.Collections.Generic.List<int>();

@@ -150,8 +150,6 @@ internal static partial class Module1
     internal static unsafe void Volume_SetResampleMode(VolumeHandle* p0, int p1) { NativeRecords.Set(p0, "SetResampleMode", p1); }
     internal static unsafe int Volume_TryGetSlice(VolumeHandle* p0, int p1, SliceRecord* p2) { return default(int); }
     internal static unsafe float a(CurveModelHandle* p0) { return NativeRecords.Value<float>(p0, "GetValue"); }
-    internal static unsafe int a(CurveModelHandle* p0, double p1) { return default(int); }
-    internal static unsafe int a(CurveModelHandle* p0, double p1, double p2, double p3, double p4) { return default(int); }
     internal static unsafe FeatureTableHandle* a(FeatureTableHandle* p0) { return p0; }
     internal static unsafe void a(FeatureTableHandle* p0, FeatureTableHandle* p1) { }
     internal static unsafe void a(FeatureTableHandle* p0, bool p1) { NativeRecords.Set(p0, "SetFlag", p1); }
@@ -201,16 +199,8 @@ internal static partial class Module1
     internal static unsafe void a(a2s* p0, short p1) { NativeRecords.Set(p0, "SetShortCode", p1); }
     internal static unsafe int a(a2s* p0, void* p1, int p2) { return default(int); }
     internal static unsafe void a(a2z* p0) { }
-    internal static unsafe int a(a2z* p0, BoundsBuffer* p1) { return default(int); }
-    internal static unsafe int a(a2z* p0, CurveModelHandle* p1) { return default(int); }
-    internal static unsafe int a(a2z* p0, a3i* p1) { return default(int); }
-    internal static unsafe void a(a2z* p0, double p1) { NativeRecords.Set(p0, "SetScale", p1); }
     internal static unsafe int a(a2z* p0, double p1, double p2) { return default(int); }
-    internal static unsafe int a(a2z* p0, float p1) { return default(int); }
-    internal static unsafe int a(a2z* p0, float p1, float p2) { return default(int); }
-    internal static unsafe int a(a2z* p0, int p1) { return default(int); }
     internal static unsafe int a(a2z* p0, int p1, int p2, int p3) { return default(int); }
-    internal static unsafe int a(a2z* p0, nvli.VLIMajorPlane p1) { return default(int); }
     internal static unsafe a3t* a(a3t* p0) { return p0; }
     internal static unsafe void a(a3t* p0, uint p1) { NativeRecords.Set(p0, "CropFilter", p1); }
     internal static unsafe int a(a3u* p0) { return NativeRecords.Value<int>(p0, "GetWidth"); }
@@ -283,7 +273,6 @@ internal static partial class Module1
     internal static unsafe int agg(a2n* p0, BoundsBuffer* p1) { return default(int); }
     internal static unsafe sbyte* agh(NativeServerStatusEx* p0) { return NativeRecords.Text(p0, "GetDescription"); }
     internal static unsafe bool agi(NativeServerStatusEx* p0) { return NativeRecords.Value<bool>(p0, "IsEmpty"); }
-    internal static unsafe int agk(a2z* p0, a3i* p1) { return default(int); }
     internal static unsafe bool ah(NativePatientStudyList* p0) { return NativeRecords.Value<bool>(p0, "IsHidden"); }
     internal static unsafe bool ai(NativePatientStudyList* p0) { return NativeRecords.Value<bool>(p0, "IsUnread"); }
     internal static unsafe bool aj(NativePatientStudyList* p0) { return NativeRecords.Value<bool>(p0, "IsPartiallyRead"); }

@@ -48,7 +48,7 @@ internal static partial class Module1
     /// <summary>GetMaskArea: the mask's area on the slicer's slice in square millimetres.</summary>
     internal static unsafe float a(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, int objectID)
     {
-        return (float)AskValue(context, "MASKAREA", VolumeId(volume), Text(objectID), SliceOf(slicer));
+        return (float)AskValue(context, "MASKAREA", VolumeId(volume), Text(objectID), SlicerOf(slicer, "0"));
     }
 
     /// <summary>IsMaskObjectLoaded: 1 or 0.</summary>
@@ -105,7 +105,7 @@ internal static partial class Module1
         {
             return null;
         }
-        string[] answer = link.Call("STAT", VolumeId(volume), SliceOf(slicer), Text(shape), Points((float*)points, count), Text(slicesAbove), Text(slicesBelow));
+        string[] answer = link.Call("STAT", VolumeId(volume), SlicerOf(slicer, "0"), Text(shape), Points((float*)points, count), Text(slicesAbove), Text(slicesBelow));
         if (Code(answer) < 0)
         {
             return null;
@@ -136,7 +136,7 @@ internal static partial class Module1
     /// </summary>
     internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, a22* location, BoundsBuffer* result, float alphaTermination)
     {
-        return Pick(context, volume, (slicer == null) ? "-1" : SliceOf(slicer), location, result);
+        return Pick(context, volume, SlicerOf(slicer, "-1"), location, result);
     }
 
     internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, a22* location, BoundsBuffer* result, float alphaTermination)

@@ -511,7 +511,7 @@ internal static partial class Module1
     /// <summary>Render(volume, slicer, id, mask overlay): the slicer's slice.</summary>
     internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, int id, int maskOverlay)
     {
-        return Ask(context, "RENDER", VolumeId(volume), Text(id), NativeRecords.Get(slicer, "Position") ?? "-1");
+        return Ask(context, "RENDER", VolumeId(volume), Text(id), SlicerOf(slicer, "-1"));
     }
 
     internal static unsafe int Fetch(nvli.VLIContext* context, NativeImage** image, int id)
@@ -562,7 +562,7 @@ internal static partial class Module1
     /// <summary>GetVoxelValue(volume, slicer, x, y).</summary>
     internal static unsafe int b(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, int x, int y)
     {
-        return Ask(context, "VOXEL", VolumeId(volume), Text(x), Text(y), NativeRecords.Get(slicer, "Position") ?? "0");
+        return Ask(context, "VOXEL", VolumeId(volume), Text(x), Text(y), SlicerOf(slicer, "0"));
     }
 
     // ---- auxiliary data ----

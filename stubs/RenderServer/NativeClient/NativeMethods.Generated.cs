@@ -5,7 +5,6 @@
 internal static partial class NativeMethods
 {
     internal static unsafe void BindBuffer(NativeBuffer* p0) { }
-    internal static unsafe NativeBuffer* ConstructBuffer(NativeBuffer* p0, int p1, int p2, int p3, int p4) { return p0; }
     internal static unsafe NativeDepthTarget* ConstructDepthTarget(NativeDepthTarget* p0, uint p1, uint p2, NativeDepthTarget.DepthFormat p3) { return p0; }
     internal static unsafe NativeHl7NodeList* ConstructNodeList(NativeHl7NodeList* p0) { return p0; }
     internal static unsafe NativeRecord72* CopyConstructRecord72(NativeRecord72* p0, NativeRecord72* p1) { return p0; }
@@ -69,8 +68,6 @@ internal static partial class NativeMethods
     internal static unsafe bool IsRecord72Closed(NativeRecord72* p0) { return NativeRecords.Value<bool>(p0, "IsClosed"); }
     internal static unsafe bool IsRecordNull(NativeRecord* p0) { return NativeRecords.Value<bool>(p0, "IsNull"); }
     internal static unsafe int LookupRecord72(NativeRecord72* p0, int p1) { return default(int); }
-    internal static unsafe int RenderGeometry(NativeGeometry* p0, EntryPointer* p1, a3i* p2) { return default(int); }
-    internal static unsafe int RenderGeometryWithContext(NativeGeometry* p0, nvli.VLIContext* p1, bool p2) { return default(int); }
     internal static unsafe void SetBufferEnabled(NativeBuffer* p0, bool p1) { NativeRecords.Set(p0, "RenderTarget2", p1); }
     internal static unsafe void SetParameterAlpha(NativeParameters* p0, float p1) { NativeRecords.Set(p0, "SetAlpha", p1); }
     internal static unsafe void SetParameterBias(NativeParameters* p0, float p1) { NativeRecords.Set(p0, "SetBias", p1); }

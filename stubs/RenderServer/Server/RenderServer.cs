@@ -425,8 +425,7 @@ internal static partial class RenderServer
                     return new[] { "-5" };
                 }
                 int id = int.Parse(r[2], CultureInfo.InvariantCulture);
-                int slice = int.Parse(r[3], CultureInfo.InvariantCulture);
-                session.Renders[id] = Render(session, v, slice < 0 ? v.Depth / 2 : slice);
+                session.Renders[id] = Render(session, v, new Slice(v, r[3]));
                 session.LastRender = id;
                 return new[] { "0" };
             }
@@ -445,16 +444,12 @@ internal static partial class RenderServer
             case "VOXEL":
             {
                 Volume v = Find(r[1]);
-                int x = int.Parse(r[2], CultureInfo.InvariantCulture), y = int.Parse(r[3], CultureInfo.InvariantCulture), z = int.Parse(r[4], CultureInfo.InvariantCulture);
                 if (v == null)
                 {
                     return new[] { "-5" };
                 }
-                if (x < 0 || y < 0 || z < 0 || x >= v.Width || y >= v.Height || z >= v.Depth)
-                {
-                    return new[] { "-11" };
-                }
-                return new[] { N(v.Get(x, y, z)) };
+                int index = new Slice(v, r[4]).Index(I(r[2]), I(r[3]));
+                return (index < 0) ? new[] { "-11" } : new[] { N(v.At(index)) };
             }
             case "AUX":
                 return Aux(session, r);
@@ -478,16 +473,14 @@ internal static partial class RenderServer
                 {
                     return new[] { "-5" };
                 }
-                double x = double.Parse(r[2], CultureInfo.InvariantCulture), y = double.Parse(r[3], CultureInfo.InvariantCulture);
-                int slice = I(r[4]) < 0 ? v.Depth / 2 : Math.Min(v.Depth - 1, I(r[4]));
-                double scale = Math.Min((double)session.ImageWidth / v.Width, (double)session.ImageHeight / v.Height);
-                double vx = Math.Floor((x - (session.ImageWidth - (int)(v.Width * scale)) / 2) / scale);
-                double vy = Math.Floor((y - (session.ImageHeight - (int)(v.Height * scale)) / 2) / scale);
-                if (vx < 0 || vy < 0 || vx >= v.Width || vy >= v.Height)
+                Slice s = new Slice(v, r[4]);
+                s.Position = Math.Min(s.Count - 1, s.Position);
+                int b, a = s.Under(session.ImageWidth, session.ImageHeight, double.Parse(r[2], CultureInfo.InvariantCulture), double.Parse(r[3], CultureInfo.InvariantCulture), out b);
+                if (s.Index(a, b) < 0)
                 {
                     return new[] { "-31" };
                 }
-                return new[] { "0", N(vx), N(vy), N(slice) };
+                return new[] { "0" }.Concat(s.Voxel(a, b).Select(N)).ToArray();
             }
             case "SERVERSTATUS":
                 return new[] { "0", N(sessionsOpen), N(volumes.Count), N(Table("patients.tsv").Count), N(Table("studies.tsv").Count), N(Series().Count), "RenderServer stand-in", Path.GetFileName(dataFolder.TrimEnd(Path.DirectorySeparatorChar)) };
@@ -517,6 +510,9 @@ internal static partial class RenderServer
                 return new[] { N(session.Tasks.RemoveAll(t => (I(t["Status"]) & I(r[1])) != 0)) };
             case "AUXSTATUS":
                 return new[] { "0" };
+            case "GEOMETRYRENDER":
+                // A geometry the session keeps renders with the volume's slice (the mesh is not drawn).
+                return session.State.ContainsKey("geometry." + r[1]) ? Handle(session, new[] { "RENDER", r[2], "-1", r[3] }) : new[] { "-11" };
             default:
                 return Edit(session, r);
         }
@@ -585,17 +581,17 @@ internal static partial class RenderServer
                 return v.Masks.TryGetValue(I(r[2]), out mask) ? new[] { "0", N(mask.Count(b => b) * v.SpacingX * v.SpacingY * v.SpacingZ) } : new[] { "-11" };
             case "MASKAREA":
             {
-                int z = I(r[3]);
-                if (!v.Masks.TryGetValue(I(r[2]), out mask) || z < 0 || z >= v.Depth)
+                Slice s = new Slice(v, r[3]);
+                if (!v.Masks.TryGetValue(I(r[2]), out mask) || s.Position < 0 || s.Position >= s.Count)
                 {
                     return new[] { "-11" };
                 }
                 int count = 0;
-                for (int i = 0; i < plane; i++)
+                for (int i = 0; i < s.Width * s.Height; i++)
                 {
-                    count += mask[z * plane + i] ? 1 : 0;
+                    count += mask[s.Index(i % s.Width, i / s.Width)] ? 1 : 0;
                 }
-                return new[] { "0", N(count * v.SpacingX * v.SpacingY) };
+                return new[] { "0", N(count * s.Area) };
             }
             case "MASKOP":
             {
@@ -656,25 +652,27 @@ internal static partial class RenderServer
             }
             default:
             {
-                int z = I(r[2]), shape = I(r[3]);
+                Slice s = new Slice(v, r[2]);
+                int z = s.Position, shape = I(r[3]);
                 double[] p = Values(r[4]);
-                if (z < 0 || z >= v.Depth || (shape == 0 ? p.Length < 4 : p.Length < 6))
+                if (z < 0 || z >= s.Count || (shape == 0 ? p.Length < 4 : p.Length < 6))
                 {
                     return new[] { "-11" };
                 }
                 // A slab: the slices above and below the slicer's (r[5], r[6]) count too.
-                int zFirst = Math.Max(0, z - (r.Length > 6 ? I(r[6]) : 0)), zLast = Math.Min(v.Depth - 1, z + (r.Length > 5 ? I(r[5]) : 0));
+                int zFirst = Math.Max(0, z - (r.Length > 6 ? I(r[6]) : 0)), zLast = Math.Min(s.Count - 1, z + (r.Length > 5 ? I(r[5]) : 0));
                 List<int> values = new List<int>();
                 double cx = 0, cy = 0, cz = 0;
                 for (int slice = zFirst; slice <= zLast; slice++)
                 {
-                    for (int y = 0; y < v.Height; y++)
+                    s.Position = slice;
+                    for (int y = 0; y < s.Height; y++)
                     {
-                        for (int x = 0; x < v.Width; x++)
+                        for (int x = 0; x < s.Width; x++)
                         {
                             if (Inside(p, p.Length / 2, shape, x, y))
                             {
-                                values.Add(v.Get(x, y, slice));
+                                values.Add(v.At(s.Index(x, y)));
                                 cx += x;
                                 cy += y;
                                 cz += slice;
@@ -688,7 +686,7 @@ internal static partial class RenderServer
                 }
                 double mean = values.Average();
                 double sd = Math.Sqrt(values.Sum(x => (x - mean) * (x - mean)) / values.Count);
-                return new[] { "0", string.Join(" ", new[] { values.Min(), values.Max(), mean, sd, values.Count * v.SpacingX * v.SpacingY / (zLast - zFirst + 1), values.Sum(x => (double)x), values.Count, cx / values.Count, cy / values.Count, cz / values.Count }.Select(x => N(Convert.ToDouble(x))).ToArray()) };
+                return new[] { "0", string.Join(" ", new[] { values.Min(), values.Max(), mean, sd, values.Count * s.Area / (zLast - zFirst + 1), values.Sum(x => (double)x), values.Count, cx / values.Count, cy / values.Count, cz / values.Count }.Select(x => N(Convert.ToDouble(x))).ToArray()) };
             }
         }
     }
@@ -716,10 +714,10 @@ internal static partial class RenderServer
     }
 
     /// <summary>
-    /// The slice scaled (nearest voxel, aspect kept, centred) into the session's image size, grey
-    /// from the volume's value range; the rest is the background colour.
+    /// The slice scaled (nearest voxel, aspect kept, zoomed by the slicer's scale, centred) into the
+    /// session's image size, grey from the volume's value range; the rest is the background colour.
     /// </summary>
-    private static RenderResult Render(Session session, Volume v, int slice)
+    private static RenderResult Render(Session session, Volume v, Slice s)
     {
         int w = session.ImageWidth, h = session.ImageHeight;
         byte[] rgb = new byte[w * h * 3];
@@ -727,28 +725,26 @@ internal static partial class RenderServer
         {
             Buffer.BlockCopy(session.Background, 0, rgb, i * 3, 3);
         }
-        slice = Math.Max(0, Math.Min(v.Depth - 1, slice));
+        s.Position = Math.Max(0, Math.Min(s.Count - 1, s.Position));
         int min = int.MaxValue, max = int.MinValue;
-        for (int y = 0; y < v.Height; y++)
+        for (int i = 0; i < s.Width * s.Height; i++)
         {
-            for (int x = 0; x < v.Width; x++)
-            {
-                int value = v.Get(x, y, slice);
-                min = Math.Min(min, value);
-                max = Math.Max(max, value);
-            }
+            int value = v.At(s.Index(i % s.Width, i / s.Width));
+            min = Math.Min(min, value);
+            max = Math.Max(max, value);
         }
-        double scale = Math.Min((double)w / v.Width, (double)h / v.Height);
-        int drawnW = (int)(v.Width * scale), drawnH = (int)(v.Height * scale);
-        int left = (w - drawnW) / 2, top = (h - drawnH) / 2;
-        for (int y = 0; y < drawnH; y++)
+        for (int y = 0; y < h; y++)
         {
-            for (int x = 0; x < drawnW; x++)
+            for (int x = 0; x < w; x++)
             {
-                int value = v.Get(Math.Min(v.Width - 1, (int)(x / scale)), Math.Min(v.Height - 1, (int)(y / scale)), slice);
-                byte grey = (byte)((max > min) ? (value - min) * 255 / (max - min) : 0);
-                int at = ((top + y) * w + left + x) * 3;
-                rgb[at] = rgb[at + 1] = rgb[at + 2] = grey;
+                int b, index = s.Index(s.Under(w, h, x, y, out b), b);
+                if (index >= 0)
+                {
+                    int value = v.At(index);
+                    byte grey = (byte)((max > min) ? (value - min) * 255 / (max - min) : 0);
+                    int at = (y * w + x) * 3;
+                    rgb[at] = rgb[at + 1] = rgb[at + 2] = grey;
+                }
             }
         }
         return new RenderResult { Width = w, Height = h, Rgb = rgb };
