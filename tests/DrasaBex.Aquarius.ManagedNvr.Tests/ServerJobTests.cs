@@ -20,6 +20,7 @@ public class ServerJobTests
         Assert.NotNull(context);
         Assert.Equal(ServerFixture.User, context.GetUsername());
         Assert.Equal(0, context.Ping());
+        Assert.Equal(new[] { true, true }, new[] { context.IsSocketSSLOn(), context.IsSocketZipOn() });   // type 5121: kSecure | kZIP
         Assert.Equal(1, context.IsConnected());
         context.Disconnect();
         Assert.Equal(0, context.IsConnected());
@@ -77,6 +78,7 @@ public class ServerJobTests
         Assert.Equal("Sessions", figures[0].GetName());
         Assert.True(figures[0].GetCount() >= 1);
         Assert.True(figures[6].IsEmpty());
+        Assert.Equal("data", context.GetServerConfiguration().GetDescription());
         context.Release();
     }
 
@@ -98,6 +100,20 @@ public class ServerJobTests
         Assert.Equal("CalciumScore", plugins[1].GetFirstName());
         Assert.True(plugins[2].IsEmpty());
         Assert.Equal("RIS_GATEWAY", context.GetListOfHL7Nodes()[0].GetName());
+        // records: fields by selector, the study's series entry, reset
+        Assert.Equal("8", series[0].GetSeriesInstanceCount());
+        Assert.Equal("Smith^Anna", studies[0].GetReferringPhysicianName());
+        Assert.Equal(1, patients.GetFieldAt((int)StudyRecord._field.kStudyCount));
+        Assert.Equal(8, series.GetFieldValue(StudyRecord._field.kImageCount, 0));
+        Assert.Equal(1, patients.GetRawValue((uint)StudyRecord._field.kStudyCount, 1));
+        Assert.Equal(2, patients.GetFieldIndex(StudyRecord._field.kPatientID));
+        Assert.Equal("Axial 5mm", studies[0].GetFirstSeriesName());
+        SeriesRecord first = studies[0].GetSeries();
+        Assert.Equal(ServerFixture.SeriesUID, first.GetSeriesUid());
+        first.Reset();
+        Assert.False(first.HasData());
+        studies[0].Reset();
+        Assert.True(studies[0].IsEmpty());
         context.Release();
     }
 
@@ -193,6 +209,17 @@ public class ServerJobTests
         Assert.Equal("report.txt", info.GetTitle());
         Assert.Equal(15, info.GetSize());
         Assert.Equal(15, data.GetWidth());
+        info.SetAuxStatus((VliAuxRecord.AuxDataStatus)7);
+        Assert.Equal((int)ErrorCode.kVLIErrParameter, context.UpdateAuxDataStatus(info));
+        VliAuxRecord copy = new VliAuxRecord();
+        info.CopyTo(ref copy);
+        Assert.Equal("report.txt", copy.GetTitle());
+        using (Bitmap sent = new Bitmap(2, 1, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+        {
+            sent.SetPixel(1, 0, Color.Red);
+            copy.SendImage(sent);
+        }
+        Assert.Equal(Color.Red.ToArgb(), copy.ToBitmap().GetPixel(1, 0).ToArgb());
         Assert.Null(context.LoadAuxData(info, ServerFixture.StudyUID, "1.2.3.none", 0, null));
         Assert.Equal(0, info.GetAuxCount());
         context.Release();
@@ -231,6 +258,10 @@ public class ServerJobTests
             Assert.Equal(-1000f, stat.MinX);
             Assert.Equal(-1000f, stat.MinZ);
             Assert.Null(context.GetVoxelStat(volume, slice, new[] { new Interval(0, 0) }, 0));
+            Interval[] triangle = { new Interval(12, 12), new Interval(20, 12), new Interval(16, 20) };
+            BoundingBox[] stats = new BoundingBox[2];
+            Assert.Equal(0, context.GetVoxelStat(volume, slice, new[] { new IntervalSet { Intervals = new[] { new Interval(0, 0), new Interval(1, 1) } }, new IntervalSet { Intervals = triangle, Count = 1 } }, 2, stats));
+            Assert.Equal(new[] { -1000f, context.GetVoxelStat(volume, slice, triangle, 1).MinY }, new[] { stats[0].MinX, stats[1].MinY });
             context.SetImageSize(64, 32);
             Point3D picked = new Point3D();
             Assert.Equal(0, context.Pick(volume, slice, new Interval(40, 10), ref picked, 1f));
@@ -334,6 +365,9 @@ public class ServerJobTests
             Assert.Equal(DiscInfo.Type.HD, discs[0].mediaType);
             Assert.NotNull(burner.FindDisc("DISC1"));
             Assert.Null(burner.FindDisc("DISC2"));
+            Assert.Equal(0, burner.SetParameter(3, 2));
+            Assert.Equal(2f, burner.GetSingleValue(3, 0));
+            Assert.Equal(1, burner.GetFlag(3, 0));
         }
         context.Release();
     }

@@ -64,6 +64,17 @@ internal static partial class Module1
         return NativeRecords.Value<int>(burner, "Parameter" + field);
     }
 
+    internal static unsafe float BurnerGetSingleValue(DiscBurnerHandle* burner, int field, int index)
+    {
+        return NativeRecords.Value<float>(burner, "Parameter" + field);
+    }
+
+    /// <summary>GetFlag: 1 when the parameter is set to a value other than 0.</summary>
+    internal static unsafe int BurnerGetFlag(DiscBurnerHandle* burner, int field, int index)
+    {
+        return (BurnerGetValue(burner, field, index) != 0) ? 1 : 0;
+    }
+
     internal static unsafe int BurnerSetMode(DiscBurnerHandle* burner, int mode)
     {
         NativeRecords.Set(burner, "Mode", mode);

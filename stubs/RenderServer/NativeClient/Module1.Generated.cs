@@ -4,8 +4,6 @@
 
 internal static partial class Module1
 {
-    internal static unsafe int BurnerGetFlag(DiscBurnerHandle* p0, int p1, int p2) { return default(int); }
-    internal static unsafe float BurnerGetSingleValue(DiscBurnerHandle* p0, int p1, int p2) { return default(float); }
     internal static unsafe CameraHandle* CameraSettings_Construct(CameraHandle* p0) { return p0; }
     internal static unsafe ColorMapHandle* ColorMap_Construct(ColorMapHandle* p0) { return p0; }
     internal static unsafe bool CryptAcquireContext(uint p0) { return default(bool); }
@@ -166,9 +164,6 @@ internal static partial class Module1
     internal static unsafe void a(NativeFieldDescriptor* p0) { }
     internal static unsafe void a(NativeLineEntry* p0) { }
     internal static unsafe bool a(NativePatientStudyList* p0) { return NativeRecords.Value<bool>(p0, "IsEmpty"); }
-    internal static unsafe int a(NativePatientStudyList* p0, NativePatientStudyList.Field p1) { return default(int); }
-    internal static unsafe int a(NativePatientStudyList* p0, NativePatientStudyList.Field p1, int p2) { return default(int); }
-    internal static unsafe int a(NativePatientStudyList* p0, uint p1, uint p2) { return default(int); }
     internal static unsafe void a(NativeRecord8* p0, NativeRecord8* p1) { }
     internal static unsafe int a(NativeServerStatus* p0) { return NativeRecords.Value<int>(p0, "GetDataSize"); }
     internal static unsafe sbyte* a(NativeServerStatusEx* p0) { return NativeRecords.Text(p0, "GetName"); }
@@ -178,10 +173,8 @@ internal static partial class Module1
     internal static unsafe int a(ValueAdjusterHandle* p0, float p1, float p2) { return default(int); }
     internal static unsafe int a(ValueAdjusterHandle* p0, float p1, float p2, float p3) { return default(int); }
     internal static unsafe bool a(VliContextHandle* p0) { return NativeRecords.Value<bool>(p0, "HasData"); }
-    internal static unsafe void a(VliContextHandle* p0, VliContextHandle* p1) { }
     internal static unsafe void a(VliContextHandle* p0, bool p1) { NativeRecords.Set(p0, "SetFlag", p1); }
     internal static unsafe int a(VliContextHandle* p0, int p1) { return default(int); }
-    internal static unsafe void a(VliContextHandle* p0, int p1, int p2, int p3, sbyte* p4) { }
     internal static unsafe int a(a1g* p0) { return NativeRecords.Value<int>(p0, "GetRange"); }
     internal static unsafe a1g* a(a1g* p0, int p1) { return p0; }
     internal static unsafe void a(a1g* p0, uint p1) { NativeRecords.Set(p0, "ScanInfoReader", p1); }
@@ -246,12 +239,10 @@ internal static partial class Module1
     internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, NativeParameters* p2) { return NativeClient.Unimplemented; }
     internal static unsafe EntryPointer* a(nvli.VLIContext* p0, EntryPointer* p1, a2n* p2, int p3, int p4) { return null; }
     internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a2n* p2, int p3, nvli.VLIContext.VLIROIOperation p4, int p5) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a2z* p2, NativeRoiEntry* p3, int p4, int p5) { return NativeClient.Unimplemented; }
     internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a6c* p2, a6d* p3) { return NativeClient.Unimplemented; }
     internal static unsafe float a(nvli.VLIContext* p0, EntryPointer* p1, a6d* p2, BoundsBuffer* p3, int p4) { return default(float); }
     internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a6e* p2) { return NativeClient.Unimplemented; }
     internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a6f* p2, a6h* p3) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, a1g* p1) { return NativeClient.Unimplemented; }
     internal static unsafe sbyte* aa(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetStudyNumber"); }
     internal static unsafe sbyte* ab(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetBirthDate"); }
     internal static unsafe sbyte* ac(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetImagesInStudy"); }
@@ -268,10 +259,8 @@ internal static partial class Module1
     internal static unsafe sbyte* aet(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetProtocolName"); }
     internal static unsafe sbyte* aeu(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetSeriesUid"); }
     internal static unsafe int aew(FeatureTableHandle* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
-    internal static unsafe sbyte* aey(NativePatientStudyList* p0, NativePatientStudyList.Field p1) { return null; }
     internal static unsafe uint aez(NativePatientStudyList* p0) { return NativeRecords.Value<uint>(p0, "GetDataSize"); }
     internal static unsafe int af(NativePatientStudyList* p0) { return NativeRecords.Value<int>(p0, "GetLockDays"); }
-    internal static unsafe void afe(NativeDicomServer* p0) { }
     internal static unsafe void aff(a6b* p0, BoundsBuffer* p1, BoundsBuffer* p2) { }
     internal static unsafe void afg(a6b* p0, BoundsBuffer* p1, BoundsBuffer* p2) { }
     internal static unsafe void afh(a6b* p0, int p1) { NativeRecords.Set(p0, "SetCount", p1); }
@@ -295,8 +284,6 @@ internal static partial class Module1
     internal static unsafe void b(NativeBlockHandle* p0) { }
     internal static unsafe void b(NativeBufferHandle* p0) { }
     internal static unsafe void b(NativeDicomServer* p0) { }
-    internal static unsafe void b(NativePatientStudyList* p0) { }
-    internal static unsafe int b(NativePatientStudyList* p0, NativePatientStudyList.Field p1) { return default(int); }
     internal static unsafe void b(NativeRecord72* p0, NativeRecord72* p1) { }
     internal static unsafe void b(NativeRecord8* p0) { }
     internal static unsafe int b(NativeServerStatusEx* p0) { return NativeRecords.Value<int>(p0, "GetIndex"); }
@@ -352,7 +339,6 @@ internal static partial class Module1
     internal static unsafe sbyte* d(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetPatientId"); }
     internal static unsafe sbyte* d(NativeServerStatusEx* p0) { return NativeRecords.Text(p0, "GetCategory"); }
     internal static unsafe int d(VliContextHandle* p0) { return NativeRecords.Value<int>(p0, "GetFlags"); }
-    internal static unsafe int d(VliContextHandle* p0, int p1) { return default(int); }
     internal static unsafe int d(a1g* p0) { return NativeRecords.Value<int>(p0, "GetLimits"); }
     internal static unsafe float d(a2h* p0) { return NativeRecords.Value<float>(p0, "GetAverage"); }
     internal static unsafe void d(a2h* p0, float p1) { NativeRecords.Set(p0, "SetMinimum", p1); }
@@ -387,7 +373,6 @@ internal static partial class Module1
     internal static unsafe int g(a1g* p0) { return NativeRecords.Value<int>(p0, "GetPrecision"); }
     internal static unsafe int g(a2h* p0) { return NativeRecords.Value<int>(p0, "GetLength"); }
     internal static unsafe bool g(a2s* p0) { return NativeRecords.Value<bool>(p0, "IsLocked"); }
-    internal static unsafe bool g(nvli.VLIContext* p0) { return default(bool); }
     internal static unsafe sbyte* h(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetSource"); }
     internal static unsafe sbyte* h(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetTimeStamp"); }
     internal static unsafe sbyte* h(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetStudyTime"); }
@@ -396,7 +381,6 @@ internal static partial class Module1
     internal static unsafe int h(a1g* p0) { return NativeRecords.Value<int>(p0, "GetUpgradePreference"); }
     internal static unsafe int h(a2h* p0) { return NativeRecords.Value<int>(p0, "GetOffset"); }
     internal static unsafe bool h(a2s* p0) { return NativeRecords.Value<bool>(p0, "IsInverted"); }
-    internal static unsafe bool h(nvli.VLIContext* p0) { return default(bool); }
     internal static unsafe int i(NativeAsyncTaskStatus* p0) { return NativeRecords.Value<int>(p0, "GetSize"); }
     internal static unsafe sbyte* i(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetAccessionNumber"); }
     internal static unsafe sbyte* i(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetDescription"); }
@@ -430,11 +414,9 @@ internal static partial class Module1
     internal static unsafe uint p(NativePatientStudyList* p0) { return NativeRecords.Value<uint>(p0, "GetStatusFlags"); }
     internal static unsafe sbyte* p(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetPatient"); }
     internal static unsafe int p(a1g* p0) { return NativeRecords.Value<int>(p0, "GetStepCount"); }
-    internal static unsafe NativeDicomServer* q(NativePatientStudyList* p0) { return null; }
     internal static unsafe int q(VliContextHandle* p0) { return NativeRecords.Value<int>(p0, "GetIndex"); }
     internal static unsafe int q(a1g* p0) { return NativeRecords.Value<int>(p0, "GetCapacity"); }
     internal static unsafe sbyte* r(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetOtherPatientId"); }
-    internal static unsafe NativeImage* r(VliContextHandle* p0) { return null; }
     internal static unsafe int r(a1g* p0) { return NativeRecords.Value<int>(p0, "GetRowCount"); }
     internal static unsafe sbyte* s(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetKeyword"); }
     internal static unsafe int s(VliContextHandle* p0) { return NativeRecords.Value<int>(p0, "GetRawSize"); }

@@ -108,6 +108,7 @@ internal static partial class Module1
         string[] answer = link.Call("STAT", VolumeId(volume), SliceOf(slicer), Text(shape), Points((float*)points, count), Text(slicesAbove), Text(slicesBelow));
         if (Code(answer) < 0)
         {
+            lastError = Code(answer);
             return null;
         }
         byte* stats = (byte*)aam(60);
@@ -125,6 +126,39 @@ internal static partial class Module1
             *(float*)(stats + 44 + 4 * i) = f(7 + i);
         }
         return (NativeVoxelStatistics*)stats;
+    }
+
+    /// <summary>
+    /// GetVoxelStat of several ROIs: 12-byte entries of point buffer, point count and shape (as
+    /// the one-ROI form takes it); *results gets one 60-byte record a ROI. 010 writes each
+    /// buffer's address into a 4-byte slot, so the buffer is found by the address's low 32 bits.
+    /// </summary>
+    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, NativeRoiEntry* rois, int count, int reserved, NativeVoxelStatistics** results)
+    {
+        byte* records = (byte*)aam((uint)(60 * count));
+        for (int i = 0; i < count; i++)
+        {
+            byte* entry = (byte*)rois + 12 * i;
+            void* points = null;
+            lock (blocks)
+            {
+                foreach (IntPtr block in blocks)
+                {
+                    points = ((uint)(long)block == *(uint*)entry) ? (void*)block : points;
+                }
+            }
+            lastError = -500;
+            NativeVoxelStatistics* stats = VoxelStat(context, volume, slicer, (NativeFloatPair*)points, *(int*)(entry + 4), *(int*)(entry + 8), 0, 0);
+            if (stats == null)
+            {
+                c(records);
+                return lastError;
+            }
+            Buffer.MemoryCopy(stats, records + 60 * i, 60, 60);
+            c(stats);
+        }
+        *results = (NativeVoxelStatistics*)records;
+        return 0;
     }
 }
 

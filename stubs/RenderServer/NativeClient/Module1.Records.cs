@@ -1,8 +1,9 @@
 // Stand-in for the native client of the render/database server: small native value records the
 // wrappers read through pointers (2-D point, 3-D point slots), the client library's version and
-// its error-message table.
+// its error-message table, the fields of study and series records and the aux-data record.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 internal static partial class Module1
 {
@@ -95,5 +96,131 @@ internal static partial class Module1
         NativeClient.WriteText(status, 44, 44, answer[6]);
         NativeClient.WriteText(status, 88, 44, answer[7]);
         return (NativeServerStatus*)status;
+    }
+}
+
+internal static partial class Module1
+{
+    // ---- study records: a field selector is one bit; its bit number indexes the record field ----
+    private static readonly string[] studyFields =
+    {
+        null, "GetPatientsName", "GetPatientId", "GetPatientsBirthDate", "GetPatientsSex", "GetStudyRelatedCount", "GetStudyNumber",
+        null, null, "GetStudyTime", "GetAccessionNumber", "GetReferringPhysicianName", "GetRadiologistName", null, "GetModalities",
+        "GetImagesInStudy", "GetStudyDescription", "GetSeriesNumberText", "GetSeriesUidText", "GetModalities", "GetSeriesInstanceCount",
+        "GetSeriesDescriptionText", "GetBodyPart", "GetDataSourceName", "GetLockDays", "GetSeriesDate", "GetSeriesTime", null,
+        "GetInstitutionName", "GetOtherPatientId", "GetKeyword"
+    };
+
+    /// <summary>GetFieldIndex: the bit number of a one-bit field selector (-1 for any other value).</summary>
+    internal static unsafe int b(NativePatientStudyList* record, NativePatientStudyList.Field field)
+    {
+        for (int i = 0; i < 32; i++)
+        {
+            if ((uint)field == 1u << i)
+            {
+                return i;
+            }
+        }
+        return -1;
+    }
+
+    /// <summary>The text of a field of the record (null when it has none).</summary>
+    internal static unsafe sbyte* aey(NativePatientStudyList* record, NativePatientStudyList.Field field)
+    {
+        int index = b(record, field);
+        return (index < 0 || index >= studyFields.Length || studyFields[index] == null) ? null : NativeRecords.Text(record, studyFields[index]);
+    }
+
+    /// <summary>GetFieldAt: a field of the record as a number (0 when it is none).</summary>
+    internal static unsafe int a(NativePatientStudyList* record, NativePatientStudyList.Field field)
+    {
+        int value;
+        return int.TryParse(e(aey(record, field)), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0;
+    }
+
+    /// <summary>GetFieldValue: the field of entry index of the list as a number.</summary>
+    internal static unsafe int a(NativePatientStudyList* record, NativePatientStudyList.Field field, int index)
+    {
+        return a((NativePatientStudyList*)((byte*)record + 8 * index), field);
+    }
+
+    /// <summary>GetRawValue: GetFieldValue with the field selector as a plain number.</summary>
+    internal static unsafe int a(NativePatientStudyList* record, uint field, uint index)
+    {
+        return a(record, (NativePatientStudyList.Field)field, (int)index);
+    }
+
+    /// <summary>Reset: the record's fields are cleared; it is empty.</summary>
+    internal static unsafe void b(NativePatientStudyList* record)
+    {
+        NativeRecords.Forget(record);
+        NativeRecords.Set(record, "IsEmpty", 1);
+    }
+
+    /// <summary>
+    /// GetSeries: the record's series entry, a 320-byte SeriesRecord made once from the record's
+    /// "Series." fields (null when it has none).
+    /// </summary>
+    internal static unsafe NativeDicomServer* q(NativePatientStudyList* record)
+    {
+        void* entry = NativeClient.SlotPointer(NativeRecords.Value<int>(record, "SeriesEntry"));
+        Dictionary<string, string> fields = new Dictionary<string, string>();
+        foreach (KeyValuePair<string, string> field in Wire.ParseRecord(NativeRecords.Dump(record)))
+        {
+            if (field.Key.StartsWith("Series.", StringComparison.Ordinal))
+            {
+                fields[field.Key.Substring(7)] = field.Value;
+            }
+        }
+        if (entry == null && fields.Count != 0)
+        {
+            entry = aao(320);
+            NativeRecords.Fill(entry, fields);
+            NativeRecords.Set(record, "SeriesEntry", NativeClient.Slot(entry));
+        }
+        return (NativeDicomServer*)entry;
+    }
+
+    /// <summary>SeriesRecord.Reset: the entry's fields are cleared.</summary>
+    internal static unsafe void afe(NativeDicomServer* series)
+    {
+        NativeRecords.Forget(series);
+    }
+
+    // ---- the aux-data record (440 bytes; the note's slot at 28) ----
+    /// <summary>SetAuxStatus: kept for UpdateAuxDataStatus to send.</summary>
+    internal static unsafe int d(VliContextHandle* info, int status)
+    {
+        NativeRecords.Set(info, "SetAuxStatus", status);
+        return 0;
+    }
+
+    /// <summary>CopyTo: the source record's bytes and fields onto the target.</summary>
+    internal static unsafe void a(VliContextHandle* target, VliContextHandle* source)
+    {
+        Buffer.MemoryCopy(source, target, 440, 440);
+        NativeRecords.Forget(target);
+        NativeRecords.Copy(source, target);
+    }
+
+    /// <summary>
+    /// SendImage: the record keeps the image (rows of width pixels of bytesPerPixel bytes, R, G, B
+    /// first; grey for one or two bytes) as its RGB24 image in place of the one it had.
+    /// </summary>
+    internal static unsafe void a(VliContextHandle* info, int width, int height, int bytesPerPixel, sbyte* pixels)
+    {
+        byte[] rgb = new byte[width * height * 3];
+        for (int i = 0; i < rgb.Length; i++)
+        {
+            byte* pixel = (byte*)pixels + (i / 3) * bytesPerPixel;
+            rgb[i] = (bytesPerPixel >= 3) ? pixel[i % 3] : pixel[bytesPerPixel - 1];
+        }
+        NativeRecords.Set(info, "Image", NativeClient.Slot(NewNativeImage(width, height, rgb)));
+    }
+
+    /// <summary>The record's image (null when none was sent).</summary>
+    internal static unsafe NativeImage* r(VliContextHandle* info)
+    {
+        return (NativeImage*)NativeClient.SlotPointer(NativeRecords.Value<int>(info, "Image"));
     }
 }

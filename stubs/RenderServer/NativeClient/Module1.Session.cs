@@ -1,7 +1,8 @@
 // Stand-in for the native client of the render/database server: session settings and queries
-// beyond Module1.Server.cs (load balancing, tokens, series by constraint record, workflow
-// tracking, device identifier) and the lights of a login.
+// beyond Module1.Server.cs (load balancing, socket flags, server configuration, tokens, series by
+// constraint record, workflow tracking, device identifier) and the lights of a login.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 
 internal static partial class Module1
@@ -19,6 +20,38 @@ internal static partial class Module1
     {
         ServerLink link = Link(context);
         return (link == null) ? -500 : (link.LoadBalanced ? 1 : 0);
+    }
+
+    /// <summary>IsSocketSSLOn: the login type holds kSecure (4096).</summary>
+    internal static unsafe bool g(nvli.VLIContext* context)
+    {
+        ServerLink link = Link(context);
+        return link != null && (link.Type & 4096) != 0;
+    }
+
+    /// <summary>IsSocketZipOn: the login type holds kZIP (1024).</summary>
+    internal static unsafe bool h(nvli.VLIContext* context)
+    {
+        ServerLink link = Link(context);
+        return link != null && (link.Type & 1024) != 0;
+    }
+
+    /// <summary>
+    /// GetServerConfiguration: the server's answer fills the 200-byte record; the description is
+    /// a 32-byte text at 58, the other fields are read by name.
+    /// </summary>
+    internal static unsafe int a(nvli.VLIContext* context, a1g* configuration)
+    {
+        ServerLink link = Link(context);
+        string[] answer = (link == null) ? new[] { "-500" } : link.Call("CONFIG");
+        if (Code(answer) < 0)
+        {
+            return Code(answer);
+        }
+        Dictionary<string, string> fields = Wire.ParseRecord(answer[1]);
+        NativeRecords.Fill(configuration, fields);
+        NativeClient.WriteText(configuration, 58, 32, fields["GetDescription"]);
+        return 0;
     }
 
     /// <summary>GetUserToken: the user token the login was made with.</summary>

@@ -9,7 +9,8 @@
 // Data folder (tab-separated text, one record a line, '#' starts a comment):
 //   users.tsv        user, password, group
 //   patients.tsv     patient id, name, birth date, sex
-//   studies.tsv      study UID, patient id, date, time, description, accession number
+//   studies.tsv      study UID, patient id, date, time, description, accession number,
+//                    referring physician
 //   series.tsv       series UID, study UID, modality code, description, width, height, depth,
 //                    bytes per voxel (1 or 2), spacing x, y, z, voxel file (raw, little-endian)
 //   dicomservers.tsv AE title, host, port, type
@@ -79,6 +80,7 @@ internal static partial class RenderServer
     private static readonly Dictionary<int, Volume> volumes = new Dictionary<int, Volume>();
     private static int nextVolume = 1;
     private static readonly Dictionary<string, string> links = new Dictionary<string, string>();
+    private static readonly Dictionary<string, string> auxStatus = new Dictionary<string, string>();
     private static int nextSession = 1;
     private static int sessionsOpen;
 
@@ -232,6 +234,23 @@ internal static partial class RenderServer
         };
     }
 
+    /// <summary>
+    /// A series (the study's first, or the series itself) as the record's series entry: "Series."
+    /// fields, its name where GetFirstSeriesName reads it.
+    /// </summary>
+    private static Dictionary<string, string> SeriesEntry(Dictionary<string, string> record, string[] s)
+    {
+        if (s != null)
+        {
+            record["Series.GetSeriesUid"] = s[0];
+            record["Series.GetModality"] = ModalityName(s[2]);
+            record["Series.GetImageCount"] = s[6];
+            record["Series.GetTimeStamp"] = s[3];
+            record["Series.HasData"] = "1";
+        }
+        return record;
+    }
+
     private static Volume Find(string id)
     {
         Volume volume;
@@ -294,11 +313,12 @@ internal static partial class RenderServer
                     record["GetStudyTime"] = s.Length > 3 ? s[2] + " " + s[3] : "";
                     record["GetStudyDescription"] = s.Length > 4 ? s[4] : "";
                     record["GetAccessionNumber"] = s.Length > 5 ? s[5] : "";
+                    record["GetReferringPhysicianName"] = s.Length > 6 ? s[6] : "";
                     record["GetModalities"] = string.Join("\\", Series().Where(x => x[1] == s[0]).Select(x => ModalityName(x[2])).Distinct().ToArray());
-                    return record;
+                    return SeriesEntry(record, Series().FirstOrDefault(x => x[1] == s[0]));
                 }));
             case "SERIES":
-                return List(Series().Where(s => s[1] == r[1]).Select(s => new Dictionary<string, string>
+                return List(Series().Where(s => s[1] == r[1]).Select(s => SeriesEntry(new Dictionary<string, string>
                 {
                     { "GetSeriesUidText", s[0] },
                     { "GetStudyNumber", s[1] },
@@ -307,7 +327,7 @@ internal static partial class RenderServer
                     { "GetImageCount", s[6] },
                     { "GetSeriesInstanceCount", s[6] },
                     { "GetSourceAet", r.Length > 2 ? r[2] ?? "" : "" }
-                }));
+                }, s)));
             case "DICOMSERVERS":
                 return List(Table("dicomservers.tsv").Select(d => new Dictionary<string, string>
                 {
@@ -516,7 +536,29 @@ internal static partial class RenderServer
             case "HIDETASKS":
                 return new[] { N(session.Tasks.RemoveAll(t => (I(t["Status"]) & I(r[1])) != 0)) };
             case "AUXSTATUS":
+            {
+                // AuxDataStatus (0 undefined, 1 automated, 2 validated, 3 read) of the aux file
+                // r[2] of series r[1]; AUX reports it back.
+                string file = Path.Combine(Path.Combine(Path.Combine(dataFolder, "aux"), r[1] ?? ""), r[2] ?? "");
+                if (!File.Exists(file))
+                {
+                    return new[] { "-31" };
+                }
+                if (I(r[3]) < 0 || I(r[3]) > 3)
+                {
+                    return new[] { "-11" };
+                }
+                auxStatus[file] = r[3];
                 return new[] { "0" };
+            }
+            case "CONFIG":
+                // The server's configuration: its name and data folder, no automatic client
+                // upgrade (kNoAutoUpgrade) and the session's image size.
+                return new[] { "0", Wire.Record(new Dictionary<string, string>
+                {
+                    { "GetName", "RenderServer stand-in" }, { "GetDescription", Path.GetFileName(dataFolder.TrimEnd(Path.DirectorySeparatorChar)) },
+                    { "GetUpgradePreference", "3" }, { "GetWidth", N(session.ImageWidth) }, { "GetHeight", N(session.ImageHeight) }
+                }) };
             default:
                 return Edit(session, r);
         }
@@ -787,7 +829,8 @@ internal static partial class RenderServer
             { "GetStudy", (series != null) ? series[1] : (r[1] ?? "") },
             { "GetPatient", (study != null) ? study[1] : "" },
             { "GetDetail", info.LastWriteTimeUtc.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture) },
-            { "IsReady", "1" }
+            { "IsReady", "1" },
+            { "SetAuxStatus", auxStatus.ContainsKey(file) ? auxStatus[file] : "0" }
         };
         byte[] bytes = File.ReadAllBytes(file);
         Volume v = new Volume { Width = Math.Max(1, bytes.Length), Height = 1, Depth = 1, BytesPerVoxel = 1, Label = info.Name, Voxels = bytes.Length == 0 ? new byte[1] : bytes };

@@ -3279,7 +3279,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
                         }
                     }
                     NativeVoxelStatistics* ptr9 = null;
-                    int num = Module1.a(this.context, iVol.handle, iSlice.Handle, ptr, iNumROI, 0);
+                    int num = Module1.a(this.context, iVol.handle, iSlice.Handle, ptr, iNumROI, 0, &ptr9);
                     // Every per-ROI point buffer is freed and its slot cleared before the outer
                     // block is released, whether or not the call succeeded.
                     for (i = 0; i < iNumROI; i++)
