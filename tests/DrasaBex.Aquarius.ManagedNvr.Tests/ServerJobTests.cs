@@ -184,6 +184,43 @@ public class ServerJobTests
     }
 
     [Fact]
+    public void VolumeGeometry_TransformsVoxelsSlicesAndMaskEdits()
+    {
+        VLIContext context = server.Login();
+        VolumeImage volume = context.LoadSeries(ServerFixture.SeriesUID, ServerFixture.StudyUID);   // 32 x 32 x 8, spacing 0.8 0.8 5
+        Assert.Equal(0.8, volume.GetNativeTransform().GetElement(0, 0), 6);
+        NativeMatrix shift = NativeMatrix.CreateTranslation(8.0, 0.0, 0.0);
+        volume.SetTransform(shift);
+        Assert.Equal(8.0, volume.GetTransform().GetElement(0, 3));
+        Point3D voxel = volume.GetBaseTransform().InverseTransform(new Point3D(12.0, 12.0, 15.0));
+        Assert.Equal("15 15 3", string.Format("{0:0.###} {1:0.###} {2:0.###}", voxel.X, voxel.Y, voxel.Z));
+        int index = volume.GetVoxelIndex(12f, 12f, 15f);
+        Assert.Equal(15 + 32 * (15 + 32 * 3), index);
+        Assert.Equal(new[] { 2, 3, 2, 8, 5, 8, 7 }, new[] { volume.FindSliceAt(12f), volume.FindSliceAt(13f), volume.FindSliceBelow(14f), volume.GetFullCursor().GetCount(), volume.GetFullCursor().GetItemAt(5), volume.ProcessAllSlices(), volume.GetIndexAt(7) });
+        using (VolumeLayer slice = new VolumeLayer(VolumeLayer.VLIMajorPlane.kVLIAxial, 3))
+        {
+            Assert.Equal(context.GetVoxelValue(volume, slice, 15, 15), volume.GetValueInterpolated(index, VolumeImage.VLIInterpolationMode.kVLINearestNeighbor));
+            Assert.Equal(32, volume.GetVoxelAt(slice).GetWidth());
+            Image middle;
+            Assert.Equal(0, volume.GetPosition(out middle));
+            VolumeImage half = VolumeImage.Blend(volume, context.CreateVolume(volume, new byte[32 * 32 * 8 * 2]), 50);
+            Assert.Equal(context.GetVoxelValue(volume, slice, 15, 15) / 2, context.GetVoxelValue(half, slice, 15, 15));
+        }
+        Assert.Equal(0, volume.ApplyTransform(shift));
+        Assert.Equal(index, volume.GetVoxelIndex(20f, 12f, 15f));
+        using (Volume edits = new Volume())
+        {
+            Slice slice;
+            Assert.Equal(-1, edits.TryGetSlice(0, out slice));
+            Assert.Equal(-1, edits.FindSlice(slice));
+            edits.ApplyMask(4, 5, 6, VLIMaskOperation.kVLIMaskOR, "liver");
+            Assert.Equal(0, edits.TryGetSlice(0, out slice));
+            Assert.Equal("liver 6", slice.Name + " " + slice.SliceIndex);
+        }
+        context.Release();
+    }
+
+    [Fact]
     public void AuxData_ListsAndLoadsTheSeriesFiles()
     {
         VLIContext context = server.Login();

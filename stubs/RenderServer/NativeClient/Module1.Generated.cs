@@ -11,7 +11,6 @@ internal static partial class Module1
     internal static unsafe bool CryptAcquireContext(uint p0) { return default(bool); }
     internal static unsafe bool CryptImportKey(uint p0, byte[] p1, uint p2) { return default(bool); }
     internal static unsafe int Cursor_GetCount(CursorHandle* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
-    internal static unsafe int Cursor_GetItemAt(CursorHandle* p0, int p1) { return default(int); }
     internal static unsafe CurveHandle* CurveSettings_Construct(CurveHandle* p0) { return p0; }
     internal static unsafe void Deallocate(EntryHandle* p0, uint p1) { NativeRecords.Set(p0, "ReleaseNative", p1); }
     internal static unsafe void Deallocate(LayoutHandle* p0, uint p1) { NativeRecords.Set(p0, "ReleaseNative", p1); }
@@ -34,7 +33,6 @@ internal static partial class Module1
     internal static unsafe HistogramHandle2* HistogramBuffer_Construct(HistogramHandle2* p0, int p1) { return p0; }
     internal static unsafe void HistogramBuffer_Destruct(HistogramHandle2* p0) { }
     internal static unsafe void LayoutDestroy(LayoutHandle* p0) { }
-    internal static unsafe void NativeMatrix_Assign(a3i* p0, a3i* p1) { }
     internal static unsafe NvrHandle* NvrConstruct(NvrHandle* p0, nvli.VLIContext* p1, EntryPointer* p2) { return p0; }
     internal static unsafe void NvrDestroy(NvrHandle* p0) { }
     internal static unsafe int NvrGetCount(NvrHandle* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
@@ -94,10 +92,6 @@ internal static partial class Module1
     internal static unsafe void RenderTarget_SetViewport(RenderTarget* p0, float p1, float p2, float p3, float p4) { }
     internal static unsafe void SessionInitialize() { }
     internal static unsafe void SessionSetDebug(bool p0) { }
-    internal static unsafe int VolumeImage_ApplyTransform(EntryPointer* p0, a3i* p1) { return default(int); }
-    internal static unsafe EntryPointer* VolumeImage_Blend(EntryPointer* p0, EntryPointer* p1, int p2) { return p0; }
-    internal static unsafe int VolumeImage_FindSliceAt(EntryPointer* p0, float p1) { return default(int); }
-    internal static unsafe int VolumeImage_FindSliceBelow(EntryPointer* p0, float p1) { return default(int); }
     internal static unsafe int VolumeImage_GetBitsStored(EntryPointer* p0) { return NativeRecords.Value<int>(p0, "GetBitsStored"); }
     internal static unsafe long VolumeImage_GetByteSize(EntryPointer* p0) { return NativeRecords.Value<long>(p0, "GetByteSize"); }
     internal static unsafe int VolumeImage_GetChannelCount(EntryPointer* p0) { return NativeRecords.Value<int>(p0, "GetChannelCount"); }
@@ -106,16 +100,13 @@ internal static partial class Module1
     internal static unsafe sbyte* VolumeImage_GetDetails(EntryPointer* p0) { return NativeRecords.Text(p0, "GetDetails"); }
     internal static unsafe int VolumeImage_GetFrameCount(EntryPointer* p0) { return NativeRecords.Value<int>(p0, "GetFrameCount"); }
     internal static unsafe int VolumeImage_GetHeight(EntryPointer* p0) { return NativeRecords.Value<int>(p0, "GetHeight"); }
-    internal static unsafe int VolumeImage_GetIndexAt(EntryPointer* p0, int p1) { return default(int); }
     internal static unsafe sbyte* VolumeImage_GetLabel(EntryPointer* p0) { return NativeRecords.Text(p0, "GetLabel"); }
     internal static unsafe int VolumeImage_GetModality(EntryPointer* p0) { return NativeRecords.Value<int>(p0, "GetModality"); }
-    internal static unsafe void VolumeImage_GetNativeTransform(EntryPointer* p0, a3i* p1) { }
     internal static unsafe float VolumeImage_GetNormalizedSpacing(EntryPointer* p0) { return NativeRecords.Value<float>(p0, "GetNormalizedSpacing"); }
     internal static unsafe int VolumeImage_GetOrientation(EntryPointer* p0) { return NativeRecords.Value<int>(p0, "GetOrientation"); }
     internal static unsafe int VolumeImage_GetPixelRepresentation(EntryPointer* p0) { return NativeRecords.Value<int>(p0, "GetPixelRepresentation"); }
     internal static unsafe float VolumeImage_GetRescaleIntercept(EntryPointer* p0) { return NativeRecords.Value<float>(p0, "GetRescaleIntercept"); }
     internal static unsafe float VolumeImage_GetScaleFactor(EntryPointer* p0) { return NativeRecords.Value<float>(p0, "GetScaleFactor"); }
-    internal static unsafe CursorHandle* VolumeImage_GetSliceCursor(EntryPointer* p0, int p1, int p2, bool p3, BoundsBuffer* p4) { return null; }
     internal static unsafe int VolumeImage_GetSliceTotal(EntryPointer* p0) { return NativeRecords.Value<int>(p0, "GetSliceTotal"); }
     internal static unsafe sbyte* VolumeImage_GetSourceId(EntryPointer* p0) { return NativeRecords.Text(p0, "GetSourceId"); }
     internal static unsafe sbyte* VolumeImage_GetSourceName(EntryPointer* p0) { return NativeRecords.Text(p0, "GetSourceName"); }
@@ -123,15 +114,8 @@ internal static partial class Module1
     internal static unsafe float VolumeImage_GetSpacingY(EntryPointer* p0) { return NativeRecords.Value<float>(p0, "GetSpacingY"); }
     internal static unsafe float VolumeImage_GetSpacingZ(EntryPointer* p0) { return NativeRecords.Value<float>(p0, "GetSpacingZ"); }
     internal static unsafe int VolumeImage_GetStatus(EntryPointer* p0) { return NativeRecords.Value<int>(p0, "GetStatus"); }
-    internal static unsafe int VolumeImage_GetValueInterpolated(EntryPointer* p0, int p1, int p2) { return default(int); }
-    internal static unsafe NativeImage* VolumeImage_GetVoxelAt(EntryPointer* p0, a2z* p1, int p2) { return null; }
-    internal static unsafe int VolumeImage_GetVoxelIndex(EntryPointer* p0, double p1, double p2, double p3) { return default(int); }
-    internal static unsafe int VolumeImage_GetVoxelIndex(EntryPointer* p0, float p1, float p2, float p3) { return default(int); }
     internal static unsafe int VolumeImage_GetWidth(EntryPointer* p0) { return NativeRecords.Value<int>(p0, "GetWidth"); }
-    internal static unsafe VolumeHandle* Volume_Construct(VolumeHandle* p0, int p1, int p2) { return p0; }
     internal static unsafe int Volume_CountInRange(VolumeHandle* p0, int p1, int p2) { return default(int); }
-    internal static unsafe void Volume_Destruct(VolumeHandle* p0) { }
-    internal static unsafe int Volume_FindSlice(VolumeHandle* p0, SliceRecord* p1) { return default(int); }
     internal static unsafe int Volume_GetCapacity(VolumeHandle* p0) { return NativeRecords.Value<int>(p0, "GetCapacity"); }
     internal static unsafe int Volume_GetChannel(VolumeHandle* p0, int p1) { return default(int); }
     internal static unsafe int Volume_GetCount(VolumeHandle* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
@@ -141,14 +125,9 @@ internal static partial class Module1
     internal static unsafe byte Volume_GetPrecision(VolumeHandle* p0) { return NativeRecords.Value<byte>(p0, "GetPrecision"); }
     internal static unsafe int Volume_GetResampleMode(VolumeHandle* p0) { return NativeRecords.Value<int>(p0, "GetResampleMode"); }
     internal static unsafe int Volume_GetSize(VolumeHandle* p0) { return NativeRecords.Value<int>(p0, "GetSize"); }
-    internal static unsafe SliceRecord* Volume_GetSlices(VolumeHandle* p0) { return null; }
     internal static unsafe int Volume_GetVoxelValue(VolumeHandle* p0, int p1, int p2, int p3) { return default(int); }
     internal static unsafe int Volume_GetWeight(VolumeHandle* p0, int p1) { return default(int); }
     internal static unsafe void Volume_Refresh(VolumeHandle* p0) { }
-    internal static unsafe void Volume_SetMask(VolumeHandle* p0, NativeDicomServer* p1) { }
-    internal static unsafe void Volume_SetPrecision(VolumeHandle* p0, byte p1) { NativeRecords.Set(p0, "SetPrecision", p1); }
-    internal static unsafe void Volume_SetResampleMode(VolumeHandle* p0, int p1) { NativeRecords.Set(p0, "SetResampleMode", p1); }
-    internal static unsafe int Volume_TryGetSlice(VolumeHandle* p0, int p1, SliceRecord* p2) { return default(int); }
     internal static unsafe float a(CurveModelHandle* p0) { return NativeRecords.Value<float>(p0, "GetValue"); }
     internal static unsafe int a(CurveModelHandle* p0, double p1) { return default(int); }
     internal static unsafe int a(CurveModelHandle* p0, double p1, double p2, double p3, double p4) { return default(int); }
@@ -317,7 +296,6 @@ internal static partial class Module1
     internal static unsafe void b(a2z* p0, int p1) { NativeRecords.Set(p0, "SetMode", p1); }
     internal static unsafe int b(a2z* p0, int p1, int p2, int p3) { return default(int); }
     internal static unsafe void b(a3i* p0) { }
-    internal static unsafe void b(a3i* p0, BoundsBuffer* p1, BoundsBuffer* p2) { }
     internal static unsafe void b(a3t* p0) { }
     internal static unsafe int b(a3u* p0) { return NativeRecords.Value<int>(p0, "GetHeight"); }
     internal static unsafe bool b(a6b* p0) { return NativeRecords.Value<bool>(p0, "IsValid"); }

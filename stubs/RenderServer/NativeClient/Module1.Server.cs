@@ -635,41 +635,9 @@ internal static partial class Module1
         return (DiscBurnerHandle*)aao(16);
     }
 
-    internal static unsafe int Volume_ApplyMask(VolumeHandle* volume, int x, int y, int z, int operation, string name)
-    {
-        return NativeClient.Unimplemented;
-    }
-
     internal static unsafe int Volume_GetSliceCount(VolumeHandle* volume)
     {
         return NativeRecords.Value<int>(volume, "GetSliceCount");
-    }
-
-    internal static unsafe NativeImage* VolumeImage_GetSliceImage(EntryPointer* volume, int index)
-    {
-        return null;
-    }
-
-    /// <summary>The volume's transform: voxel spacing on the diagonal.</summary>
-    internal static unsafe void VolumeImage_GetTransform(EntryPointer* volume, a3i* matrix)
-    {
-        double* m = (double*)matrix;
-        for (int i = 0; i < 16; i++)
-        {
-            m[i] = (i % 5 == 0) ? 1.0 : 0.0;
-        }
-        string sx = NativeRecords.Get(volume, "SpacingX");
-        if (sx != null)
-        {
-            m[0] = double.Parse(sx, CultureInfo.InvariantCulture);
-            m[5] = double.Parse(NativeRecords.Get(volume, "SpacingY"), CultureInfo.InvariantCulture);
-            m[10] = double.Parse(NativeRecords.Get(volume, "SpacingZ"), CultureInfo.InvariantCulture);
-        }
-    }
-
-    internal static unsafe int VolumeImage_ProcessSlices(EntryPointer* volume, int count, int index)
-    {
-        return NativeClient.Unimplemented;
     }
 }
 

@@ -517,6 +517,30 @@ internal static partial class RenderServer
                 return new[] { N(session.Tasks.RemoveAll(t => (I(t["Status"]) & I(r[1])) != 0)) };
             case "AUXSTATUS":
                 return new[] { "0" };
+            case "SLICE":
+            {
+                // Slice r[2] (-1: the middle one) voxel for pixel, grey as a render draws it.
+                Volume v = Find(r[1]);
+                RenderResult slice = (v == null) ? null : Render(new Session { ImageWidth = v.Width, ImageHeight = v.Height }, v, I(r[2]) < 0 ? v.Depth / 2 : I(r[2]));
+                return (slice == null) ? new[] { "-5" } : new[] { "0", N(slice.Width), N(slice.Height), Convert.ToBase64String(slice.Rgb) };
+            }
+            case "BLEND":
+            {
+                // A new volume of (100 - r[3])% of r[1]'s voxels and r[3]% of r[2]'s.
+                Volume a = Find(r[1]), b = Find(r[2]);
+                if (a == null || b == null || a.Voxels.Length != b.Voxels.Length || a.BytesPerVoxel != b.BytesPerVoxel)
+                {
+                    return new[] { (a == null || b == null) ? "-5" : "-11" };
+                }
+                Volume blend = (Volume)MemberwiseCopy(a);
+                blend.Voxels = new byte[a.Voxels.Length];
+                for (int i = 0; i < a.Voxels.Length / a.BytesPerVoxel; i++)
+                {
+                    byte[] value = BitConverter.GetBytes((short)((a.Get(i, 0, 0) * (100 - I(r[3])) + b.Get(i, 0, 0) * I(r[3])) / 100));
+                    Buffer.BlockCopy(value, 0, blend.Voxels, i * a.BytesPerVoxel, a.BytesPerVoxel);
+                }
+                return NewVolume(session, blend);
+            }
             default:
                 return Edit(session, r);
         }
