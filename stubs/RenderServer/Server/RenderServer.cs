@@ -566,6 +566,31 @@ internal static partial class RenderServer
                     { "GetName", "RenderServer stand-in" }, { "GetDescription", Path.GetFileName(dataFolder.TrimEnd(Path.DirectorySeparatorChar)) },
                     { "GetUpgradePreference", "3" }, { "GetWidth", N(session.ImageWidth) }, { "GetHeight", N(session.ImageHeight) }
                 }) };
+            case "SLICE":
+            {
+                // The slice slicer r[2] names (position -1: the middle one), voxel for pixel, grey as a render draws it.
+                Volume v = Find(r[1]);
+                Slice s = (v == null) ? null : new Slice(v, r[2]);
+                RenderResult slice = (s == null) ? null : Render(new Session { ImageWidth = s.Width, ImageHeight = s.Height }, v, s);
+                return (slice == null) ? new[] { "-5" } : new[] { "0", N(slice.Width), N(slice.Height), Convert.ToBase64String(slice.Rgb) };
+            }
+            case "BLEND":
+            {
+                // A new volume of (100 - r[3])% of r[1]'s voxels and r[3]% of r[2]'s.
+                Volume a = Find(r[1]), b = Find(r[2]);
+                if (a == null || b == null || a.Voxels.Length != b.Voxels.Length || a.BytesPerVoxel != b.BytesPerVoxel)
+                {
+                    return new[] { (a == null || b == null) ? "-5" : "-11" };
+                }
+                Volume blend = (Volume)MemberwiseCopy(a);
+                blend.Voxels = new byte[a.Voxels.Length];
+                for (int i = 0; i < a.Voxels.Length / a.BytesPerVoxel; i++)
+                {
+                    byte[] value = BitConverter.GetBytes((short)((a.Get(i, 0, 0) * (100 - I(r[3])) + b.Get(i, 0, 0) * I(r[3])) / 100));
+                    Buffer.BlockCopy(value, 0, blend.Voxels, i * a.BytesPerVoxel, a.BytesPerVoxel);
+                }
+                return NewVolume(session, blend);
+            }
             default:
                 return Edit(session, r);
         }
