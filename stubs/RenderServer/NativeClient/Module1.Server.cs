@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -71,6 +72,12 @@ internal static partial class Module1
     private static int Code(string[] answer)
     {
         return int.Parse(answer[0], CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>The space-separated numbers of a record field (those of none when the record has no such field).</summary>
+    private static unsafe double[] Numbers(void* record, string field, string none)
+    {
+        return (NativeRecords.Get(record, field) ?? none).Split(' ').Select(t => double.Parse(t, CultureInfo.InvariantCulture)).ToArray();
     }
 
     private static string Text(double value)

@@ -97,7 +97,7 @@ internal static partial class Module1
     // ---- cut plane values ----
     private static unsafe double[] PlaneValues(CurveModelHandle* plane)
     {
-        return (NativeRecords.Get(plane, "Plane") ?? "0 0 0 0 0 0").Split(' ').Select(t => double.Parse(t, CultureInfo.InvariantCulture)).ToArray();
+        return Numbers(plane, "Plane", "0 0 0 0 0 0");
     }
 
     private static unsafe int SetPlaneValues(CurveModelHandle* plane, params double[] first)

@@ -71,7 +71,7 @@ internal static partial class Module1
         {
             return -11;
         }
-        double[] v = (NativeRecords.Get(light, "Vector") ?? "0 0 0").Split(' ').Select(t => double.Parse(t, CultureInfo.InvariantCulture)).ToArray();
+        double[] v = Numbers(light, "Vector", "0 0 0");
         NativeRecords.Set(light, "Vector", Text(v[0] + x) + " " + Text(v[1] + y) + " " + Text(v[2] + z));
         NativeRecords.Set(light, "Scalar", Text(NativeRecords.Value<double>(light, "Scalar") + scalar));
         return 0;

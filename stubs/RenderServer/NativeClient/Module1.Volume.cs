@@ -63,16 +63,15 @@ internal static partial class Module1
     /// <summary>The volume's transform: the one ApplyTransform left, else the native one.</summary>
     internal static unsafe void VolumeImage_GetTransform(EntryPointer* volume, a3i* matrix)
     {
-        string applied = NativeRecords.Get(volume, "Transform");
-        if (applied == null)
+        if (NativeRecords.Get(volume, "Transform") == null)
         {
             VolumeImage_GetNativeTransform(volume, matrix);
             return;
         }
-        string[] values = applied.Split(' ');
+        double[] values = Numbers(volume, "Transform", null);
         for (int i = 0; i < 16; i++)
         {
-            ((double*)matrix)[i] = double.Parse(values[i], CultureInfo.InvariantCulture);
+            ((double*)matrix)[i] = values[i];
         }
     }
 
