@@ -159,7 +159,7 @@ namespace EvreRia
 
             AqLog.Log("EvreRia started...");
 
-            AqLog.Log(" commandline = " + Environment.CommandLine);
+            AqLog.Log(" commandline arguments = " + (Environment.GetCommandLineArgs().Length - 1));
 
             string[] args = Environment.GetCommandLineArgs();
 
@@ -245,7 +245,7 @@ namespace EvreRia
                             {
                                 inputID = (String)results[0];
                                 inputPassThrough = (String)results[1];
-                                if (String.IsNullOrEmpty(subject))
+                                if (String.IsNullOrEmpty(subject) && results.Length >= 3)
                                 {
                                     subject = (String)results[2];
                                 }
@@ -322,6 +322,8 @@ namespace EvreRia
             {
                 CreateNewConference(); //Now that we have usertoken, we can create a conference
             }
+            else
+                this.ShowMe(true);
         }
 
         //Provides callback to c# app when the browser embedded in the app navigates to a new page
@@ -385,6 +387,14 @@ namespace EvreRia
                 }
                 else
                     ShowMe(true);
+            }
+            else
+            {
+                string error = "Failed to create a meeting.";
+                AqLog.Log(" Error:" + error);
+                this.runQuietFlag = false;
+                ShowMe(true);
+                MessageBox.Show(error, "Error");
             }
         }
 
