@@ -29,15 +29,20 @@ namespace EvreRia
 
         private static void ReportWebException(ref WebException e)
         {
+            if (e.Response == null)
+            {
+                lastErrorMessage = e.Message;
+                return;
+            }
             Stream responseStream = e.Response.GetResponseStream();
             StreamReader sr = new StreamReader(responseStream);
             String exceptionString = sr.ReadToEnd();
             sr.Close();
             responseStream.Close();
-            var jsonResponse = (Hashtable)JSON.JsonDecode(exceptionString);
+            var jsonResponse = JSON.JsonDecode(exceptionString) as Hashtable;
             if (jsonResponse == null)
             {
-                var jsonResponses = (ArrayList)JSON.JsonDecode(exceptionString);
+                var jsonResponses = JSON.JsonDecode(exceptionString) as ArrayList;
                 if (jsonResponses != null && jsonResponses.Count > 0)
                 {
                     jsonResponse = jsonResponses[0] as Hashtable;
@@ -87,7 +92,7 @@ namespace EvreRia
 
             byte[] byteArray = Encoding.UTF8.GetBytes(data);
 
-            request.ContentType = "application/x-www-form-urlencoded";
+            request.ContentType = "application/json";
             request.ContentLength = byteArray.Length;
 
             // Get the request stream.
@@ -104,7 +109,7 @@ namespace EvreRia
         {
             string responseString = string.Empty;
             string url = string.Format(cApiURL + "/oauth/access_token?grant_type=password&user_id={0}&password={1}&client_id={2}",
-                username, password, cApplicationAPIKey);
+                Uri.EscapeDataString(username), Uri.EscapeDataString(password), cApplicationAPIKey);
             WebRequest request = WebRequest.Create(url);
 
 			WebResponse response = null;
@@ -127,10 +132,10 @@ namespace EvreRia
             responseStream.Close();
             response.Close();
 
-            var jsonResponse = (Hashtable)JSON.JsonDecode(result);
+            var jsonResponse = JSON.JsonDecode(result) as Hashtable;
             if (jsonResponse == null)
             {
-                var jsonResponses = (ArrayList)JSON.JsonDecode(result);
+                var jsonResponses = JSON.JsonDecode(result) as ArrayList;
                 if (jsonResponses != null && jsonResponses.Count > 0)
                 {
                     jsonResponse = jsonResponses[0] as Hashtable;
@@ -145,7 +150,7 @@ namespace EvreRia
         {
             string urlForSubmitLogin = "https://developer.citrixonline.com/oauth/g2m/authorize.php?emailAddress={0}&password={1}" +
                 "&client_id={2}&access_type=G2M&app_name={3}&redirect_uri={4}&submitted=form_submitted&submit=Log+In";
-            var loginURLFinal = string.Format(urlForSubmitLogin, username, password, cApplicationAPIKey, cApplicationName, cRedirectURI);
+            var loginURLFinal = string.Format(urlForSubmitLogin, Uri.EscapeDataString(username), Uri.EscapeDataString(password), cApplicationAPIKey, cApplicationName, cRedirectURI);
 
             return loginURLFinal;
         }
@@ -173,10 +178,10 @@ namespace EvreRia
             Stream responseStream = response.GetResponseStream();
             StreamReader readStream = new StreamReader(responseStream);
             String result = readStream.ReadToEnd();
-            var jsonResponse = (Hashtable)JSON.JsonDecode(result);
+            var jsonResponse = JSON.JsonDecode(result) as Hashtable;
             if (jsonResponse == null)
             {
-                var jsonResponses = (ArrayList)JSON.JsonDecode(result);
+                var jsonResponses = JSON.JsonDecode(result) as ArrayList;
                 if (jsonResponses != null && jsonResponses.Count > 0)
                 {
                     jsonResponse = jsonResponses[0] as Hashtable;
@@ -237,7 +242,7 @@ namespace EvreRia
             responseStream.Close();
             response.Close();
 
-            var jsonResponses = (ArrayList)JSON.JsonDecode(result);
+            var jsonResponses = JSON.JsonDecode(result) as ArrayList;
             Hashtable jsonResponse = null;
             if (jsonResponses != null && jsonResponses.Count > 0)
             {
@@ -245,7 +250,7 @@ namespace EvreRia
             }
             else
             {
-                jsonResponse = (Hashtable)JSON.JsonDecode(result);
+                jsonResponse = JSON.JsonDecode(result) as Hashtable;
             }
 
             if (jsonResponse != null)
@@ -330,7 +335,7 @@ namespace EvreRia
             responseStream.Close();
             response.Close();
 
-            var jsonResponses = (ArrayList)JSON.JsonDecode(result);
+            var jsonResponses = JSON.JsonDecode(result) as ArrayList;
             Hashtable jsonResponse = null;
             if (jsonResponses != null && jsonResponses.Count > 0)
             {
@@ -338,7 +343,7 @@ namespace EvreRia
             }
             else
             {
-                jsonResponse = (Hashtable)JSON.JsonDecode(result);
+                jsonResponse = JSON.JsonDecode(result) as Hashtable;
             }
             return jsonResponse;
 
@@ -433,7 +438,7 @@ namespace EvreRia
             sr.Close();
             responseStream.Close();
             response.Close();
-            var jsonResponses = (ArrayList)JSON.JsonDecode(result);
+            var jsonResponses = JSON.JsonDecode(result) as ArrayList;
             Hashtable jsonResponse = null;
             if (jsonResponses != null && jsonResponses.Count > 0)
             {
@@ -441,7 +446,7 @@ namespace EvreRia
             }
             else
             {
-                jsonResponse = (Hashtable)JSON.JsonDecode(result);
+                jsonResponse = JSON.JsonDecode(result) as Hashtable;
             }
             return jsonResponse;
         }

@@ -23,7 +23,7 @@ namespace EvreRia.Tests
     {
         static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
         readonly string root = Path.Combine(Path.GetTempPath(), "evreria" + Path.GetRandomFileName());
-        readonly MeetingServer meetings = new MeetingServer(FreePort(), new[] { "alice:secret" });
+        readonly MeetingServer meetings = new MeetingServer(FreePort(), new[] { "alice:secret", "carol:p+ss&word" });
         readonly AqNetServer aqnet;
         readonly int aqnetPort = FreePort();
         readonly List<Process> started = new List<Process>();
@@ -140,6 +140,15 @@ namespace EvreRia.Tests
             Assert.Contains("Welcome to join Case review with Meeting ID: " + id, clipboard);
             Assert.Contains("access code " + id.ToString().Insert(6, "-").Insert(3, "-"), clipboard);
             Assert.Contains("\"/Action Join\" \"/MeetingID " + id + "\"", Joins);
+        }
+
+        [Fact]
+        public void PasswordWithQueryCharactersLogsIn()
+        {
+            var run = EvreRia("-Quiet -KeepAliveOnSuccess -gl carol -gp \"p+ss&word\" -Subject Review");
+            WaitFor(() => Joins.Length > 0);
+            End(run);
+            Assert.Contains("/MeetingID " + meetings.MeetingIds.Single(), Joins);
         }
 
         [Fact]
