@@ -1177,7 +1177,7 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Reads a length-prefixed string and returns the position just after it. It returns null with
-    /// an empty string when the prefix claims at least as many bytes as are available, for example
+    /// an empty string when the prefix is negative or claims more bytes than follow it, for example
     /// a length of 10 with only 10 bytes left. The 4-byte prefix itself is counted inside
     /// available.
     /// </summary>
@@ -1187,7 +1187,7 @@ internal unsafe partial class Module1
         SetStringLength(text, 0u);
         int length = *(int*)data;
         data += 4;
-        if (length >= available)
+        if (length < 0 || length > available - 4)
         {
             SetStringLength(text, 0u);
             return null;
