@@ -89,8 +89,8 @@ namespace AquariusReportUpdater
                 string sUserFilePath = DefaultReportPath;
                 if (null != reportKey)
                 {
-                    // This can yield null when the value is absent; that null is later compared to
-                    // DefaultReportPath and passed to CopyReportTemplates.
+                    // This yields null when the value is absent; the report folder then stays under
+                    // the system drive and no templates are copied to another path.
                     sUserFilePath = (string)reportKey.GetValue(keyReport);   //Path to AquariusShared'AquariusReport'
 
                     //Do not overwrite if path is null or not match the learned path pattern
@@ -183,7 +183,7 @@ namespace AquariusReportUpdater
                 // sUserFilePath keeps the raw registry value, so this runs whenever a registry
                 // value exists and differs textually from the default, including a different
                 // letter case or a trailing separator.
-                if (sUserFilePath != DefaultReportPath)
+                if (!string.IsNullOrEmpty(sUserFilePath) && sUserFilePath != DefaultReportPath)
                 {
                     //copy templates to new path
                     CopyReportTemplates(sUserFilePath);

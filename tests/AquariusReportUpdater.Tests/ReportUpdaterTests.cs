@@ -55,6 +55,23 @@ namespace AquariusReportUpdater.Tests
         }
 
         [Fact]
+        public void ReportKeyWithoutFolderValueStillUpdatesAndWritesRegistry()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "aru" + Path.GetRandomFileName());
+            string sys = Path.Combine(root, "sys"), shared = Path.Combine(sys, "AquariusShared");
+            Write(Path.Combine(root, "reg/LocalMachine/software/drasabex/iivs/report/values.xml"), "<values/>");
+            Write(Path.Combine(shared, "AquariusReport/ReportTemplate/SiteInfo/site.txt"), "site");
+            Write(Path.Combine(root, "new/AquariusReport/ReportTemplate/a.doc"), "new");
+
+            Run(root, Path.Combine(root, "backup"), Path.Combine(root, "new"), sys);
+
+            Assert.Equal("new", File.ReadAllText(Path.Combine(shared, "AquariusReport/ReportTemplate/a.doc")));
+            Assert.Equal("site", File.ReadAllText(Path.Combine(shared, "AquariusReport/ReportTemplate/SiteInfo/site.txt")));
+            Assert.Contains(Path.Combine(shared, "AquariusReport"),
+                File.ReadAllText(Path.Combine(root, "reg/LocalMachine/software/drasabex/iivs/report/values.xml")));
+        }
+
+        [Fact]
         public void FewerThanThreeArgumentsPrintsUsage()
         {
             string output = Run(Path.GetTempPath(), "a", "b");
