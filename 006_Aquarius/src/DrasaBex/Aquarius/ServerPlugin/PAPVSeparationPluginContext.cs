@@ -16,6 +16,9 @@ namespace DrasaBex.Aquarius.ServerPlugin
         public PAPVSeparationPluginContext(VolumeContext[] volumeContextCollection, PluginInfo pluginInfo)
             : base(volumeContextCollection, pluginInfo)
         {
+            m_clientPluginID = 66;
+            m_clientPluginMajorVersion = 2;  // set initial versions
+            m_clientPluginMinorVersion = 0;  // set initial versions
         }
 
         /// <summary>
