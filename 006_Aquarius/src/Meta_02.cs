@@ -77,10 +77,7 @@ public class SpanInfo
 		[param: MarshalAs(UnmanagedType.U1)]
 		set
 		{
-			if (value)
-			{
-				this._bSlotBusy = value;
-			}
+			this._bSlotBusy = value;
 		}
 	}
 }
