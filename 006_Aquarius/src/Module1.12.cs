@@ -929,12 +929,11 @@ unsafe internal partial class Module1
 		BlockVector* second , first;
 		IndexEntry* slot = (IndexEntry*)((nint)self + 4);
 		first = (BlockVector*)slot;
-		second = (BlockVector*)slot;
-		// Serialized size of one index entry: each 12-byte element in the vectors at offset 4
-		// becomes three 4-byte words, each 4-byte element at offset 28 becomes one word, plus a
-		// 16-byte header. Both vector pointers here are set to offset 4, so the vector at offset
-		// 16 is not counted. Example: 2 elements of 12 bytes and 5 flags give ((2 + 2) * 3 + 5) *
-		// 4 + 16 = 84.
+		second = (BlockVector*)((nint)self + 16);
+		// Serialized size of one index entry: each 12-byte element in the vectors at offsets 4 and
+		// 16 becomes three 4-byte words, each 4-byte element at offset 28 becomes one word, plus a
+		// 16-byte header. Example: 2 elements of 12 bytes in each vector and 5 flags give
+		// ((2 + 2) * 3 + 5) * 4 + 16 = 84.
 		return (uint)(((((*(int*)((nint)second + 4) - (*(int*)second)) / 12 + (*(int*)((nint)first + 4) - (*(int*)first)) / 12) * 3 + ((*(int*)((nint)self + 28 + 4) - (*(int*)((nint)self + 28))) >> 2)) * 4) + 16);
 	}
 
