@@ -1416,7 +1416,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Reads a four-byte length followed by that many bytes from z into s and returns the position
-	/// just past them, or null when the length is not below kj.
+	/// just past them, or null when the length is negative or not below kj.
 	/// </summary>
 	internal static unsafe sbyte* ReadCharBuffer(sbyte* z, int kj, CharBuffer2* s)
 	{
@@ -1426,8 +1426,8 @@ internal partial class Module1
 		int num = *(int*)z;
 		z += 4;
 		// kj is an exclusive upper bound on the stored length; a stored value equal to or above it
-		// is refused. A negative stored length passes this check but copies no bytes.
-		if (num >= kj)
+		// is refused, and so is a negative stored length.
+		if (num < 0 || num >= kj)
 		{
 			TruncateCharBuffer(s, 0u);
 			return null;
