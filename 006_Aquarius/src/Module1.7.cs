@@ -380,7 +380,7 @@ internal partial class Module1
     internal static unsafe bool HasValues(EntryList2* list)
     {
         int result;
-        if (*(int*)((nint)list + 8) == *(int*)((nint)list + 4))
+        if (*(int*)list == *(int*)((nint)list + 4))
         {
             result = 0;
         }
@@ -1374,7 +1374,7 @@ internal partial class Module1
 
     internal static unsafe CharBuffer2* AssignCharBuffer(CharBuffer2* buffer, CharBuffer2* source)
     {
-        return AppendCharBuffer(buffer, source);
+        return AssignCharBufferCopy(buffer, source);
     }
 
     /// <summary>
