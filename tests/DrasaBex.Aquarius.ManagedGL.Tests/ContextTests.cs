@@ -139,6 +139,23 @@ namespace DrasaBex.Aquarius.ManagedGL.Tests {
     }
 
     [Fact]
+    public void Release_ThenDispose_LeavesALaterContextOfTheControlWorking() {
+      using (Form form = new Form { ClientSize = new Size(200, 150), StartPosition = FormStartPosition.Manual, Location = new Point(20, 20) }) {
+        GLControl control = new GLControl { Location = new Point(10, 10), Size = new Size(Width, Height) };
+        form.Controls.Add(control);
+        form.Show();
+        Application.DoEvents();
+        Context released = new Context(control);
+        released.Release(null);
+        using (Context later = new Context(control)) {
+          released.Dispose();
+          later.MakeCurrent();
+          Assert.True(later.IsCurrent());
+        }
+      }
+    }
+
+    [Fact]
     public void Dispose_ReleasesTheContextAndItsBitmapAndLeavesTheOtherContextWorking() {
       using (Control otherControl = Hidden())
       using (Control disposedControl = Hidden())

@@ -110,12 +110,16 @@ namespace DrasaBex.Aquarius.ManagedGL {
     }
     
     /// <summary>
-    /// The graphics argument is not used. The handles are released but their fields are not
-    /// cleared, so a later Dispose still sees them as set.
+    /// The graphics argument is not used. The handles released here are cleared, so a later Dispose
+    /// does not release them again; an off-screen device context is not released by ReleaseDC and
+    /// stays for Dispose to delete.
     /// </summary>
     public unsafe void Release(System.Drawing.Graphics graphics) {
       Module1.a(this.hRC);
-      Module1.a(this.hWnd, this.hDC);
+      this.hRC = (NativeRenderContext *)0;
+      if (Module1.a(this.hWnd, this.hDC) != 0) {
+        this.hDC = (NativeDeviceContext *)0;
+      }
     }
     
     public void ClearColor(float red, float green, float blue, float alpha) {
