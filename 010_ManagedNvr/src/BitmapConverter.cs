@@ -129,6 +129,7 @@ public partial class BitmapConverter
 		{
 			// The stride is recomputed for 2 bytes per pixel from the 3-byte-per-pixel stride.
 			// Example: stride 30 gives 10 pixels and a new stride of 20.
+			int sourceStride = stride;
 			int num = stride / 3;
 			stride = num << 1;
 			byte* rgbData = alignedBuffer;
@@ -159,11 +160,11 @@ public partial class BitmapConverter
 						}
 						while (num3 < width);
 					}
-					// Skips the padding pixels beyond width in each row, in both buffers, so rows
+					// Skips the padding beyond width in each row, in both buffers, so rows
 					// keep their stride.
 					int num4 = num - width;
 					ptr3 = (ushort*)((byte*)ptr3 + num4 * 2);
-					ptr2 += num4 * 3;
+					ptr2 += sourceStride - width * 3;
 					num2++;
 				}
 				while (num2 < height);
@@ -1405,12 +1406,10 @@ public partial class BitmapConverter
 			uint* dst = (uint*)((byte*)target + y * stride * 4);
 			for (int x = 0; x < width; x++)
 			{
-				// Reads 4 bytes for a 3-byte pixel, so the top byte comes from the next pixel.
-				// Subtracting 0x1000000 changes only the top byte and does not clear it, so alpha
-				// depends on that neighbouring byte.
-				uint value = *(uint*)pixel;
+				// Reads only the 3 bytes of the pixel, and alpha is set to 0xFF.
+				uint value = (uint)(pixel[0] | (pixel[1] << 8) | (pixel[2] << 16));
 				pixel += 3;
-				*(int*)dst = (int)value - 16777216;
+				*dst = value | 0xFF000000u;
 				dst++;
 			}
 		}
