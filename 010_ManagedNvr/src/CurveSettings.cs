@@ -187,19 +187,19 @@ public partial class CurveSettings : IDisposable
 	}
 
 	/// <summary>
-	/// The float is cast to int before the multiply by 255, so a channel stored as 0.5 comes out as
-	/// 0, not 127.
+	/// The float is multiplied by 255 before the cast to int, so a channel stored as 0.5 comes out as
+	/// 127.
 	/// </summary>
 	public unsafe ValueType GetStartColor()
 	{
 		CurveHandle* curve = this.handle;
-		return Color.FromArgb((int)(*(float*)((nint)curve + 24)) * 255, (int)(*(float*)((nint)curve + 28)) * 255, (int)(*(float*)((nint)curve + 32)) * 255);
+		return Color.FromArgb((int)(*(float*)((nint)curve + 24) * 255f), (int)(*(float*)((nint)curve + 28) * 255f), (int)(*(float*)((nint)curve + 32) * 255f));
 	}
 
 	public unsafe ValueType GetEndColor()
 	{
 		CurveHandle* curve = this.handle;
-		return Color.FromArgb((int)(*(float*)((nint)curve + 36)) * 255, (int)(*(float*)((nint)curve + 40)) * 255, (int)(*(float*)((nint)curve + 44)) * 255);
+		return Color.FromArgb((int)(*(float*)((nint)curve + 36) * 255f), (int)(*(float*)((nint)curve + 40) * 255f), (int)(*(float*)((nint)curve + 44) * 255f));
 	}
 
 	public float GetScaleFactor()
