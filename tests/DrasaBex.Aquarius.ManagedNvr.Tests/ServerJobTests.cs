@@ -60,6 +60,14 @@ public class ServerJobTests
     }
 
     [Fact]
+    public void Login_OnTheGivenPort()
+    {
+        VLIContext context = VLIContext.Create("127.0.0.1", ServerFixture.User, ServerFixture.Password, 12010, null);
+        Assert.Equal(12010, context.GetConnectionInfo().Size);
+        Assert.Equal(0, context.Release());
+    }
+
+    [Fact]
     public void ServerState_ReportsConnectionAndUnlicensed()
     {
         VLIContext context = server.Login();

@@ -328,26 +328,27 @@ namespace DrasaBex.Aquarius.ManagedNvr
 
         /// <summary>
         /// These overloads fill in defaults and forward to the full Create overload with the same
-        /// arguments, using port 1200 and connection type 5121 unless a type is given.
+        /// arguments, using port 1200 unless a port is given and connection type 5121 unless a
+        /// type is given.
         /// </summary>
         public static VLIContext Create(string inAddress, string inUserName, string inPassword, int iPort, string inGroupID, string inDomain, int type)
         {
-            return VLIContext.Create(inAddress, inUserName, inPassword, 1200, inGroupID, inDomain, type, null, null);
+            return VLIContext.Create(inAddress, inUserName, inPassword, iPort, inGroupID, inDomain, type, null, null);
         }
 
         public static VLIContext Create(string inAddress, string inUserName, string inPassword, int iPort, string inGroupID, string inDomain)
         {
-            return VLIContext.Create(inAddress, inUserName, inPassword, 1200, inGroupID, inDomain, 5121, null, null);
+            return VLIContext.Create(inAddress, inUserName, inPassword, iPort, inGroupID, inDomain, 5121, null, null);
         }
 
         public static VLIContext Create(string inAddress, string inUserName, string inPassword, int iPort, string inGroupID)
         {
-            return VLIContext.Create(inAddress, inUserName, inPassword, 1200, inGroupID, null, 5121, null, null);
+            return VLIContext.Create(inAddress, inUserName, inPassword, iPort, inGroupID, null, 5121, null, null);
         }
 
         public static VLIContext Create(string inAddress, string inUserName, string inPassword, int iPort)
         {
-            return VLIContext.Create(inAddress, inUserName, inPassword, 1200, null, null, 5121, null, null);
+            return VLIContext.Create(inAddress, inUserName, inPassword, iPort, null, null, 5121, null, null);
         }
 
         public static VLIContext Create(string inAddress, string inUserName, string inPassword)
@@ -811,7 +812,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
             Monitor.Enter(this.lockObject);
             try
             {
-                result = Module1.a(this.context, (NativeMonitor*)iMonitor.Handle, 2078);
+                result = Module1.a(this.context, (NativeMonitor*)iMonitor.Handle, iWhat);
             }
             finally
             {
@@ -1023,17 +1024,17 @@ namespace DrasaBex.Aquarius.ManagedNvr
 
         public virtual VolumeImage LoadSeries(string iSeriesUID, string iStudyUID, int iGroupID, int iStart, int iEnd)
         {
-            return this.LoadSeries(iSeriesUID, iStudyUID, 0, 0, 0, 1);
+            return this.LoadSeries(iSeriesUID, iStudyUID, iGroupID, iStart, iEnd, 1);
         }
 
         public virtual VolumeImage LoadSeries(string iSeriesUID, string iStudyUID, int iGroupID, int iStart)
         {
-            return this.LoadSeries(iSeriesUID, iStudyUID, 0, 0, 0);
+            return this.LoadSeries(iSeriesUID, iStudyUID, iGroupID, iStart, 0);
         }
 
         public virtual VolumeImage LoadSeries(string iSeriesUID, string iStudyUID, int iGroupID)
         {
-            return this.LoadSeries(iSeriesUID, iStudyUID, 0, 0);
+            return this.LoadSeries(iSeriesUID, iStudyUID, iGroupID, 0);
         }
 
         public virtual VolumeImage LoadSeries(string iSeriesUID, string iStudyUID)
