@@ -41,13 +41,13 @@ public partial class GeometryHandle : IDisposable
         return Module1.a(this.Handle);
     }
     /// <summary>
-    /// Writes 0 into index whatever the native query returns, so only the returned flag carries
-    /// information.
+    /// Writes the index reported by the native query into index and returns whether one was found.
     /// </summary>
     public unsafe bool TryGetIndex(ref int index)
     {
-        var found = Module1.a(this.Handle, 0);
-        index = 0;
+        int num = 0;
+        var found = Module1.a(this.Handle, &num);
+        index = num;
         return found;
     }
     /// <summary>

@@ -158,7 +158,6 @@ internal static partial class Module1
     internal static unsafe int a(a6b* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
     internal static unsafe void a(a6b* p0, BoundsBuffer* p1, BoundsBuffer* p2) { }
     internal static unsafe void a(a6b* p0, bool p1) { NativeRecords.Set(p0, "SetEnabled", p1); }
-    internal static unsafe bool a(a6b* p0, int p1) { return default(bool); }
     internal static unsafe int a(a6c* p0) { return NativeRecords.Value<int>(p0, "GetTotal"); }
     internal static unsafe int a(a6d* p0) { return NativeRecords.Value<int>(p0, "GetTotal"); }
     internal static unsafe int a(a6d* p0, int p1) { return default(int); }

@@ -38,6 +38,20 @@ internal static partial class Module1
         }
     }
 
+    /// <summary>
+    /// Geometry index query: the record's index into index; false, index untouched, when the record
+    /// has none.
+    /// </summary>
+    internal static unsafe bool a(a6b* geometry, int* index)
+    {
+        if (NativeRecords.Get(geometry, "TryGetIndex") == null)
+        {
+            return false;
+        }
+        *index = NativeRecords.Value<int>(geometry, "TryGetIndex");
+        return true;
+    }
+
     private static readonly IntPtr version = ClientVersion();
 
     private static unsafe IntPtr ClientVersion()
