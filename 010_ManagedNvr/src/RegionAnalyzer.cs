@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 
@@ -46,10 +47,15 @@ public class RegionAnalyzer : IDisposable
 			Module1.NativeDelete((void*)analyzer, 5896U);
 		}
 		this.handle = null;
+		foreach (IntPtr array in this.regionArrays)
+		{
+			Module1.NativeDeleteArray((void*)array);
+		}
+		this.regionArrays.Clear();
 	}
 
 	/// <summary>
-	/// Region wrappers point into the native array, which is freed before they are returned.
+	/// Region wrappers point into the native array, which is kept until the analyzer is released.
 	/// </summary>
 	public unsafe Region[] GetRegions()
 	{
@@ -68,7 +74,7 @@ public class RegionAnalyzer : IDisposable
 			}
 			while (index < count);
 		}
-		Module1.NativeDeleteArray((void*)regions);
+		this.regionArrays.Add((IntPtr)regions);
 		return result;
 	}
 
@@ -114,4 +120,6 @@ public class RegionAnalyzer : IDisposable
 	}
 
 	internal unsafe AnalyzerHandle* handle;
+
+	private readonly List<IntPtr> regionArrays = new List<IntPtr>();
 }
