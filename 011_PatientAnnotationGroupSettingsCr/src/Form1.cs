@@ -309,10 +309,9 @@ namespace PatientAnnotationGroupSettingsCreator
                     UpdateGUI();
                     if (cmbGroup.Items.Count > 0)
                     {
-                        // New groups are added at the end of the dictionary, so the last combo
-                        // entry is usually the new group; Dictionary does not promise this order
-                        // once entries have been removed.
-                        cmbGroup.SelectedIndex = cmbGroup.Items.Count - 1;
+                        // The new group is selected by name, because Dictionary does not promise
+                        // insertion order once entries have been removed.
+                        cmbGroup.SelectedIndex = cmbGroup.Items.IndexOf(groupForm.txtGroup.Text);
                     }
                 }
             }

@@ -220,6 +220,26 @@ namespace PatientAnnotationGroupSettingsCreator.Tests
         }
 
         [Fact]
+        public void GroupMadeAfterADeleteIsTheOneEdited()
+        {
+            Open();
+            Click("Delete");                       // PatientName, the group shown first
+            Answer("Question", "Yes");
+            Click("New...");
+            Find("New Group");
+            Tool("type Demographics");
+            Key("Return");
+            Click("Add Annotation...");
+            Find("Add Annotation");
+            Key("Home");
+            Key("Return");                         // PatientName
+            for (int row = 0; row < 4; row++) AddTo("ShowAlways", row);
+            Save();
+            var setting = ReadBack();
+            Assert.Equal("PatientName", Members(setting.GroupDefinition.Single(g => g.Name == "Demographics")));
+        }
+
+        [Fact]
         public void GroupsGoIntoAndOutOfTheThreeLists()
         {
             Open();
