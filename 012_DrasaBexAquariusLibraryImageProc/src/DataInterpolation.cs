@@ -36,7 +36,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
             }
 
             double dRes = (position - iFirstElement) * data[iFirstElement + 1] + (iFirstElement + 1 - position) * data[iFirstElement];
-            return Math.Round(dRes, MidpointRounding.AwayFromZero);
+            return dRes;
         }
 
         /// <summary>

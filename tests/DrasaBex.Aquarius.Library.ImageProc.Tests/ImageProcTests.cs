@@ -207,6 +207,12 @@ namespace DrasaBex.Aquarius.Library.ImageProc.Tests
             Assert.Equal(new[] { 10.0, 15.0, 20.0, 20.0 }, DataInterpolation.Scale(new[] { 10.0, 20.0 }, 4));
         }
 
+        [Fact]
+        public void EnlargedDoublesKeepTheirFractions()
+        {
+            Assert.Equal(new[] { 10.0, 10.5, 11.0, 11.0 }, DataInterpolation.Scale(new[] { 10.0, 11.0 }, 4));
+        }
+
         // 12.8
         [Fact]
         public void UptakeAndEnhancementMaps()
