@@ -77,9 +77,9 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
             {
                 NativeMethods.ippsFree(m_buffer);
             }
-            // m_dataSize is not reset here, so after a Free an Allocate of a size no larger than
-            // the old one returns null.
+            // m_dataSize is reset here, so the next Allocate after a Free gets a new block.
             m_data = null;
+            m_dataSize = 0;
         }
     }
 
