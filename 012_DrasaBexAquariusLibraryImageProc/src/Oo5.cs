@@ -421,13 +421,14 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 
 			        dstRect.Height = this.viewport.Bottom + (offsetHeight - dstRect.Height);
 			    }
-			    // Only the heights are checked here; a width clipped to zero or below still
-			    // reaches the ImageArea constructor.
-			    if ((dstRect.Height > 0) && (srcRect.Height > 0))
+			    // Nothing is copied when clipping leaves an empty region. Any negative width or
+			    // height is skipped here.
+			    if ((dstRect.Height > 0) && (srcRect.Height > 0) && (dstRect.Width > 0) && (srcRect.Width > 0))
 			    {
 			        ImageArea imageArea = new ImageArea(srcX, srcY, dstRect.Width, dstRect.Height, image, false);
 			        ImageArea imageArea2 = new ImageArea(dstX, dstY, dstRect.Width, dstRect.Height, Image.Create(this), true);
 			        Size size = imageArea2.Size;
+			        // With autoDispose set, the copy disposes both areas, and imageArea2 the buffer wrapper.
 			        ImageCopy.Execute(imageArea, Point.Empty, imageArea2, Point.Empty, size, true);
 			    }
 			}
