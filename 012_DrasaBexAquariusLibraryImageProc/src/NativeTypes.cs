@@ -1,4 +1,4 @@
-// Native types that Module1.cs and Oo5.cs name, declared opaque (no layout is used by managed code).
+// Native types that Module1.cs and BitmapBuffer.cs name, declared opaque (no layout is used by managed code).
 // _JPEG_ERROR lists the members Module1.cs reads.
 
 internal enum IppStatus { }
