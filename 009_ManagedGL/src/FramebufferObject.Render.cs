@@ -17,12 +17,12 @@ public partial class FramebufferObject {
     fixed (uint *texture = &this.textureId) {
       Module1.glGenTextures(1, texture);
     }
-    Module1.e(Texture2D, this.textureId);
+    Module1.glBindTexture(Texture2D, this.textureId);
     // GL_TEXTURE_MIN_FILTER = GL_LINEAR: the texture has no mipmaps.
     Module1.glTexParameteri(Texture2D, 0x2801U, 0x2601);
     // GL_RGBA8 from GL_BGRA / GL_UNSIGNED_BYTE, no initial data.
     Module1.glTexImage2D(Texture2D, 0, 0x8058, width, height, 0, 0x80E1U, 0x1401U, null);
-    Module1.e(Texture2D, 0U);
+    Module1.glBindTexture(Texture2D, 0U);
     fixed (uint *renderbuffer = &this.renderbufferId) {
       ((delegate* unmanaged[Stdcall]<int, uint *, void>)Proc("glGenRenderbuffers"))(1, renderbuffer);
     }

@@ -25,7 +25,7 @@ namespace DrasaBex.Aquarius.ManagedGL {
         descriptor.dwFlags = 0x24U;
       } else {
         this.hDC = Module1.CreateCompatibleDC((NativeDeviceContext *)0);
-        this.pBitmapInfoHeader = (NativeBitmapInfoHeader *)Module1.j((uint)sizeof(NativeBitmapInfoHeader));
+        this.pBitmapInfoHeader = (NativeBitmapInfoHeader *)Module1.malloc((uint)sizeof(NativeBitmapInfoHeader));
         *this.pBitmapInfoHeader = new NativeBitmapInfoHeader();
         this.pBitmapInfoHeader->biSize = (uint)sizeof(NativeBitmapInfoHeader);
         this.pBitmapInfoHeader->biWidth = width;
@@ -36,7 +36,7 @@ namespace DrasaBex.Aquarius.ManagedGL {
         this.bitmapRenderTarget = Module1.CreateDIBSection(this.hDC, this.pBitmapInfoHeader, 0U, &bits, null, 0U);
         this.pbits = bits;
         if (this.bitmapRenderTarget != null) {
-          this.oldBitmapRenderTarget = (NativeBitmap *)Module1.a(this.hDC, (void *)this.bitmapRenderTarget);
+          this.oldBitmapRenderTarget = (NativeBitmap *)Module1.SelectObject(this.hDC, (void *)this.bitmapRenderTarget);
         }
         // PFD_DRAW_TO_BITMAP | PFD_SUPPORT_OPENGL
         descriptor.dwFlags = 0x28U;
@@ -47,7 +47,7 @@ namespace DrasaBex.Aquarius.ManagedGL {
           this.hRC = Module1.wglCreateContext(this.hDC);
         }
       }
-      if (this.hRC == null || Module1.a(this.hDC, this.hRC) == 0) {
+      if (this.hRC == null || Module1.wglMakeCurrent(this.hDC, this.hRC) == 0) {
         this.ReleaseResources();
         throw new System.InvalidOperationException("No OpenGL context could be created for the control.");
       }

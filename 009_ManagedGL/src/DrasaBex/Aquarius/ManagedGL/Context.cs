@@ -18,12 +18,12 @@ namespace DrasaBex.Aquarius.ManagedGL {
         if (renderContext != null) {
           // The render context is made current before the framebuffer object is released, so that
           // release runs against this context.
-          Module1.a(deviceContext, renderContext);
+          Module1.wglMakeCurrent(deviceContext, renderContext);
           if (this.framebufferObject != null) {
             this.framebufferObject.h();
             this.framebufferObject = null;
           }
-          Module1.a(this.hRC);
+          Module1.wglDeleteContext(this.hRC);
           this.hRC = (NativeRenderContext *)0;
         }
       }
@@ -32,7 +32,7 @@ namespace DrasaBex.Aquarius.ManagedGL {
       if (!this.isOffScreenRender) {
         deviceContext = this.hDC;
         if (deviceContext != null) {
-          Module1.a(this.hWnd, deviceContext);
+          Module1.ReleaseDC(this.hWnd, deviceContext);
           this.hDC = (NativeDeviceContext *)0;
         }
       } else {
@@ -42,24 +42,24 @@ namespace DrasaBex.Aquarius.ManagedGL {
         if (oldBitmap != null) {
           deviceContext = this.hDC;
           if (deviceContext != null) {
-            Module1.a(deviceContext, (void *)oldBitmap);
+            Module1.SelectObject(deviceContext, (void *)oldBitmap);
           }
         }
         NativeBitmap *bitmap = this.bitmapRenderTarget;
         if (bitmap != null) {
-          Module1.b((void *)bitmap);
+          Module1.DeleteObject((void *)bitmap);
           this.bitmapRenderTarget = (NativeBitmap *)0;
         }
         deviceContext = this.hDC;
         if (deviceContext != null) {
-          Module1.b(deviceContext);
+          Module1.DeleteDC(deviceContext);
           this.hDC = (NativeDeviceContext *)0;
         }
       }
       // The bitmap info header is freed in both modes.
       NativeBitmapInfoHeader *bitmapInfoHeader = this.pBitmapInfoHeader;
       if (bitmapInfoHeader != null) {
-        Module1.c((void *)bitmapInfoHeader);
+        Module1.free((void *)bitmapInfoHeader);
         this.pBitmapInfoHeader = (NativeBitmapInfoHeader *)0;
       }
       // Resetting every field makes a second call a no-op, since each step checks for a null
@@ -91,13 +91,13 @@ namespace DrasaBex.Aquarius.ManagedGL {
     /// below reach this context.
     /// </summary>
     public unsafe void MakeCurrent() {
-      Module1.a(this.hDC, this.hRC);
+      Module1.wglMakeCurrent(this.hDC, this.hRC);
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public unsafe bool IsCurrent() {
-      NativeRenderContext *currentRenderContext = Module1.g();
-      NativeDeviceContext *currentDeviceContext = Module1.i();
+      NativeRenderContext *currentRenderContext = Module1.wglGetCurrentContext();
+      NativeDeviceContext *currentDeviceContext = Module1.wglGetCurrentDC();
       return this.hRC == currentRenderContext && this.hDC == currentDeviceContext;
     }
     
@@ -115,59 +115,59 @@ namespace DrasaBex.Aquarius.ManagedGL {
     /// stays for Dispose to delete.
     /// </summary>
     public unsafe void Release(System.Drawing.Graphics graphics) {
-      Module1.a(this.hRC);
+      Module1.wglDeleteContext(this.hRC);
       this.hRC = (NativeRenderContext *)0;
-      if (Module1.a(this.hWnd, this.hDC) != 0) {
+      if (Module1.ReleaseDC(this.hWnd, this.hDC) != 0) {
         this.hDC = (NativeDeviceContext *)0;
       }
     }
     
     public void ClearColor(float red, float green, float blue, float alpha) {
-      Module1.a(red, green, blue, alpha);
+      Module1.glClearColor(red, green, blue, alpha);
     }
     
     public void ClearDepth(double depth) {
-      Module1.a(depth);
+      Module1.glClearDepth(depth);
     }
     
     public void Clear(Context.BufferAttribute attribute) {
-      Module1.a((uint)(attribute));
+      Module1.glClear((uint)(attribute));
     }
     
     public void Flush() {
-      Module1.l();
+      Module1.glFlush();
     }
     
     public void Ortho(double left, double right, double bottom, double top, double zNear, double zFar) {
-      Module1.a(left, right, bottom, top, zNear, zFar);
+      Module1.glOrtho(left, right, bottom, top, zNear, zFar);
     }
     
     public void Viewport(int x, int y, int width, int height) {
-      Module1.a(x, y, width, height);
+      Module1.glViewport(x, y, width, height);
     }
     
     public void MatrixMode(Context.ModeMatrix mode) {
-      Module1.g((uint)(mode));
+      Module1.glMatrixMode((uint)(mode));
     }
     
     public void PushMatrix() {
-      Module1.m();
+      Module1.glPushMatrix();
     }
     
     public void PopMatrix() {
-      Module1.e();
+      Module1.glPopMatrix();
     }
     
     public void LoadIdentity() {
-      Module1.j();
+      Module1.glLoadIdentity();
     }
     
     public void Translatef(float x, float y, float z) {
-      Module1.d(x, y, z);
+      Module1.glTranslatef(x, y, z);
     }
     
     public void Rotatef(float angle, float x, float y, float z) {
-      Module1.b(angle, x, y, z);
+      Module1.glRotatef(angle, x, y, z);
     }
     
     /// <summary>
@@ -183,64 +183,64 @@ namespace DrasaBex.Aquarius.ManagedGL {
       } else {
         byteCount =  4294967295U;
       }
-      float *buffer = (float *)Module1.j(byteCount);
+      float *buffer = (float *)Module1.malloc(byteCount);
       for (int index = 0; index < matrix.Length; index++) {
         buffer[index] = matrix[index];
       }
-      Module1.a(buffer);
-      Module1.a((void *)buffer);
+      Module1.glLoadMatrixf(buffer);
+      Module1.free((void *)buffer);
     }
     
     public void Color3f(float red, float green, float blue) {
-      Module1.b(red, green, blue);
+      Module1.glColor3f(red, green, blue);
     }
     
     public void Color4f(float red, float green, float blue, float alpha) {
-      Module1.c(red, green, blue, alpha);
+      Module1.glColor4f(red, green, blue, alpha);
     }
     
     public void Begin(Context.ModeBegin mode) {
-      Module1.i((uint)(mode));
+      Module1.glBegin((uint)(mode));
     }
     
     public void End() {
-      Module1.h();
+      Module1.glEnd();
     }
     
     public void Vertex2f(float x, float y) {
-      Module1.b(x, y);
+      Module1.glVertex2f(x, y);
     }
     
     public void Vertex2i(int x, int y) {
-      Module1.a(x, y);
+      Module1.glVertex2i(x, y);
     }
     
     public void Vertex3f(float x, float y, float z) {
-      Module1.a(x, y, z);
+      Module1.glVertex3f(x, y, z);
     }
     
     public void Normal3f(float x, float y, float z) {
-      Module1.c(x, y, z);
+      Module1.glNormal3f(x, y, z);
     }
     
     public void PointSize(float size) {
-      Module1.a(size);
+      Module1.glPointSize(size);
     }
     
     public void LineStipple(int factor, ushort pattern) {
-      Module1.a(factor, pattern);
+      Module1.glLineStipple(factor, pattern);
     }
     
     public void LineWidth(float width) {
-      Module1.b(width);
+      Module1.glLineWidth(width);
     }
     
     public void ColorMaterial(Context.FrontBack face, Context.MaterialParameter mode) {
-      Module1.d((uint)(face),  (uint)(mode));
+      Module1.glColorMaterial((uint)(face),  (uint)(mode));
     }
     
     public void Materialf(Context.FrontBack face, Context.MaterialParameter pname, float param) {
-      Module1.a((uint)(face),  (uint)(pname), param);
+      Module1.glMaterialf((uint)(face),  (uint)(pname), param);
     }
     
     /// <summary>
@@ -253,16 +253,16 @@ namespace DrasaBex.Aquarius.ManagedGL {
       } else {
         byteCount =  4294967295U;
       }
-      float *buffer = (float *)Module1.j(byteCount);
+      float *buffer = (float *)Module1.malloc(byteCount);
       for (int index = 0; index < fParams.Length; index++) {
         buffer[index] = fParams[index];
       }
-      Module1.b((uint)(face),  (uint)(pname), buffer);
-      Module1.a((void *)buffer);
+      Module1.glMaterialfv((uint)(face),  (uint)(pname), buffer);
+      Module1.free((void *)buffer);
     }
     
     public void Lightf(Context.LightName light, Context.LightParameter pname, float param) {
-      Module1.b((uint)(light),  (uint)(pname), param);
+      Module1.glLightf((uint)(light),  (uint)(pname), param);
     }
     
     /// <summary>
@@ -275,48 +275,48 @@ namespace DrasaBex.Aquarius.ManagedGL {
       } else {
         byteCount =  4294967295U;
       }
-      float *buffer = (float *)Module1.j(byteCount);
+      float *buffer = (float *)Module1.malloc(byteCount);
       for (int index = 0; index < fParams.Length; index++) {
         buffer[index] = fParams[index];
       }
-      Module1.a((uint)(light),  (uint)(pname), buffer);
-      Module1.a((void *)buffer);
+      Module1.glLightfv((uint)(light),  (uint)(pname), buffer);
+      Module1.free((void *)buffer);
     }
     
     /// <summary>
     /// 3553 is the same value as Target.Texture2D, so this always binds a 2D texture.
     /// </summary>
     public void BindTexture(int texture) {
-      Module1.e(3553U,  (uint)(texture));
+      Module1.glBindTexture(3553U,  (uint)(texture));
     }
     
     public void TexCoord2f(float s, float t) {
-      Module1.a(s, t);
+      Module1.glTexCoord2f(s, t);
     }
     
     public void TexEnvi(Context.Target target, Context.TextureEnvParameter pname, Context.TextureEnvMode param) {
-      Module1.a((uint)(target),  (uint)(pname),  (int)(param));
+      Module1.glTexEnvi((uint)(target),  (uint)(pname),  (int)(param));
     }
     
     public uint GenLists(int size) {
-      return Module1.a(size);
+      return Module1.glGenLists(size);
     }
     
     public void NewList(uint listID) {
       // 4865 is passed as the fixed list mode, so NewList always uses that one mode.
-      Module1.a(listID, 4865U);
+      Module1.glNewList(listID, 4865U);
     }
     
     public void EndList() {
-      Module1.k();
+      Module1.glEndList();
     }
     
     public void CallList(uint listID) {
-      Module1.f(listID);
+      Module1.glCallList(listID);
     }
     
     public void DeleteLists(uint listID, int size) {
-      Module1.a(listID, size);
+      Module1.glDeleteLists(listID, size);
     }
     
     /// <summary>
@@ -324,12 +324,12 @@ namespace DrasaBex.Aquarius.ManagedGL {
     /// exist.
     /// </summary>
     public unsafe void ShareLists(Context mainContext) {
-      Module1.a(mainContext.hRC, this.hRC);
+      Module1.wglShareLists(mainContext.hRC, this.hRC);
     }
     
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     public bool IsDisplayList(uint listID) {
-      return Module1.b(listID) != 0;
+      return Module1.glIsList(listID) != 0;
     }
     /// <summary>
     /// Requires both the flag and an existing framebuffer object; either one alone is not enough.
@@ -358,44 +358,44 @@ namespace DrasaBex.Aquarius.ManagedGL {
     }
     
     public void PushAttrib(Context.Bitfield mask) {
-      Module1.n((uint)(mask));
+      Module1.glPushAttrib((uint)(mask));
     }
     
     public void PopAttrib() {
-      Module1.f();
+      Module1.glPopAttrib();
     }
     
     public void Enable(Context.Target cap) {
-      Module1.c((uint)(cap));
+      Module1.glEnable((uint)(cap));
     }
     
     public void Disable(Context.Target cap) {
-      Module1.k((uint)(cap));
+      Module1.glDisable((uint)(cap));
     }
     
     public void BlendFunc(Context.BlendingFactor sfactor, Context.BlendingFactor dfactor) {
-      Module1.c((uint)(sfactor),  (uint)(dfactor));
+      Module1.glBlendFunc((uint)(sfactor),  (uint)(dfactor));
     }
     
     public void FrontFace(Context.FrontFaceDirection mode) {
-      Module1.h((uint)(mode));
+      Module1.glFrontFace((uint)(mode));
     }
     
     public void PolygonMode(Context.FrontBack face, Context.FaceMode mode) {
-      Module1.b((uint)(face),  (uint)(mode));
+      Module1.glPolygonMode((uint)(face),  (uint)(mode));
     }
     
     public void CullFace(Context.FrontBack mode) {
-      Module1.d((uint)(mode));
+      Module1.glCullFace((uint)(mode));
     }
     
     public void DepthFunc(Context.Function func) {
-      Module1.l((uint)(func));
+      Module1.glDepthFunc((uint)(func));
     }
     
     public void DepthMask([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool flag) {
       // The bool is passed on as a single byte, 1 or 0.
-      Module1.a((flag ? (byte)((1)) : (byte)((0))));
+      Module1.glDepthMask((flag ? (byte)((1)) : (byte)((0))));
     }
     
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
