@@ -1,7 +1,8 @@
 /// <summary>
 /// A framebuffer object of the context's size: a colour texture and a depth renderbuffer. Drawing between
-/// f() and g() goes into it; g() copies the colour into the context's own window or bitmap. The
-/// framebuffer functions are OpenGL 3.0 ones, reached through wglGetProcAddress as Windows requires.
+/// BeginRender() and EndRender() goes into it; EndRender() copies the colour into the context's own window
+/// or bitmap. The framebuffer functions are OpenGL 3.0 ones, reached through wglGetProcAddress as Windows
+/// requires.
 /// All calls need the owning context to be current.
 /// </summary>
 public partial class FramebufferObject {
@@ -41,18 +42,18 @@ public partial class FramebufferObject {
     ((delegate* unmanaged[Stdcall]<uint, uint, void>)Proc("glBindFramebuffer"))(Framebuffer, 0U);
     // GL_FRAMEBUFFER_COMPLETE
     if (status != 0x8CD5U) {
-      this.h();
+      this.Delete();
       throw new System.InvalidOperationException("The framebuffer object is incomplete (status 0x" + status.ToString("X") + ").");
     }
   }
 
   /// <summary>Begins drawing into the framebuffer object.</summary>
-  internal unsafe void f() {
+  internal unsafe void BeginRender() {
     ((delegate* unmanaged[Stdcall]<uint, uint, void>)Proc("glBindFramebuffer"))(Framebuffer, this.framebufferId);
   }
 
   /// <summary>Ends drawing into it: its colour is copied to the context's own framebuffer, which is bound again.</summary>
-  internal unsafe void g() {
+  internal unsafe void EndRender() {
     ((delegate* unmanaged[Stdcall]<uint, uint, void>)Proc("glBindFramebuffer"))(ReadFramebuffer, this.framebufferId);
     ((delegate* unmanaged[Stdcall]<uint, uint, void>)Proc("glBindFramebuffer"))(DrawFramebuffer, 0U);
     // GL_COLOR_BUFFER_BIT, GL_NEAREST
@@ -61,7 +62,7 @@ public partial class FramebufferObject {
   }
 
   /// <summary>Deletes the framebuffer, renderbuffer and texture; a second call finds nothing to delete.</summary>
-  internal unsafe void h() {
+  internal unsafe void Delete() {
     if (this.framebufferId != 0U) {
       fixed (uint *framebuffer = &this.framebufferId) {
         ((delegate* unmanaged[Stdcall]<int, uint *, void>)Proc("glDeleteFramebuffers"))(1, framebuffer);

@@ -26,11 +26,11 @@ public partial class FramebufferObject :System.IDisposable {
   /// Both branches release the same resources, so finalizer cleanup does the same work as Dispose.
   /// </summary>
   [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-  protected virtual void Dispose2([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
+  protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
     if (disposing) { 
-      this.h();
+      this.Delete();
     } else {
-      this.h();
+      this.Delete();
     }
   }
   
@@ -38,7 +38,7 @@ public partial class FramebufferObject :System.IDisposable {
   /// Suppressing finalization after disposing keeps the release from running a second time.
   /// </summary>
   public void Dispose() {
-    this.Dispose2(true);
+    this.Dispose(true);
     System.GC.SuppressFinalize(this);
   }
 }

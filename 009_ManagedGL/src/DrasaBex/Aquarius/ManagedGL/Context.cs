@@ -20,7 +20,7 @@ namespace DrasaBex.Aquarius.ManagedGL {
           // release runs against this context.
           Module1.wglMakeCurrent(deviceContext, renderContext);
           if (this.framebufferObject != null) {
-            this.framebufferObject.h();
+            this.framebufferObject.Delete();
             this.framebufferObject = null;
           }
           Module1.wglDeleteContext(this.hRC);
@@ -347,13 +347,13 @@ namespace DrasaBex.Aquarius.ManagedGL {
     /// </summary>
     public void BeginFramebufferObjectRender() {
       if ( this.FramebufferObjectRenderEnabled != false) {
-        this.framebufferObject.f();
+        this.framebufferObject.BeginRender();
       }
     }
     
     public void EndFramebufferObjectRender() {
       if ( this.FramebufferObjectRenderEnabled != false) {
-        this.framebufferObject.g();
+        this.framebufferObject.EndRender();
       }
     }
     
