@@ -36,7 +36,7 @@ namespace DrasaBex.Aquarius.ManagedGL {
         this.bitmapRenderTarget = Module1.CreateDIBSection(this.hDC, this.pBitmapInfoHeader, 0U, &bits, null, 0U);
         this.pbits = bits;
         if (this.bitmapRenderTarget != null) {
-          this.oldBitmapRenderTarget = (NativeBitmap *)Module1.SelectObject(this.hDC, (void *)this.bitmapRenderTarget);
+          this.oldBitmapRenderTarget = (NativeBitmap *)Module1.SelectObject(this.hDC, this.bitmapRenderTarget);
         }
         // PFD_DRAW_TO_BITMAP | PFD_SUPPORT_OPENGL
         descriptor.dwFlags = 0x28U;

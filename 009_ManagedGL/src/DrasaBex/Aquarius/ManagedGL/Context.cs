@@ -42,12 +42,12 @@ namespace DrasaBex.Aquarius.ManagedGL {
         if (oldBitmap != null) {
           deviceContext = this.hDC;
           if (deviceContext != null) {
-            Module1.SelectObject(deviceContext, (void *)oldBitmap);
+            Module1.SelectObject(deviceContext, oldBitmap);
           }
         }
         NativeBitmap *bitmap = this.bitmapRenderTarget;
         if (bitmap != null) {
-          Module1.DeleteObject((void *)bitmap);
+          Module1.DeleteObject(bitmap);
           this.bitmapRenderTarget = (NativeBitmap *)0;
         }
         deviceContext = this.hDC;
@@ -59,7 +59,7 @@ namespace DrasaBex.Aquarius.ManagedGL {
       // The bitmap info header is freed in both modes.
       NativeBitmapInfoHeader *bitmapInfoHeader = this.pBitmapInfoHeader;
       if (bitmapInfoHeader != null) {
-        Module1.free((void *)bitmapInfoHeader);
+        Module1.free(bitmapInfoHeader);
         this.pBitmapInfoHeader = (NativeBitmapInfoHeader *)0;
       }
       // Resetting every field makes a second call a no-op, since each step checks for a null
@@ -181,14 +181,14 @@ namespace DrasaBex.Aquarius.ManagedGL {
       if (byteCount <= 1073741823U) {
         byteCount *=  4U;
       } else {
-        byteCount =  4294967295U;
+        byteCount =  uint.MaxValue;
       }
       float *buffer = (float *)Module1.malloc(byteCount);
       for (int index = 0; index < matrix.Length; index++) {
         buffer[index] = matrix[index];
       }
       Module1.glLoadMatrixf(buffer);
-      Module1.free((void *)buffer);
+      Module1.free(buffer);
     }
     
     public void Color3f(float red, float green, float blue) {
@@ -251,14 +251,14 @@ namespace DrasaBex.Aquarius.ManagedGL {
       if (byteCount <= 1073741823U) {
         byteCount *=  4U;
       } else {
-        byteCount =  4294967295U;
+        byteCount =  uint.MaxValue;
       }
       float *buffer = (float *)Module1.malloc(byteCount);
       for (int index = 0; index < fParams.Length; index++) {
         buffer[index] = fParams[index];
       }
       Module1.glMaterialfv((uint)(face),  (uint)(pname), buffer);
-      Module1.free((void *)buffer);
+      Module1.free(buffer);
     }
     
     public void Lightf(Context.LightName light, Context.LightParameter pname, float param) {
@@ -273,21 +273,21 @@ namespace DrasaBex.Aquarius.ManagedGL {
       if (byteCount <= 1073741823U) {
         byteCount *=  4U;
       } else {
-        byteCount =  4294967295U;
+        byteCount =  uint.MaxValue;
       }
       float *buffer = (float *)Module1.malloc(byteCount);
       for (int index = 0; index < fParams.Length; index++) {
         buffer[index] = fParams[index];
       }
       Module1.glLightfv((uint)(light),  (uint)(pname), buffer);
-      Module1.free((void *)buffer);
+      Module1.free(buffer);
     }
     
     /// <summary>
-    /// 3553 is the same value as Target.Texture2D, so this always binds a 2D texture.
+    /// Always binds a 2D texture.
     /// </summary>
     public void BindTexture(int texture) {
-      Module1.glBindTexture(3553U,  (uint)(texture));
+      Module1.glBindTexture((uint)(Context.Target.Texture2D),  (uint)(texture));
     }
     
     public void TexCoord2f(float s, float t) {
