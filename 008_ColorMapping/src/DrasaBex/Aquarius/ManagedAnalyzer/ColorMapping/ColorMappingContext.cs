@@ -30,61 +30,61 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
         public unsafe bool Analysis(MappingInput param, MappingResult result, int progressTotal)
         {
             ColorMappingContext.Canceled = false;
-            int num = param.Series.Length;
-            result.Initialize(num, param.M0Length);
-            // Always at least 100 segments. num / 100 is integer division before Ceiling, so
+            int pixelCount = param.Series.Length;
+            result.Initialize(pixelCount, param.M0Length);
+            // Always at least 100 segments. pixelCount / 100 is integer division before Ceiling, so
             // 25,000 pixels gives 250 segments and 150 pixels still gives 100.
-            int num2 = Math.Max(100, (int)Math.Ceiling((double)(num / 100)));
-            ManualResetEvent[] array = new ManualResetEvent[num2];
+            int segmentCount = Math.Max(100, (int)Math.Ceiling((double)(pixelCount / 100)));
+            ManualResetEvent[] events = new ManualResetEvent[segmentCount];
             int num3;
-            for (int i = 0; i < num2; i = num3 + 1)
+            for (int i = 0; i < segmentCount; i = num3 + 1)
             {
                 // Base segment size, e.g. 1,000 pixels over 100 segments gives 10. When there are
                 // fewer pixels than segments this is 0.
-                int num4 = (int)Math.Floor((double)num / (double)num2);
+                int segmentSize = (int)Math.Floor((double)pixelCount / (double)segmentCount);
                 // The last segment always ends at the final pixel, so the remainder left by
                 // flooring falls to it.
-                int num5 = (i == num2 - 1) ? (num - 1) : ((i + 1) * num4);
+                int last = (i == segmentCount - 1) ? (pixelCount - 1) : ((i + 1) * segmentSize);
                 // Bounds are inclusive: segment 0 covers 0..10, segment 1 covers 11..20 and
                 // segment 99 covers 991..999.
-                int num6 = (i == 0) ? 0 : (num4 * i + 1);
-                AnalysisSegment analyzer = new AnalysisSegment(param, result, num6, num5);
-                array[i] = analyzer.__handle;
+                int first = (i == 0) ? 0 : (segmentSize * i + 1);
+                AnalysisSegment analyzer = new AnalysisSegment(param, result, first, last);
+                events[i] = analyzer.__handle;
                 // Segments run on the thread pool; each signals its own event through __handle.
                 ThreadPool.QueueUserWorkItem(new WaitCallback(ColorMappingContext.AnalysisThreadFunc), analyzer);
                 num3 = i;
             }
-            // Progress is reported on every num7-th segment, e.g. 100 segments give a step of 5
+            // Progress is reported on every progressStep-th segment, e.g. 100 segments give a step of 5
             // and about 20 reports.
-            int num7 = 1;
-            if (num2 > 20)
+            int progressStep = 1;
+            if (segmentCount > 20)
             {
-                num7 = num2 / 20;
+                progressStep = segmentCount / 20;
             }
-            else if (num2 > 10)
+            else if (segmentCount > 10)
             {
-                num7 = num2 / 10;
+                progressStep = segmentCount / 10;
             }
-            int num8 = 0;
-            if (0 < num2)
+            int segment = 0;
+            if (0 < segmentCount)
             {
                 do
                 {
-                    ManualResetEvent manualResetEvent = array[num8];
+                    ManualResetEvent manualResetEvent = events[segment];
                     if (manualResetEvent != null)
                     {
                         // Waits in segment order, so progress only counts segments that are done
                         // and finished in order. The method returns only after every segment has
                         // signalled.
                         manualResetEvent.WaitOne();
-                        if (this.Progress != null && num8 % num7 == 0)
+                        if (this.Progress != null && segment % progressStep == 0)
                         {
-                            this.Progress(num8, num2);
+                            this.Progress(segment, segmentCount);
                         }
                     }
-                    num8++;
+                    segment++;
                 }
-                while (num8 < num2);
+                while (segment < segmentCount);
             }
             // Returns true even when Cancel was called partway through.
             return true;
@@ -106,18 +106,18 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
         {
             int seriesLength = result.SeriesLength;
             float[] array = new float[seriesLength];
-            int num = 0;
+            int index = 0;
             if (0 < seriesLength)
             {
                 do
                 {
                     // Uses M0, M0s and T1s at the same index, so all three must hold at least
                     // SeriesLength entries.
-                    float num2 = (float)Module1.t1((double)result.M0[num], (double)result.M0s[num], (double)result.T1s[num]);
-                    array[num] = num2;
-                    num++;
+                    float t1 = (float)Module1.t1((double)result.M0[index], (double)result.M0s[index], (double)result.T1s[index]);
+                    array[index] = t1;
+                    index++;
                 }
-                while (num < result.SeriesLength);
+                while (index < result.SeriesLength);
             }
             return array;
         }
@@ -126,16 +126,16 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
         {
             int seriesLength = result.SeriesLength;
             float[] array = new float[seriesLength];
-            int num = 0;
+            int index = 0;
             if (0 < seriesLength)
             {
                 do
                 {
-                    float num2 = (float)Module1.tn((double)result.M0[num], (double)result.M0s[num], (double)result.T1s[num]);
-                    array[num] = num2;
-                    num++;
+                    float tn = (float)Module1.tn((double)result.M0[index], (double)result.M0s[index], (double)result.T1s[index]);
+                    array[index] = tn;
+                    index++;
                 }
-                while (num < result.SeriesLength);
+                while (index < result.SeriesLength);
             }
             return array;
         }
@@ -145,36 +145,36 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
         /// </summary>
         public unsafe static float[] GetSI_T1LL(float[] t, float a, float b, float t1s)
         {
-            int num = t.Length;
-            float[] array = new float[num];
-            int num2 = 0;
-            if (0 < num)
+            int count = t.Length;
+            float[] array = new float[count];
+            int index = 0;
+            if (0 < count)
             {
                 do
                 {
-                    float num3 = (float)Module1.signal_T1_LL((double)a, (double)b, (double)t1s, (double)t[num2]);
-                    array[num2] = num3;
-                    num2++;
+                    float signal = (float)Module1.signal_T1_LL((double)a, (double)b, (double)t1s, (double)t[index]);
+                    array[index] = signal;
+                    index++;
                 }
-                while (num2 < t.Length);
+                while (index < t.Length);
             }
             return array;
         }
 
         public unsafe static float[] GetSI_T2(float[] t, float a, float b, float t2)
         {
-            int num = t.Length;
-            float[] array = new float[num];
-            int num2 = 0;
-            if (0 < num)
+            int count = t.Length;
+            float[] array = new float[count];
+            int index = 0;
+            if (0 < count)
             {
                 do
                 {
-                    float num3 = (float)Module1.signal_T2((double)a, (double)b, (double)t2, (double)t[num2]);
-                    array[num2] = num3;
-                    num2++;
+                    float signal = (float)Module1.signal_T2((double)a, (double)b, (double)t2, (double)t[index]);
+                    array[index] = signal;
+                    index++;
                 }
-                while (num2 < t.Length);
+                while (index < t.Length);
             }
             return array;
         }
@@ -197,17 +197,17 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
                     case AnalysisType.T1_LL:
                     case AnalysisType.T1_MOLLI:
                         {
-                            int num = 0;
+                            int index = 0;
                             if (0 < elements)
                             {
-                                double num2 = maxRange * 0.67;
+                                double cutoff = maxRange * 0.67;
                                 // Assumes that time is in ascending order, since the scan stops at
                                 // the first sample at or past the cutoff.
-                                while (!(time[num] >= num2))
+                                while (!(time[index] >= cutoff))
                                 {
-                                    *globalLastNegativeIndex = num;
-                                    num++;
-                                    bool flag2 = num >= elements;
+                                    *globalLastNegativeIndex = index;
+                                    index++;
+                                    bool flag2 = index >= elements;
                                     if (flag2)
                                     {
                                         break;
@@ -235,26 +235,26 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
                 bool flag2 = analysisType == AnalysisType.T1_LL || (analysisType == AnalysisType.T1_MOLLI && (algorithm == Algorithm.Linear2 || algorithm == Algorithm.LevenbergMarquardtHS2));
                 if (flag2)
                 {
-                    double num = 1.7976931348623157E+308;
+                    double minimum = 1.7976931348623157E+308;
                     // A first index of -1 is clamped to 0 for the scan. A last index of -1 skips
                     // the loop and leaves the global values unchanged.
-                    int num2 = Math.Max(0, globalFirstNegativeIndex);
-                    int num3 = globalLastNegativeIndex;
-                    if (num2 <= num3)
+                    int index = Math.Max(0, globalFirstNegativeIndex);
+                    int last = globalLastNegativeIndex;
+                    if (index <= last)
                     {
                         do
                         {
                             // Uses strict <, so on a tie the earliest minimum is kept.
-                            bool flag3 = signal[num2] < num;
+                            bool flag3 = signal[index] < minimum;
                             if (flag3)
                             {
-                                *localFirstNegativeIndex = Math.Max(num2 - 2, globalFirstNegativeIndex);
-                                *localLastNegativeIndex = Math.Min(num2 + 1, globalLastNegativeIndex);
-                                num = signal[num2];
+                                *localFirstNegativeIndex = Math.Max(index - 2, globalFirstNegativeIndex);
+                                *localLastNegativeIndex = Math.Min(index + 1, globalLastNegativeIndex);
+                                minimum = signal[index];
                             }
-                            num2++;
+                            index++;
                         }
-                        while (num2 <= num3);
+                        while (index <= last);
                     }
                 }
             }
@@ -263,19 +263,19 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
         [return: MarshalAs(UnmanagedType.U1)]
         private unsafe static bool IsNoise(double* signal, int elements, double threshold)
         {
-            int num = 0;
+            int index = 0;
             if (0 < elements)
             {
                 do
                 {
-                    bool flag = Math.Abs(signal[num]) > threshold;
+                    bool flag = Math.Abs(signal[index]) > threshold;
                     if (flag)
                     {
                         return false;
                     }
-                    num++;
+                    index++;
                 }
-                while (num < elements);
+                while (index < elements);
             }
             return true;
         }
@@ -285,23 +285,23 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
             bool flag = engines != null;
             if (flag)
             {
-                int num = 0;
+                int index = 0;
                 if (0 < numEngine)
                 {
                     do
                     {
                         // Reads each handle as a 4-byte slot. This ties the array layout to 32-bit
                         // handles.
-                        uint num2 = (uint)(*(int*)((byte*)engines + num * 4));
-                        bool flag2 = num2 != 0U;
+                        uint engine = (uint)(*(int*)((byte*)engines + index * 4));
+                        bool flag2 = engine != 0U;
                         if (flag2)
                         {
-                            Module1.API_Release(num2);
-                            *(int*)((byte*)engines + num * 4) = 0;
+                            Module1.API_Release(engine);
+                            *(int*)((byte*)engines + index * 4) = 0;
                         }
-                        num++;
+                        index++;
                     }
-                    while (num < numEngine);
+                    while (index < numEngine);
                 }
             }
         }
