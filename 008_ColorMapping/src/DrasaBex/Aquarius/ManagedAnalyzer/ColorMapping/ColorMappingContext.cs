@@ -36,12 +36,11 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
             // 25,000 pixels gives 250 segments and 150 pixels still gives 100.
             int segmentCount = Math.Max(100, (int)Math.Ceiling((double)(pixelCount / 100)));
             ManualResetEvent[] events = new ManualResetEvent[segmentCount];
-            int num3;
-            for (int i = 0; i < segmentCount; i = num3 + 1)
+            for (int i = 0; i < segmentCount; i++)
             {
                 // Base segment size, e.g. 1,000 pixels over 100 segments gives 10. When there are
                 // fewer pixels than segments this is 0.
-                int segmentSize = (int)Math.Floor((double)pixelCount / (double)segmentCount);
+                int segmentSize = (int)Math.Floor((double)pixelCount / segmentCount);
                 // The last segment always ends at the final pixel, so the remainder left by
                 // flooring falls to it.
                 int last = (i == segmentCount - 1) ? (pixelCount - 1) : ((i + 1) * segmentSize);
@@ -52,7 +51,6 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
                 events[i] = analyzer.__handle;
                 // Segments run on the thread pool; each signals its own event through __handle.
                 ThreadPool.QueueUserWorkItem(new WaitCallback(ColorMappingContext.AnalysisThreadFunc), analyzer);
-                num3 = i;
             }
             // Progress is reported on every progressStep-th segment, e.g. 100 segments give a step of 5
             // and about 20 reports.
@@ -113,8 +111,7 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
                 {
                     // Uses M0, M0s and T1s at the same index, so all three must hold at least
                     // SeriesLength entries.
-                    float t1 = (float)Module1.t1((double)result.M0[index], (double)result.M0s[index], (double)result.T1s[index]);
-                    array[index] = t1;
+                    array[index] = (float)Module1.t1(result.M0[index], result.M0s[index], result.T1s[index]);
                     index++;
                 }
                 while (index < result.SeriesLength);
@@ -131,8 +128,7 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
             {
                 do
                 {
-                    float tn = (float)Module1.tn((double)result.M0[index], (double)result.M0s[index], (double)result.T1s[index]);
-                    array[index] = tn;
+                    array[index] = (float)Module1.tn(result.M0[index], result.M0s[index], result.T1s[index]);
                     index++;
                 }
                 while (index < result.SeriesLength);
@@ -152,8 +148,7 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
             {
                 do
                 {
-                    float signal = (float)Module1.signal_T1_LL((double)a, (double)b, (double)t1s, (double)t[index]);
-                    array[index] = signal;
+                    array[index] = (float)Module1.signal_T1_LL(a, b, t1s, t[index]);
                     index++;
                 }
                 while (index < t.Length);
@@ -170,8 +165,7 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
             {
                 do
                 {
-                    float signal = (float)Module1.signal_T2((double)a, (double)b, (double)t2, (double)t[index]);
-                    array[index] = signal;
+                    array[index] = (float)Module1.signal_T2(a, b, t2, t[index]);
                     index++;
                 }
                 while (index < t.Length);
@@ -188,8 +182,7 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
         {
             *globalLastNegativeIndex = -1;
             *globalFirstNegativeIndex = -1;
-            bool flag = imageMode != ImageMode.Magnitude;
-            if (!flag)
+            if (imageMode == ImageMode.Magnitude)
             {
                 switch (analysisType)
                 {
@@ -207,8 +200,7 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
                                 {
                                     *globalLastNegativeIndex = index;
                                     index++;
-                                    bool flag2 = index >= elements;
-                                    if (flag2)
+                                    if (index >= elements)
                                     {
                                         break;
                                     }
@@ -229,13 +221,11 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
         {
             *localFirstNegativeIndex = globalFirstNegativeIndex;
             *localLastNegativeIndex = globalLastNegativeIndex;
-            bool flag = imageMode != ImageMode.Magnitude;
-            if (!flag)
+            if (imageMode == ImageMode.Magnitude)
             {
-                bool flag2 = analysisType == AnalysisType.T1_LL || (analysisType == AnalysisType.T1_MOLLI && (algorithm == Algorithm.Linear2 || algorithm == Algorithm.LevenbergMarquardtHS2));
-                if (flag2)
+                if (analysisType == AnalysisType.T1_LL || (analysisType == AnalysisType.T1_MOLLI && (algorithm == Algorithm.Linear2 || algorithm == Algorithm.LevenbergMarquardtHS2)))
                 {
-                    double minimum = 1.7976931348623157E+308;
+                    double minimum = double.MaxValue;
                     // A first index of -1 is clamped to 0 for the scan. A last index of -1 skips
                     // the loop and leaves the global values unchanged.
                     int index = Math.Max(0, globalFirstNegativeIndex);
@@ -245,8 +235,7 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
                         do
                         {
                             // Uses strict <, so on a tie the earliest minimum is kept.
-                            bool flag3 = signal[index] < minimum;
-                            if (flag3)
+                            if (signal[index] < minimum)
                             {
                                 *localFirstNegativeIndex = Math.Max(index - 2, globalFirstNegativeIndex);
                                 *localLastNegativeIndex = Math.Min(index + 1, globalLastNegativeIndex);
@@ -268,8 +257,7 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
             {
                 do
                 {
-                    bool flag = Math.Abs(signal[index]) > threshold;
-                    if (flag)
+                    if (Math.Abs(signal[index]) > threshold)
                     {
                         return false;
                     }
@@ -282,8 +270,7 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
 
         private unsafe static void ReleaseEngines(EngineHandle** engines, int numEngine)
         {
-            bool flag = engines != null;
-            if (flag)
+            if (engines != null)
             {
                 int index = 0;
                 if (0 < numEngine)
@@ -293,8 +280,7 @@ namespace DrasaBex.Aquarius.ManagedAnalyzer.ColorMapping
                         // Reads each handle as a 4-byte slot. This ties the array layout to 32-bit
                         // handles.
                         uint engine = (uint)(*(int*)((byte*)engines + index * 4));
-                        bool flag2 = engine != 0U;
-                        if (flag2)
+                        if (engine != 0U)
                         {
                             Module1.API_Release(engine);
                             *(int*)((byte*)engines + index * 4) = 0;
