@@ -1,4 +1,4 @@
-// The C++/CLI module runtime classes the module start-up code in Modules_00.cs calls (load
+// The C++/CLI module runtime classes the module start-up code in Module1.Startup.cs calls (load
 // failure exceptions, the unload handler list, the start-up state enums). Written from those
 // callers; 004 holds classes of the same shape, internal to its own assembly.
 using System;

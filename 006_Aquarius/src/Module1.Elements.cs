@@ -1147,7 +1147,7 @@ internal partial class Module1
 	{
 	}
 
-#if false // IdentityMapRef(MapRef*) stands in Module1.5.cs too, with the same body; that copy is built.
+#if false // IdentityMapRef(MapRef*) stands in Module1.LinkTables.cs too, with the same body; that copy is built.
 	internal static unsafe MapRef* IdentityMapRef(MapRef* reference)
 	{
 		return reference;

@@ -1,8 +1,8 @@
 using System.Runtime.CompilerServices;
 using System.Security;
 
-// The native functions and globals of the module that the decompiled module code (Module1*.cs,
-// Modules_00.cs, bin_fixed_.net4.cs) calls and no file holds: their bodies are native code not in
+// The native functions and globals of the module that the decompiled module code (Module1*.cs)
+// calls and no file holds: their bodies are native code not in
 // the files. Declared as the module's other native functions are, with the argument types the
 // callers pass and the result their context takes (generated from shared/tools/callsigs output).
 // They cannot run here; no job goes through them.

@@ -1,4 +1,4 @@
-// Native structs of the decompiled module code (Module1*.cs, Modules_00.cs, bin_fixed_.net4.cs),
+// Native structs of the decompiled module code (Module1*.cs),
 // declared opaque: the code reaches their fields through byte offsets only, or passes them as
 // empty tags. Generated from the build's missing-type list (CS0246/CS0122/CS0426); not typed.
 
