@@ -17,7 +17,7 @@ public partial class ContourBuilder : IDisposable
     /// Points at a native object that SetRange, SetIndex, GetLength and SetThreshold reinterpret as
     /// the tracer layout, so both layouts must stay compatible.
     /// </summary>
-    internal unsafe a6c* Handle;
+    internal unsafe NativeContourPointList* Handle;
     ~ContourBuilder()
     {
         this.a();
@@ -34,19 +34,19 @@ public partial class ContourBuilder : IDisposable
     {
         // The cast hands the contour handle to the tracer entry points; the same cast appears in
         // every setter below.
-        Module1.a((a6e*)this.Handle, first, last);
+        Module1.a((NativeCenterPoint*)this.Handle, first, last);
     }
     public unsafe void SetIndex(int index)
     {
-        Module1.a((a6e*)this.Handle, index);
+        Module1.a((NativeCenterPoint*)this.Handle, index);
     }
     public unsafe int GetLength()
     {
-        return Module1.adb((a6e*)this.Handle);
+        return Module1.adb((NativeCenterPoint*)this.Handle);
     }
     public unsafe void SetThreshold(double threshold)
     {
-        Module1.a((a6e*)this.Handle, threshold);
+        Module1.a((NativeCenterPoint*)this.Handle, threshold);
     }
     [HandleProcessCorruptedStateExceptions]
     protected virtual void DisposeCore(bool disposing)

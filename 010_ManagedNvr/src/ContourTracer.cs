@@ -14,7 +14,7 @@ public partial class ContourTracer : IDisposable
 		kMultiContourWithValue = 903,
 		kLVOTContour = 906
 	}
-	internal unsafe a6e* Handle;
+	internal unsafe NativeCenterPoint* Handle;
 	internal bool IsOwned;
 	~ContourTracer()
 	{

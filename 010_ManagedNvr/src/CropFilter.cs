@@ -39,14 +39,14 @@ public class CropFilter : IDisposable
         kMask = 13671
     }
 
-    internal unsafe a3t* Handle;
+    internal unsafe NativeCropBox* Handle;
     /// <summary>
     /// The six bounds and the flags go straight to the native constructor; flags normally come from
     /// the Flags enum.
     /// </summary>
     public unsafe CropFilter(float bound0, float bound1, float bound2, float bound3, float bound4, float bound5, int flags)
     {
-        var memory = (a3t*)Module1.aao(32u);
+        var memory = (NativeCropBox*)Module1.aao(32u);
         var constructed = false;
         try
         {
@@ -73,7 +73,7 @@ public class CropFilter : IDisposable
     }
     public unsafe CropFilter()
     {
-        var memory = (a3t*)Module1.aao(32u);
+        var memory = (NativeCropBox*)Module1.aao(32u);
         var constructed = false;
         try
         {

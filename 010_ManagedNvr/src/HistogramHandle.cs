@@ -6,12 +6,12 @@ public partial class HistogramHandle : IDisposable
     /// <summary>
     /// Either borrowed from the caller or owned, as IsOwned records.
     /// </summary>
-    internal unsafe a6d* Handle;
+    internal unsafe NativeContourList* Handle;
     internal bool IsOwned;
     /// <summary>
     /// Wraps an existing native histogram without taking ownership, so IsOwned starts false.
     /// </summary>
-    public unsafe HistogramHandle(a6d* native)
+    public unsafe HistogramHandle(NativeContourList* native)
     {
         this.Handle = native;
         this.IsOwned = false;

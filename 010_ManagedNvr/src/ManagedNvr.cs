@@ -37,7 +37,7 @@ public abstract partial class NativeResource : IDisposable
         kAll = 0x1ffff
     }
 
-    internal unsafe a6a* Handle;
+    internal unsafe NativeMonitor* Handle;
 
     public abstract void Process(int first, int second);
 
@@ -87,7 +87,7 @@ public abstract partial class NativeResource : IDisposable
 /// </summary>
 public class Interval : IDisposable
 {
-    internal unsafe a22* Handle;
+    internal unsafe NativePoint2D* Handle;
 
     /// <summary>
     /// Allocates 16 raw bytes and constructs the native object inside them. If construction throws,
@@ -96,8 +96,8 @@ public class Interval : IDisposable
     /// </summary>
     public unsafe Interval(double minimum, double maximum)
     {
-        a22* memory = (a22*)Module1.aao(16U);
-        a22* created = null;
+        NativePoint2D* memory = (NativePoint2D*)Module1.aao(16U);
+        NativePoint2D* created = null;
         try
         {
             if (memory != null)
@@ -115,8 +115,8 @@ public class Interval : IDisposable
 
     public unsafe Interval()
     {
-        a22* memory = (a22*)Module1.aao(16U);
-        a22* created = null;
+        NativePoint2D* memory = (NativePoint2D*)Module1.aao(16U);
+        NativePoint2D* created = null;
         try
         {
             if (memory != null)
@@ -184,16 +184,16 @@ public class Interval : IDisposable
 /// </summary>
 public partial class NativeMatrix : IDisposable
 {
-    internal unsafe a3i* Handle;
+    internal unsafe NativeMatrix4x4* Handle;
 
     /// <summary>
     /// Default-constructs the matrix first and only then copies from source. The copy runs outside
     /// the try, so an exception during the copy does not free the block.
     /// </summary>
-    public unsafe NativeMatrix(a3i* source)
+    public unsafe NativeMatrix(NativeMatrix4x4* source)
     {
-        a3i* memory = (a3i*)Module1.aao(128U);
-        a3i* created = null;
+        NativeMatrix4x4* memory = (NativeMatrix4x4*)Module1.aao(128U);
+        NativeMatrix4x4* created = null;
         try
         {
             if (memory != null)
@@ -213,8 +213,8 @@ public partial class NativeMatrix : IDisposable
 
     public unsafe NativeMatrix()
     {
-        a3i* memory = (a3i*)Module1.aao(128U);
-        a3i* created = null;
+        NativeMatrix4x4* memory = (NativeMatrix4x4*)Module1.aao(128U);
+        NativeMatrix4x4* created = null;
         try
         {
             if (memory != null)
@@ -241,7 +241,7 @@ public partial class NativeMatrix : IDisposable
     /// </summary>
     private unsafe void ReleaseNative()
     {
-        a3i* matrix = this.Handle;
+        NativeMatrix4x4* matrix = this.Handle;
         if (matrix != null)
         {
             Module1.b(matrix);
@@ -313,7 +313,7 @@ public partial class NativeMatrix : IDisposable
 /// </summary>
 public class VolumeLayer : IDisposable
 {
-    internal unsafe a2z* Handle;
+    internal unsafe NativeSlicer* Handle;
 
     /// <summary>
     /// When the two floats are omitted, the overloads below pass 1f for each. The parameterless
@@ -321,8 +321,8 @@ public class VolumeLayer : IDisposable
     /// </summary>
     public unsafe VolumeLayer(VLIMajorPlane plane, float first, float second)
     {
-        a2z* memory = (a2z*)Module1.aao(376U);
-        a2z* created = null;
+        NativeSlicer* memory = (NativeSlicer*)Module1.aao(376U);
+        NativeSlicer* created = null;
         try
         {
             if (memory != null)
@@ -340,8 +340,8 @@ public class VolumeLayer : IDisposable
 
     public unsafe VolumeLayer(VLIMajorPlane plane, float first)
     {
-        a2z* memory = (a2z*)Module1.aao(376U);
-        a2z* created = null;
+        NativeSlicer* memory = (NativeSlicer*)Module1.aao(376U);
+        NativeSlicer* created = null;
         try
         {
             if (memory != null)
@@ -359,8 +359,8 @@ public class VolumeLayer : IDisposable
 
     public unsafe VolumeLayer(VLIMajorPlane plane)
     {
-        a2z* memory = (a2z*)Module1.aao(376U);
-        a2z* created = null;
+        NativeSlicer* memory = (NativeSlicer*)Module1.aao(376U);
+        NativeSlicer* created = null;
         try
         {
             if (memory != null)
@@ -378,8 +378,8 @@ public class VolumeLayer : IDisposable
 
     public unsafe VolumeLayer()
     {
-        a2z* memory = (a2z*)Module1.aao(376U);
-        a2z* created = null;
+        NativeSlicer* memory = (NativeSlicer*)Module1.aao(376U);
+        NativeSlicer* created = null;
         try
         {
             if (memory != null)
@@ -406,7 +406,7 @@ public class VolumeLayer : IDisposable
     /// </summary>
     private unsafe void ReleaseNative()
     {
-        a2z* layer = this.Handle;
+        NativeSlicer* layer = this.Handle;
         if (layer != null)
         {
             Module1.a(layer);
@@ -557,12 +557,12 @@ public class VolumeLayer : IDisposable
 
 public partial class VolumeLayerOptions : IDisposable
 {
-    internal unsafe a2n* Handle;
+    internal unsafe NativeRoi* Handle;
 
     /// <summary>
     /// Wraps a pointer it did not allocate. Nothing here allocates a replacement.
     /// </summary>
-    public unsafe VolumeLayerOptions(a2n* handle)
+    public unsafe VolumeLayerOptions(NativeRoi* handle)
     {
         this.Handle = handle;
     }
@@ -1395,12 +1395,12 @@ public partial class LayerMeasure : IDisposable
         kVLIRenderSMPR = 0x8000
     }
 
-    internal unsafe a2h* Handle;
+    internal unsafe NativeCmpr* Handle;
 
     /// <summary>
     /// Stores a pointer this wrapper did not allocate.
     /// </summary>
-    public unsafe LayerMeasure(a2h* handle)
+    public unsafe LayerMeasure(NativeCmpr* handle)
     {
         this.Handle = handle;
     }
@@ -1538,7 +1538,7 @@ public partial class LayerMeasure : IDisposable
 
 public partial class NativeSettings : IDisposable
 {
-    internal unsafe a2s* Handle;
+    internal unsafe NativeMarSettings* Handle;
 
     private void DestroyInstance()
     {

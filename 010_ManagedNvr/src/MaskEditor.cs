@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 
 public partial class MaskEditor : IDisposable
 {
-    internal unsafe a6f* Handle;
+    internal unsafe NativeContourTree* Handle;
     /// <summary>
     /// Frees the native mask object when the wrapper is collected without Dispose.
     /// </summary>

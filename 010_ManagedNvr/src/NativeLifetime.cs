@@ -133,7 +133,7 @@ public abstract partial class NativeResource
     /// </summary>
     protected unsafe NativeResource()
     {
-        Handle = (a6a*)NativeClient.NewCallback(this);
+        Handle = (NativeMonitor*)NativeClient.NewCallback(this);
     }
 
     private unsafe void ReleaseNative()
@@ -150,7 +150,7 @@ public abstract partial class ResultSinkBase
     /// </summary>
     protected unsafe ResultSinkBase()
     {
-        Handle = (a6j*)NativeClient.NewCallback(this);
+        Handle = (NativeNotification*)NativeClient.NewCallback(this);
     }
 
     private unsafe void a()

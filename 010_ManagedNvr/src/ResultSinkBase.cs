@@ -41,7 +41,7 @@ public abstract partial class ResultSinkBase : IDisposable
     /// <summary>
     /// Native counterpart whose memory is released by the dispose methods.
     /// </summary>
-    internal unsafe a6j* Handle;
+    internal unsafe NativeNotification* Handle;
     /// <summary>
     /// Subclasses receive results through these four callbacks.
     /// </summary>

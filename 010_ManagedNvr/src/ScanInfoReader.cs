@@ -14,11 +14,11 @@ public class ScanInfoReader : IDisposable
 		kNoAutoUpgrade
 	}
 
-	internal unsafe a1g* Handle;
+	internal unsafe NativeServerConfiguration* Handle;
 	public unsafe ScanInfoReader()
 	{
 		// Allocates exactly 200 bytes; ReleaseNative must free the same size.
-		var memory = (a1g*)Module1.aao(200u);
+		var memory = (NativeServerConfiguration*)Module1.aao(200u);
 		var constructed = false;
 		try
 		{
@@ -78,7 +78,7 @@ public class ScanInfoReader : IDisposable
 	{
 		// This is Handle + 42, so it is non-null whenever Handle is. If the branch is skipped, the
 		// ref arguments keep the caller's values.
-		var channels = (a1g*)((nint)this.Handle + 42);
+		var channels = (NativeServerConfiguration*)((nint)this.Handle + 42);
 		if (channels != null)
 		{
 			// Four ushort channels sit at offsets 42, 44, 46 and 48, each widened to int.

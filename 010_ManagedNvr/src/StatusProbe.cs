@@ -6,7 +6,7 @@ public partial class StatusProbe : IDisposable
     /// <summary>
     /// Wraps a native object whose only exposed value is an integer state.
     /// </summary>
-    internal unsafe a6h* Handle;
+    internal unsafe NativeMultiContourList* Handle;
     ~StatusProbe()
     {
         this.a();

@@ -75,11 +75,11 @@ public class VLIBlendOperation : IDisposable
 		One_Minus_X8_OneMinusA_Times_B,
 		One_Minus_X8_OneMinusA_Times_OneMinusB
 	}
-	internal unsafe arh* Handle;
+	internal unsafe NativeClassifierOperation* Handle;
 	public unsafe VLIBlendOperation(VLIBlendOperation.VLIOpcode opcode)
 	{
 		// Allocates exactly 16 bytes; every free of this handle must pass the same size.
-		var memory = (arh*)Module1.aao(16u);
+		var memory = (NativeClassifierOperation*)Module1.aao(16u);
 		var constructed = false;
 		try
 		{
@@ -110,7 +110,7 @@ public class VLIBlendOperation : IDisposable
 	/// </summary>
 	public unsafe VLIBlendOperation(VLIBlendOperation.VLIOpcode first, VLIBlendOperation.VLIOpcode second, VLIBlendOperation.VLIOpcode third, VLIBlendOperation.VLIOpcode fourth)
 	{
-		var memory = (arh*)Module1.aao(16u);
+		var memory = (NativeClassifierOperation*)Module1.aao(16u);
 		var constructed = false;
 		try
 		{
@@ -139,7 +139,7 @@ public class VLIBlendOperation : IDisposable
 	/// </summary>
 	public unsafe VLIBlendOperation(VLIBlendOperation.VLIOpcode colorOpcode, VLIBlendOperation.VLIOpcode alphaOpcode)
 	{
-		var memory = (arh*)Module1.aao(16u);
+		var memory = (NativeClassifierOperation*)Module1.aao(16u);
 		var constructed = false;
 		try
 		{
@@ -167,7 +167,7 @@ public class VLIBlendOperation : IDisposable
 	/// </summary>
 	public unsafe VLIBlendOperation()
 	{
-		var memory = (arh*)Module1.aao(16u);
+		var memory = (NativeClassifierOperation*)Module1.aao(16u);
 		var constructed = false;
 		try
 		{

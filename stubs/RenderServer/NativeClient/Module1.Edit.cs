@@ -137,13 +137,13 @@ internal static partial class Module1
     }
 
     /// <summary>GetVoxelStat over a slab: slicesAbove and slicesBelow the slicer's slice count too.</summary>
-    internal static unsafe NativeVoxelStatistics* a(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, NativeFloatPair* points, int count, int slicesAbove, int slicesBelow, int shape)
+    internal static unsafe NativeVoxelStatistics* a(nvli.VLIContext* context, EntryPointer* volume, NativeSlicer* slicer, NativeFloatPair* points, int count, int slicesAbove, int slicesBelow, int shape)
     {
         return VoxelStat(context, volume, slicer, points, count, shape, slicesAbove, slicesBelow);
     }
 
     /// <summary>Subtract: the destination slicer's slice minus the source's, as a one-slice volume.</summary>
-    internal static unsafe EntryPointer* a(nvli.VLIContext* context, EntryPointer* source, a2z* sourceSlicer, EntryPointer* destination, a2z* destinationSlicer, int option, int reserved1, int reserved2)
+    internal static unsafe EntryPointer* a(nvli.VLIContext* context, EntryPointer* source, NativeSlicer* sourceSlicer, EntryPointer* destination, NativeSlicer* destinationSlicer, int option, int reserved1, int reserved2)
     {
         return AskVolume(context, "SUBTRACT", VolumeId(source), SliceOf(sourceSlicer), VolumeId(destination), SliceOf(destinationSlicer), Text(option));
     }

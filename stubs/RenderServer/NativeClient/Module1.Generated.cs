@@ -117,40 +117,54 @@ internal static partial class Module1
     internal static unsafe bool a(NativeAsyncTaskStatus* p0) { return NativeRecords.Value<bool>(p0, "HasFlag"); }
     internal static unsafe NativeBlockHandle* a(NativeBlockHandle* p0) { return p0; }
     internal static unsafe NativeBufferHandle* a(NativeBufferHandle* p0) { return p0; }
+    internal static unsafe void a(NativeCenterPoint* p0, double p1) { NativeRecords.Set(p0, "SetThreshold", p1); }
+    internal static unsafe void a(NativeCenterPoint* p0, int p1) { NativeRecords.Set(p0, "SetIndex", p1); }
+    internal static unsafe void a(NativeCenterPoint* p0, int p1, int p2) { }
+    internal static unsafe NativeClassifierOperation* a(NativeClassifierOperation* p0) { return p0; }
+    internal static unsafe NativeClassifierOperation* a(NativeClassifierOperation* p0, nvli.VLIOpcode p1) { return p0; }
+    internal static unsafe NativeClassifierOperation* a(NativeClassifierOperation* p0, nvli.VLIOpcode p1, nvli.VLIOpcode p2, nvli.VLIOpcode p3, nvli.VLIOpcode p4) { return p0; }
+    internal static unsafe void a(NativeClassifierOperation* p0, uint p1) { NativeRecords.Set(p0, "VLIBlendOperation", p1); }
+    internal static unsafe int a(NativeCmpr* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
+    internal static unsafe int a(NativeCmpr* p0, BoundsBuffer* p1, BoundsBuffer* p2, int p3) { return default(int); }
+    internal static unsafe void a(NativeCmpr* p0, NativeCmpr* p1) { }
+    internal static unsafe int a(NativeCmpr* p0, float p1) { return default(int); }
+    internal static unsafe void a(NativeCmpr* p0, int p1) { NativeRecords.Set(p0, "SetDepth", p1); }
+    internal static unsafe int a(NativeContourList* p0) { return NativeRecords.Value<int>(p0, "GetTotal"); }
+    internal static unsafe int a(NativeContourList* p0, int p1) { return default(int); }
+    internal static unsafe int a(NativeContourList* p0, int p1, int p2) { return default(int); }
+    internal static unsafe int a(NativeContourPointList* p0) { return NativeRecords.Value<int>(p0, "GetTotal"); }
+    internal static unsafe void a(NativeContourTree* p0, int p1) { NativeRecords.Set(p0, "SetSlice", p1); }
+    internal static unsafe void a(NativeContourTree* p0, int p1, int p2) { }
+    internal static unsafe NativeCropBox* a(NativeCropBox* p0) { return p0; }
+    internal static unsafe void a(NativeCropBox* p0, uint p1) { NativeRecords.Set(p0, "CropFilter", p1); }
     internal static unsafe bool a(NativeDicomServer* p0) { return NativeRecords.Value<bool>(p0, "HasData"); }
     internal static unsafe void a(NativeFieldDescriptor* p0) { }
     internal static unsafe void a(NativeLineEntry* p0) { }
+    internal static unsafe int a(NativeMarSettings* p0) { return NativeRecords.Value<int>(p0, "GetMode"); }
+    internal static unsafe void a(NativeMarSettings* p0, bool p1) { NativeRecords.Set(p0, "SetEnabled", p1); }
+    internal static unsafe void a(NativeMarSettings* p0, float p1) { NativeRecords.Set(p0, "SetScale", p1); }
+    internal static unsafe void a(NativeMarSettings* p0, int p1) { NativeRecords.Set(p0, "SetMode", p1); }
+    internal static unsafe void a(NativeMarSettings* p0, short p1) { NativeRecords.Set(p0, "SetShortCode", p1); }
+    internal static unsafe int a(NativeMarSettings* p0, void* p1, int p2) { return default(int); }
+    internal static unsafe int a(NativeMultiContourList* p0) { return NativeRecords.Value<int>(p0, "GetState"); }
     internal static unsafe bool a(NativePatientStudyList* p0) { return NativeRecords.Value<bool>(p0, "IsEmpty"); }
+    internal static unsafe NativePoint2D* a(NativePoint2D* p0) { return p0; }
     internal static unsafe void a(NativeRecord8* p0, NativeRecord8* p1) { }
+    internal static unsafe void a(NativeRoi* p0) { }
+    internal static unsafe void a(NativeRoi* p0, float p1) { NativeRecords.Set(p0, "SetSpacing", p1); }
+    internal static unsafe void a(NativeRoi* p0, nvli.VLIMajorPlane p1) { }
+    internal static unsafe int a(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetRange"); }
+    internal static unsafe NativeServerConfiguration* a(NativeServerConfiguration* p0, int p1) { return p0; }
+    internal static unsafe void a(NativeServerConfiguration* p0, uint p1) { NativeRecords.Set(p0, "ScanInfoReader", p1); }
     internal static unsafe int a(NativeServerStatus* p0) { return NativeRecords.Value<int>(p0, "GetDataSize"); }
     internal static unsafe sbyte* a(NativeServerStatusEx* p0) { return NativeRecords.Text(p0, "GetName"); }
+    internal static unsafe void a(NativeSlicer* p0) { }
+    internal static unsafe int a(NativeSlicer* p0, double p1, double p2) { return default(int); }
+    internal static unsafe int a(NativeSlicer* p0, int p1, int p2, int p3) { return default(int); }
     internal static unsafe void a(NativeVectorHeader* p0) { }
     internal static unsafe bool a(VliContextHandle* p0) { return NativeRecords.Value<bool>(p0, "HasData"); }
     internal static unsafe void a(VliContextHandle* p0, bool p1) { NativeRecords.Set(p0, "SetFlag", p1); }
     internal static unsafe int a(VliContextHandle* p0, int p1) { return default(int); }
-    internal static unsafe int a(a1g* p0) { return NativeRecords.Value<int>(p0, "GetRange"); }
-    internal static unsafe a1g* a(a1g* p0, int p1) { return p0; }
-    internal static unsafe void a(a1g* p0, uint p1) { NativeRecords.Set(p0, "ScanInfoReader", p1); }
-    internal static unsafe a22* a(a22* p0) { return p0; }
-    internal static unsafe int a(a2h* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
-    internal static unsafe int a(a2h* p0, BoundsBuffer* p1, BoundsBuffer* p2, int p3) { return default(int); }
-    internal static unsafe void a(a2h* p0, a2h* p1) { }
-    internal static unsafe int a(a2h* p0, float p1) { return default(int); }
-    internal static unsafe void a(a2h* p0, int p1) { NativeRecords.Set(p0, "SetDepth", p1); }
-    internal static unsafe void a(a2n* p0) { }
-    internal static unsafe void a(a2n* p0, float p1) { NativeRecords.Set(p0, "SetSpacing", p1); }
-    internal static unsafe void a(a2n* p0, nvli.VLIMajorPlane p1) { }
-    internal static unsafe int a(a2s* p0) { return NativeRecords.Value<int>(p0, "GetMode"); }
-    internal static unsafe void a(a2s* p0, bool p1) { NativeRecords.Set(p0, "SetEnabled", p1); }
-    internal static unsafe void a(a2s* p0, float p1) { NativeRecords.Set(p0, "SetScale", p1); }
-    internal static unsafe void a(a2s* p0, int p1) { NativeRecords.Set(p0, "SetMode", p1); }
-    internal static unsafe void a(a2s* p0, short p1) { NativeRecords.Set(p0, "SetShortCode", p1); }
-    internal static unsafe int a(a2s* p0, void* p1, int p2) { return default(int); }
-    internal static unsafe void a(a2z* p0) { }
-    internal static unsafe int a(a2z* p0, double p1, double p2) { return default(int); }
-    internal static unsafe int a(a2z* p0, int p1, int p2, int p3) { return default(int); }
-    internal static unsafe a3t* a(a3t* p0) { return p0; }
-    internal static unsafe void a(a3t* p0, uint p1) { NativeRecords.Set(p0, "CropFilter", p1); }
     internal static unsafe int a(a3u* p0) { return NativeRecords.Value<int>(p0, "GetWidth"); }
     internal static unsafe void a(a3u* p0, int p1) { NativeRecords.Set(p0, "SetAlignment", p1); }
     internal static unsafe void a(a3u* p0, uint p1) { NativeRecords.Set(p0, "LabelRenderer", p1); }
@@ -158,35 +172,21 @@ internal static partial class Module1
     internal static unsafe int a(a6b* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
     internal static unsafe void a(a6b* p0, BoundsBuffer* p1, BoundsBuffer* p2) { }
     internal static unsafe void a(a6b* p0, bool p1) { NativeRecords.Set(p0, "SetEnabled", p1); }
-    internal static unsafe int a(a6c* p0) { return NativeRecords.Value<int>(p0, "GetTotal"); }
-    internal static unsafe int a(a6d* p0) { return NativeRecords.Value<int>(p0, "GetTotal"); }
-    internal static unsafe int a(a6d* p0, int p1) { return default(int); }
-    internal static unsafe int a(a6d* p0, int p1, int p2) { return default(int); }
-    internal static unsafe void a(a6e* p0, double p1) { NativeRecords.Set(p0, "SetThreshold", p1); }
-    internal static unsafe void a(a6e* p0, int p1) { NativeRecords.Set(p0, "SetIndex", p1); }
-    internal static unsafe void a(a6e* p0, int p1, int p2) { }
-    internal static unsafe void a(a6f* p0, int p1) { NativeRecords.Set(p0, "SetSlice", p1); }
-    internal static unsafe void a(a6f* p0, int p1, int p2) { }
-    internal static unsafe int a(a6h* p0) { return NativeRecords.Value<int>(p0, "GetState"); }
     internal static unsafe int a(a9g* p0) { return default(int); }
     internal static unsafe void a(a9h* p0) { }
     internal static unsafe a9m* a(a9m* p0) { return p0; }
     internal static unsafe a9n* a(a9n* p0) { return p0; }
-    internal static unsafe void a(a9z* p0, a3i* p1) { }
+    internal static unsafe void a(a9z* p0, NativeMatrix4x4* p1) { }
     internal static unsafe void a(a9z* p0, int p1, int p2) { }
-    internal static unsafe arh* a(arh* p0) { return p0; }
-    internal static unsafe arh* a(arh* p0, nvli.VLIOpcode p1) { return p0; }
-    internal static unsafe arh* a(arh* p0, nvli.VLIOpcode p1, nvli.VLIOpcode p2, nvli.VLIOpcode p3, nvli.VLIOpcode p4) { return p0; }
-    internal static unsafe void a(arh* p0, uint p1) { NativeRecords.Set(p0, "VLIBlendOperation", p1); }
     internal static unsafe void a(int p0) { }
     internal static unsafe void a(int p0, int p1, NativeNodeHeader* p2) { }
+    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, NativeCenterPoint* p2) { return NativeClient.Unimplemented; }
+    internal static unsafe float a(nvli.VLIContext* p0, EntryPointer* p1, NativeContourList* p2, BoundsBuffer* p3, int p4) { return default(float); }
+    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, NativeContourPointList* p2, NativeContourList* p3) { return NativeClient.Unimplemented; }
+    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, NativeContourTree* p2, NativeMultiContourList* p3) { return NativeClient.Unimplemented; }
     internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, NativeParameters* p2) { return NativeClient.Unimplemented; }
-    internal static unsafe EntryPointer* a(nvli.VLIContext* p0, EntryPointer* p1, a2n* p2, int p3, int p4) { return null; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a2n* p2, int p3, nvli.VLIContext.VLIROIOperation p4, int p5) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a6c* p2, a6d* p3) { return NativeClient.Unimplemented; }
-    internal static unsafe float a(nvli.VLIContext* p0, EntryPointer* p1, a6d* p2, BoundsBuffer* p3, int p4) { return default(float); }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a6e* p2) { return NativeClient.Unimplemented; }
-    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, a6f* p2, a6h* p3) { return NativeClient.Unimplemented; }
+    internal static unsafe EntryPointer* a(nvli.VLIContext* p0, EntryPointer* p1, NativeRoi* p2, int p3, int p4) { return null; }
+    internal static unsafe int a(nvli.VLIContext* p0, EntryPointer* p1, NativeRoi* p2, int p3, nvli.VLIContext.VLIROIOperation p4, int p5) { return NativeClient.Unimplemented; }
     internal static unsafe sbyte* aa(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetStudyNumber"); }
     internal static unsafe sbyte* ab(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetBirthDate"); }
     internal static unsafe sbyte* ac(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetImagesInStudy"); }
@@ -195,11 +195,11 @@ internal static partial class Module1
     internal static unsafe sbyte* acw(a3u* p0) { return NativeRecords.Text(p0, "GetName"); }
     internal static unsafe a3u* acx(a3u* p0) { return p0; }
     internal static unsafe sbyte* ad(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetImageCount"); }
-    internal static unsafe int adb(a6e* p0) { return NativeRecords.Value<int>(p0, "GetLength"); }
-    internal static unsafe int adj(a2h* p0) { return NativeRecords.Value<int>(p0, "GetCapacity"); }
-    internal static unsafe int adk(a2h* p0, BoundsBuffer* p1, BoundsBuffer* p2) { return default(int); }
+    internal static unsafe int adb(NativeCenterPoint* p0) { return NativeRecords.Value<int>(p0, "GetLength"); }
+    internal static unsafe int adj(NativeCmpr* p0) { return NativeRecords.Value<int>(p0, "GetCapacity"); }
+    internal static unsafe int adk(NativeCmpr* p0, BoundsBuffer* p1, BoundsBuffer* p2) { return default(int); }
     internal static unsafe sbyte* ae(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetRadiologistName"); }
-    internal static unsafe int aeg(a2n* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
+    internal static unsafe int aeg(NativeRoi* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
     internal static unsafe sbyte* aet(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetProtocolName"); }
     internal static unsafe sbyte* aeu(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetSeriesUid"); }
     internal static unsafe int aew(FeatureTableHandle* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
@@ -212,8 +212,8 @@ internal static partial class Module1
     internal static unsafe void afk(a6b* p0, BoundsBuffer* p1) { }
     internal static unsafe void afl(a6b* p0, BoundsBuffer* p1) { }
     internal static unsafe bool ag(NativePatientStudyList* p0) { return NativeRecords.Value<bool>(p0, "IsReadable"); }
-    internal static unsafe float agf(a2n* p0) { return NativeRecords.Value<float>(p0, "GetSpacing"); }
-    internal static unsafe int agg(a2n* p0, BoundsBuffer* p1) { return default(int); }
+    internal static unsafe float agf(NativeRoi* p0) { return NativeRecords.Value<float>(p0, "GetSpacing"); }
+    internal static unsafe int agg(NativeRoi* p0, BoundsBuffer* p1) { return default(int); }
     internal static unsafe sbyte* agh(NativeServerStatusEx* p0) { return NativeRecords.Text(p0, "GetDescription"); }
     internal static unsafe bool agi(NativeServerStatusEx* p0) { return NativeRecords.Value<bool>(p0, "IsEmpty"); }
     internal static unsafe bool ah(NativePatientStudyList* p0) { return NativeRecords.Value<bool>(p0, "IsHidden"); }
@@ -226,147 +226,147 @@ internal static partial class Module1
     internal static unsafe sbyte* b(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetTitle"); }
     internal static unsafe void b(NativeBlockHandle* p0) { }
     internal static unsafe void b(NativeBufferHandle* p0) { }
+    internal static unsafe double b(NativeCenterPoint* p0) { return NativeRecords.Value<double>(p0, "GetThreshold"); }
+    internal static unsafe void b(NativeCenterPoint* p0, int p1) { NativeRecords.Set(p0, "SetMode", p1); }
+    internal static unsafe void b(NativeCmpr* p0) { }
+    internal static unsafe int b(NativeCmpr* p0, float p1) { return default(int); }
+    internal static unsafe void b(NativeCmpr* p0, int p1) { NativeRecords.Set(p0, "SetLength", p1); }
+    internal static unsafe int b(NativeContourList* p0) { return NativeRecords.Value<int>(p0, "GetMaximum"); }
+    internal static unsafe int b(NativeContourList* p0, int p1) { return default(int); }
+    internal static unsafe void b(NativeContourTree* p0, int p1) { NativeRecords.Set(p0, "ClearSlice", p1); }
+    internal static unsafe void b(NativeCropBox* p0) { }
     internal static unsafe void b(NativeDicomServer* p0) { }
+    internal static unsafe float b(NativeMarSettings* p0) { return NativeRecords.Value<float>(p0, "GetScale"); }
+    internal static unsafe void b(NativeMarSettings* p0, bool p1) { NativeRecords.Set(p0, "SetVisible", p1); }
+    internal static unsafe void b(NativeMarSettings* p0, int p1) { NativeRecords.Set(p0, "SetCount", p1); }
+    internal static unsafe int b(NativeMarSettings* p0, void* p1, int p2) { return default(int); }
+    internal static unsafe void b(NativeMatrix4x4* p0) { }
     internal static unsafe void b(NativeRecord72* p0, NativeRecord72* p1) { }
     internal static unsafe void b(NativeRecord8* p0) { }
+    internal static unsafe int b(NativeRoi* p0, BoundsBuffer* p1) { return default(int); }
+    internal static unsafe int b(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetRange"); }
     internal static unsafe int b(NativeServerStatusEx* p0) { return NativeRecords.Value<int>(p0, "GetIndex"); }
+    internal static unsafe void b(NativeSlicer* p0) { }
+    internal static unsafe int b(NativeSlicer* p0, float p1) { return default(int); }
+    internal static unsafe void b(NativeSlicer* p0, int p1) { NativeRecords.Set(p0, "SetMode", p1); }
+    internal static unsafe int b(NativeSlicer* p0, int p1, int p2, int p3) { return default(int); }
     internal static unsafe int b(VliContextHandle* p0) { return NativeRecords.Value<int>(p0, "GetRecordCount"); }
     internal static unsafe void b(VliContextHandle* p0, int p1) { NativeRecords.Set(p0, "SetLength", p1); }
-    internal static unsafe int b(a1g* p0) { return NativeRecords.Value<int>(p0, "GetRange"); }
-    internal static unsafe void b(a2h* p0) { }
-    internal static unsafe int b(a2h* p0, float p1) { return default(int); }
-    internal static unsafe void b(a2h* p0, int p1) { NativeRecords.Set(p0, "SetLength", p1); }
-    internal static unsafe int b(a2n* p0, BoundsBuffer* p1) { return default(int); }
-    internal static unsafe float b(a2s* p0) { return NativeRecords.Value<float>(p0, "GetScale"); }
-    internal static unsafe void b(a2s* p0, bool p1) { NativeRecords.Set(p0, "SetVisible", p1); }
-    internal static unsafe void b(a2s* p0, int p1) { NativeRecords.Set(p0, "SetCount", p1); }
-    internal static unsafe int b(a2s* p0, void* p1, int p2) { return default(int); }
-    internal static unsafe void b(a2z* p0) { }
-    internal static unsafe int b(a2z* p0, float p1) { return default(int); }
-    internal static unsafe void b(a2z* p0, int p1) { NativeRecords.Set(p0, "SetMode", p1); }
-    internal static unsafe int b(a2z* p0, int p1, int p2, int p3) { return default(int); }
-    internal static unsafe void b(a3i* p0) { }
-    internal static unsafe void b(a3t* p0) { }
     internal static unsafe int b(a3u* p0) { return NativeRecords.Value<int>(p0, "GetHeight"); }
     internal static unsafe bool b(a6b* p0) { return NativeRecords.Value<bool>(p0, "IsValid"); }
     internal static unsafe void b(a6b* p0, BoundsBuffer* p1, BoundsBuffer* p2) { }
-    internal static unsafe int b(a6d* p0) { return NativeRecords.Value<int>(p0, "GetMaximum"); }
-    internal static unsafe int b(a6d* p0, int p1) { return default(int); }
-    internal static unsafe double b(a6e* p0) { return NativeRecords.Value<double>(p0, "GetThreshold"); }
-    internal static unsafe void b(a6e* p0, int p1) { NativeRecords.Set(p0, "SetMode", p1); }
-    internal static unsafe void b(a6f* p0, int p1) { NativeRecords.Set(p0, "ClearSlice", p1); }
     internal static unsafe void b(a9m* p0) { }
     internal static unsafe void b(a9v* p0) { }
     internal static unsafe void b(a9z* p0) { }
     internal static unsafe sbyte* c(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetDescription"); }
+    internal static unsafe int c(NativeCenterPoint* p0) { return NativeRecords.Value<int>(p0, "GetLevel"); }
+    internal static unsafe float c(NativeCmpr* p0) { return NativeRecords.Value<float>(p0, "GetMinimum"); }
+    internal static unsafe int c(NativeCmpr* p0, float p1) { return default(int); }
     internal static unsafe NativeDicomServer* c(NativeDicomServer* p0) { return p0; }
+    internal static unsafe int c(NativeMarSettings* p0) { return NativeRecords.Value<int>(p0, "GetCapacity"); }
+    internal static unsafe void c(NativeMarSettings* p0, bool p1) { NativeRecords.Set(p0, "SetLocked", p1); }
+    internal static unsafe void c(NativeMarSettings* p0, int p1) { NativeRecords.Set(p0, "SetIndex", p1); }
     internal static unsafe sbyte* c(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetPatientsName"); }
+    internal static unsafe int c(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetLimits"); }
     internal static unsafe sbyte* c(NativeServerStatusEx* p0) { return NativeRecords.Text(p0, "GetUnit"); }
+    internal static unsafe void c(NativeSlicer* p0) { }
     internal static unsafe void c(PaletteEntry* p0) { }
     internal static unsafe sbyte* c(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetTitle"); }
     internal static unsafe void c(VliContextHandle* p0, int p1) { NativeRecords.Set(p0, "SetOffset", p1); }
-    internal static unsafe int c(a1g* p0) { return NativeRecords.Value<int>(p0, "GetLimits"); }
-    internal static unsafe float c(a2h* p0) { return NativeRecords.Value<float>(p0, "GetMinimum"); }
-    internal static unsafe int c(a2h* p0, float p1) { return default(int); }
-    internal static unsafe int c(a2s* p0) { return NativeRecords.Value<int>(p0, "GetCapacity"); }
-    internal static unsafe void c(a2s* p0, bool p1) { NativeRecords.Set(p0, "SetLocked", p1); }
-    internal static unsafe void c(a2s* p0, int p1) { NativeRecords.Set(p0, "SetIndex", p1); }
-    internal static unsafe void c(a2z* p0) { }
     internal static unsafe sbyte* c(a3u* p0) { return NativeRecords.Text(p0, "GetDescription"); }
-    internal static unsafe int c(a6e* p0) { return NativeRecords.Value<int>(p0, "GetLevel"); }
     internal static unsafe sbyte* d(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetUnit"); }
+    internal static unsafe float d(NativeCmpr* p0) { return NativeRecords.Value<float>(p0, "GetAverage"); }
+    internal static unsafe void d(NativeCmpr* p0, float p1) { NativeRecords.Set(p0, "SetMinimum", p1); }
     internal static unsafe sbyte* d(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetModality"); }
+    internal static unsafe int d(NativeMarSettings* p0) { return NativeRecords.Value<int>(p0, "GetIndex"); }
+    internal static unsafe void d(NativeMarSettings* p0, bool p1) { NativeRecords.Set(p0, "SetInverted", p1); }
+    internal static unsafe void d(NativeMarSettings* p0, int p1) { NativeRecords.Set(p0, "SetPriority", p1); }
     internal static unsafe sbyte* d(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetPatientId"); }
+    internal static unsafe int d(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetLimits"); }
     internal static unsafe sbyte* d(NativeServerStatusEx* p0) { return NativeRecords.Text(p0, "GetCategory"); }
+    internal static unsafe void d(NativeSlicer* p0) { }
     internal static unsafe int d(VliContextHandle* p0) { return NativeRecords.Value<int>(p0, "GetFlags"); }
-    internal static unsafe int d(a1g* p0) { return NativeRecords.Value<int>(p0, "GetLimits"); }
-    internal static unsafe float d(a2h* p0) { return NativeRecords.Value<float>(p0, "GetAverage"); }
-    internal static unsafe void d(a2h* p0, float p1) { NativeRecords.Set(p0, "SetMinimum", p1); }
-    internal static unsafe int d(a2s* p0) { return NativeRecords.Value<int>(p0, "GetIndex"); }
-    internal static unsafe void d(a2s* p0, bool p1) { NativeRecords.Set(p0, "SetInverted", p1); }
-    internal static unsafe void d(a2s* p0, int p1) { NativeRecords.Set(p0, "SetPriority", p1); }
-    internal static unsafe void d(a2z* p0) { }
     internal static unsafe sbyte* e(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetLabel"); }
+    internal static unsafe float e(NativeCmpr* p0) { return NativeRecords.Value<float>(p0, "GetMaximum"); }
+    internal static unsafe void e(NativeCmpr* p0, float p1) { NativeRecords.Set(p0, "SetMaximum", p1); }
     internal static unsafe int e(NativeDicomServer* p0) { return NativeRecords.Value<int>(p0, "GetImageCount"); }
+    internal static unsafe bool e(NativeMarSettings* p0) { return NativeRecords.Value<bool>(p0, "IsEnabled"); }
     internal static unsafe sbyte* e(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetPatientsBirthDate"); }
+    internal static unsafe int e(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetMode"); }
     internal static unsafe float e(NativeServerStatusEx* p0) { return NativeRecords.Value<float>(p0, "GetValue"); }
     internal static unsafe sbyte* e(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetComment"); }
     internal static unsafe void e(VliContextHandle* p0, int p1) { NativeRecords.Set(p0, "SetCount", p1); }
-    internal static unsafe int e(a1g* p0) { return NativeRecords.Value<int>(p0, "GetMode"); }
-    internal static unsafe float e(a2h* p0) { return NativeRecords.Value<float>(p0, "GetMaximum"); }
-    internal static unsafe void e(a2h* p0, float p1) { NativeRecords.Set(p0, "SetMaximum", p1); }
-    internal static unsafe bool e(a2s* p0) { return NativeRecords.Value<bool>(p0, "IsEnabled"); }
     internal static unsafe sbyte* f(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetNote"); }
+    internal static unsafe float f(NativeCmpr* p0) { return NativeRecords.Value<float>(p0, "GetTolerance"); }
     internal static unsafe NativeDeviceId* f(NativeDeviceId* p0) { return p0; }
     internal static unsafe sbyte* f(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetSourceAet"); }
+    internal static unsafe bool f(NativeMarSettings* p0) { return NativeRecords.Value<bool>(p0, "IsVisible"); }
     internal static unsafe sbyte* f(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetPatientsSex"); }
+    internal static unsafe sbyte* f(NativeServerConfiguration* p0) { return NativeRecords.Text(p0, "GetName"); }
     internal static unsafe int f(NativeServerStatusEx* p0) { return NativeRecords.Value<int>(p0, "GetCount"); }
     internal static unsafe sbyte* f(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetOwner"); }
-    internal static unsafe sbyte* f(a1g* p0) { return NativeRecords.Text(p0, "GetName"); }
-    internal static unsafe float f(a2h* p0) { return NativeRecords.Value<float>(p0, "GetTolerance"); }
-    internal static unsafe bool f(a2s* p0) { return NativeRecords.Value<bool>(p0, "IsVisible"); }
     internal static unsafe sbyte* g(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetCategory"); }
+    internal static unsafe int g(NativeCmpr* p0) { return NativeRecords.Value<int>(p0, "GetLength"); }
     internal static unsafe bool g(NativeDicomServer* p0) { return NativeRecords.Value<bool>(p0, "IsLocked"); }
+    internal static unsafe bool g(NativeMarSettings* p0) { return NativeRecords.Value<bool>(p0, "IsLocked"); }
     internal static unsafe sbyte* g(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetStudyDescription"); }
+    internal static unsafe int g(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetPrecision"); }
     internal static unsafe double g(NativeServerStatusEx* p0) { return NativeRecords.Value<double>(p0, "GetRangeStart"); }
     internal static unsafe sbyte* g(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetPath"); }
-    internal static unsafe int g(a1g* p0) { return NativeRecords.Value<int>(p0, "GetPrecision"); }
-    internal static unsafe int g(a2h* p0) { return NativeRecords.Value<int>(p0, "GetLength"); }
-    internal static unsafe bool g(a2s* p0) { return NativeRecords.Value<bool>(p0, "IsLocked"); }
     internal static unsafe sbyte* h(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetSource"); }
+    internal static unsafe int h(NativeCmpr* p0) { return NativeRecords.Value<int>(p0, "GetOffset"); }
     internal static unsafe sbyte* h(NativeDicomServer* p0) { return NativeRecords.Text(p0, "GetTimeStamp"); }
+    internal static unsafe bool h(NativeMarSettings* p0) { return NativeRecords.Value<bool>(p0, "IsInverted"); }
     internal static unsafe sbyte* h(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetStudyTime"); }
+    internal static unsafe int h(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetUpgradePreference"); }
     internal static unsafe int h(NativeServerStatusEx* p0) { return NativeRecords.Value<int>(p0, "GetRangeEnd"); }
     internal static unsafe sbyte* h(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetLabel"); }
-    internal static unsafe int h(a1g* p0) { return NativeRecords.Value<int>(p0, "GetUpgradePreference"); }
-    internal static unsafe int h(a2h* p0) { return NativeRecords.Value<int>(p0, "GetOffset"); }
-    internal static unsafe bool h(a2s* p0) { return NativeRecords.Value<bool>(p0, "IsInverted"); }
     internal static unsafe int i(NativeAsyncTaskStatus* p0) { return NativeRecords.Value<int>(p0, "GetSize"); }
+    internal static unsafe int i(NativeMarSettings* p0) { return NativeRecords.Value<int>(p0, "GetPriority"); }
     internal static unsafe sbyte* i(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetAccessionNumber"); }
+    internal static unsafe int i(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetWidth"); }
     internal static unsafe sbyte* i(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetDescription"); }
-    internal static unsafe int i(a1g* p0) { return NativeRecords.Value<int>(p0, "GetWidth"); }
-    internal static unsafe int i(a2s* p0) { return NativeRecords.Value<int>(p0, "GetPriority"); }
     internal static unsafe int j(NativeAsyncTaskStatus* p0) { return NativeRecords.Value<int>(p0, "GetOffset"); }
+    internal static unsafe int j(NativeMarSettings* p0) { return NativeRecords.Value<int>(p0, "ReadBytes"); }
     internal static unsafe int j(NativePatientStudyList* p0) { return NativeRecords.Value<int>(p0, "GetInstanceCount"); }
+    internal static unsafe int j(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetHeight"); }
     internal static unsafe sbyte* j(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetDetail"); }
-    internal static unsafe int j(a1g* p0) { return NativeRecords.Value<int>(p0, "GetHeight"); }
-    internal static unsafe int j(a2s* p0) { return NativeRecords.Value<int>(p0, "ReadBytes"); }
     internal static unsafe sbyte* k(NativeAsyncTaskStatus* p0) { return NativeRecords.Text(p0, "GetPath"); }
+    internal static unsafe void* k(NativeMarSettings* p0) { return null; }
     internal static unsafe sbyte* k(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetModalities"); }
+    internal static unsafe int k(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetOffsetX"); }
     internal static unsafe int k(VliContextHandle* p0) { return NativeRecords.Value<int>(p0, "GetVersion"); }
-    internal static unsafe int k(a1g* p0) { return NativeRecords.Value<int>(p0, "GetOffsetX"); }
-    internal static unsafe void* k(a2s* p0) { return null; }
+    internal static unsafe int l(NativeMarSettings* p0) { return NativeRecords.Value<int>(p0, "ReadBuffer"); }
     internal static unsafe sbyte* l(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetSeriesNumberText"); }
+    internal static unsafe int l(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetOffsetY"); }
     internal static unsafe sbyte* l(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetReference"); }
-    internal static unsafe int l(a1g* p0) { return NativeRecords.Value<int>(p0, "GetOffsetY"); }
-    internal static unsafe int l(a2s* p0) { return NativeRecords.Value<int>(p0, "ReadBuffer"); }
+    internal static unsafe void* m(NativeMarSettings* p0) { return null; }
     internal static unsafe sbyte* m(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetSeriesDescriptionText"); }
+    internal static unsafe int m(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetOffsetZ"); }
     internal static unsafe sbyte* m(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetIdentifier"); }
-    internal static unsafe int m(a1g* p0) { return NativeRecords.Value<int>(p0, "GetOffsetZ"); }
-    internal static unsafe void* m(a2s* p0) { return null; }
+    internal static unsafe short n(NativeMarSettings* p0) { return NativeRecords.Value<short>(p0, "GetShortCode"); }
     internal static unsafe sbyte* n(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetBodyPart"); }
+    internal static unsafe int n(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetStartIndex"); }
     internal static unsafe sbyte* n(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetSeries"); }
-    internal static unsafe int n(a1g* p0) { return NativeRecords.Value<int>(p0, "GetStartIndex"); }
-    internal static unsafe short n(a2s* p0) { return NativeRecords.Value<short>(p0, "GetShortCode"); }
     internal static unsafe sbyte* o(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetSourceAet"); }
+    internal static unsafe int o(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetEndIndex"); }
     internal static unsafe sbyte* o(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetStudy"); }
-    internal static unsafe int o(a1g* p0) { return NativeRecords.Value<int>(p0, "GetEndIndex"); }
     internal static unsafe uint p(NativePatientStudyList* p0) { return NativeRecords.Value<uint>(p0, "GetStatusFlags"); }
+    internal static unsafe int p(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetStepCount"); }
     internal static unsafe sbyte* p(VliContextHandle* p0) { return NativeRecords.Text(p0, "GetPatient"); }
-    internal static unsafe int p(a1g* p0) { return NativeRecords.Value<int>(p0, "GetStepCount"); }
+    internal static unsafe int q(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetCapacity"); }
     internal static unsafe int q(VliContextHandle* p0) { return NativeRecords.Value<int>(p0, "GetIndex"); }
-    internal static unsafe int q(a1g* p0) { return NativeRecords.Value<int>(p0, "GetCapacity"); }
     internal static unsafe sbyte* r(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetOtherPatientId"); }
-    internal static unsafe int r(a1g* p0) { return NativeRecords.Value<int>(p0, "GetRowCount"); }
+    internal static unsafe int r(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetRowCount"); }
     internal static unsafe sbyte* s(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetKeyword"); }
+    internal static unsafe int s(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetColumnCount"); }
     internal static unsafe int s(VliContextHandle* p0) { return NativeRecords.Value<int>(p0, "GetRawSize"); }
-    internal static unsafe int s(a1g* p0) { return NativeRecords.Value<int>(p0, "GetColumnCount"); }
     internal static unsafe sbyte* t(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetDataSourceName"); }
+    internal static unsafe int t(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetLayer"); }
     internal static unsafe int t(VliContextHandle* p0) { return NativeRecords.Value<int>(p0, "GetAuxCount"); }
-    internal static unsafe int t(a1g* p0) { return NativeRecords.Value<int>(p0, "GetLayer"); }
     internal static unsafe int u(NativePatientStudyList* p0) { return NativeRecords.Value<int>(p0, "GetStudyRelatedCount"); }
+    internal static unsafe int u(NativeServerConfiguration* p0) { return NativeRecords.Value<int>(p0, "GetSlot"); }
     internal static unsafe bool u(VliContextHandle* p0) { return NativeRecords.Value<bool>(p0, "IsReady"); }
-    internal static unsafe int u(a1g* p0) { return NativeRecords.Value<int>(p0, "GetSlot"); }
     internal static unsafe int v(NativePatientStudyList* p0) { return NativeRecords.Value<int>(p0, "GetRecordCount"); }
     internal static unsafe int v(VliContextHandle* p0) { return NativeRecords.Value<int>(p0, "GetSize"); }
     internal static unsafe sbyte* w(NativePatientStudyList* p0) { return NativeRecords.Text(p0, "GetInstitutionName"); }

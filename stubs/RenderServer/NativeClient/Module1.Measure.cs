@@ -28,7 +28,7 @@ internal static partial class Module1
         return text.ToString();
     }
 
-    private static unsafe string SliceOf(a2z* slicer)
+    private static unsafe string SliceOf(NativeSlicer* slicer)
     {
         return NativeRecords.Get(slicer, "Position") ?? "0";
     }
@@ -46,7 +46,7 @@ internal static partial class Module1
     }
 
     /// <summary>GetMaskArea: the mask's area on the slicer's slice in square millimetres.</summary>
-    internal static unsafe float a(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, int objectID)
+    internal static unsafe float a(nvli.VLIContext* context, EntryPointer* volume, NativeSlicer* slicer, int objectID)
     {
         return (float)AskValue(context, "MASKAREA", VolumeId(volume), Text(objectID), SlicerOf(slicer, "0"));
     }
@@ -82,7 +82,7 @@ internal static partial class Module1
     }
 
     /// <summary>GetAngle: the angle in degrees at the second of three points of the slice.</summary>
-    internal static unsafe float a(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, NativeFloatPair* points)
+    internal static unsafe float a(nvli.VLIContext* context, EntryPointer* volume, NativeSlicer* slicer, NativeFloatPair* points)
     {
         return (float)AskValue(context, "ANGLE", VolumeId(volume), Points((float*)points, 3));
     }
@@ -93,12 +93,12 @@ internal static partial class Module1
     /// and 4, floats mean, standard deviation, area (mm2) and sum at 8..20, int voxel count at
     /// 40, floats centre x, y (voxels) and slice at 44..52.
     /// </summary>
-    internal static unsafe NativeVoxelStatistics* a(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, NativeFloatPair* points, int count, int shape)
+    internal static unsafe NativeVoxelStatistics* a(nvli.VLIContext* context, EntryPointer* volume, NativeSlicer* slicer, NativeFloatPair* points, int count, int shape)
     {
         return VoxelStat(context, volume, slicer, points, count, shape, 0, 0);
     }
 
-    private static unsafe NativeVoxelStatistics* VoxelStat(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, NativeFloatPair* points, int count, int shape, int slicesAbove, int slicesBelow)
+    private static unsafe NativeVoxelStatistics* VoxelStat(nvli.VLIContext* context, EntryPointer* volume, NativeSlicer* slicer, NativeFloatPair* points, int count, int shape, int slicesAbove, int slicesBelow)
     {
         ServerLink link = Link(context);
         if (link == null)
@@ -133,7 +133,7 @@ internal static partial class Module1
     /// the one-ROI form takes it); *results gets one 60-byte record a ROI. 010 writes each
     /// buffer's address into a 4-byte slot, so the buffer is found by the address's low 32 bits.
     /// </summary>
-    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, NativeRoiEntry* rois, int count, int reserved, NativeVoxelStatistics** results)
+    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, NativeSlicer* slicer, NativeRoiEntry* rois, int count, int reserved, NativeVoxelStatistics** results)
     {
         byte* records = (byte*)aam((uint)(60 * count));
         for (int i = 0; i < count; i++)
@@ -168,17 +168,17 @@ internal static partial class Module1
     /// Pick: the voxel under an image point of the volume's rendered slice (the slicer's, or the
     /// middle one as Render shows it); the result is written as x, y, z in voxels.
     /// </summary>
-    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, a22* location, BoundsBuffer* result, float alphaTermination)
+    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, NativeSlicer* slicer, NativePoint2D* location, BoundsBuffer* result, float alphaTermination)
     {
         return Pick(context, volume, SlicerOf(slicer, "-1"), location, result);
     }
 
-    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, a22* location, BoundsBuffer* result, float alphaTermination)
+    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, NativePoint2D* location, BoundsBuffer* result, float alphaTermination)
     {
         return Pick(context, volume, "-1", location, result);
     }
 
-    private static unsafe int Pick(nvli.VLIContext* context, EntryPointer* volume, string slice, a22* location, BoundsBuffer* result)
+    private static unsafe int Pick(nvli.VLIContext* context, EntryPointer* volume, string slice, NativePoint2D* location, BoundsBuffer* result)
     {
         ServerLink link = Link(context);
         if (link == null)

@@ -8,15 +8,15 @@ using System.Globalization;
 internal static partial class Module1
 {
     // Interval: a 2-D point of two doubles (x at 0, y at 8).
-    internal static unsafe a22* a(a22* memory, double x, double y)
+    internal static unsafe NativePoint2D* a(NativePoint2D* memory, double x, double y)
     {
         ((double*)memory)[0] = x;
         ((double*)memory)[1] = y;
         return memory;
     }
 
-    internal static unsafe double* c(a22* point) { return (double*)point; }
-    internal static unsafe double* b(a22* point) { return (double*)point + 1; }
+    internal static unsafe double* c(NativePoint2D* point) { return (double*)point; }
+    internal static unsafe double* b(NativePoint2D* point) { return (double*)point + 1; }
 
     // BoundsBuffer: a 3-D point of three doubles.
     internal static unsafe void BoundsBuffer_Init(BoundsBuffer* point)

@@ -517,7 +517,7 @@ internal static partial class Module1
     }
 
     /// <summary>Render(volume, slicer, id, mask overlay): the slicer's slice.</summary>
-    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, int id, int maskOverlay)
+    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, NativeSlicer* slicer, int id, int maskOverlay)
     {
         return Ask(context, "RENDER", VolumeId(volume), Text(id), SlicerOf(slicer, "-1"));
     }
@@ -556,7 +556,7 @@ internal static partial class Module1
     }
 
     /// <summary>Slicer: plane, position (voxel index along the plane's normal) and thickness.</summary>
-    internal static unsafe a2z* a(a2z* memory, int plane, float position, float thickness)
+    internal static unsafe NativeSlicer* a(NativeSlicer* memory, int plane, float position, float thickness)
     {
         NativeRecords.Fill(memory, new Dictionary<string, string>
         {
@@ -568,7 +568,7 @@ internal static partial class Module1
     }
 
     /// <summary>GetVoxelValue(volume, slicer, x, y).</summary>
-    internal static unsafe int b(nvli.VLIContext* context, EntryPointer* volume, a2z* slicer, int x, int y)
+    internal static unsafe int b(nvli.VLIContext* context, EntryPointer* volume, NativeSlicer* slicer, int x, int y)
     {
         return Ask(context, "VOXEL", VolumeId(volume), Text(x), Text(y), SlicerOf(slicer, "0"));
     }
@@ -606,12 +606,12 @@ internal static partial class Module1
     // The CMPR transforms map through the curve of the CMPR a login rendered; no CMPR record can
     // be made here (LayerMeasure only wraps a native pointer that nothing hands out), so they
     // answer kVLIErrUnimplemented.
-    internal static unsafe int TransformCMPR2DTo3D(nvli.VLIContext* context, a22* point2D, BoundsBuffer* point3D)
+    internal static unsafe int TransformCMPR2DTo3D(nvli.VLIContext* context, NativePoint2D* point2D, BoundsBuffer* point3D)
     {
         return NativeClient.Unimplemented;
     }
 
-    internal static unsafe int TransformCMPR3DTo2D(nvli.VLIContext* context, BoundsBuffer* point3D, a22* point2D)
+    internal static unsafe int TransformCMPR3DTo2D(nvli.VLIContext* context, BoundsBuffer* point3D, NativePoint2D* point2D)
     {
         return NativeClient.Unimplemented;
     }

@@ -40,7 +40,7 @@ internal static partial class Module1
     /// GetServerConfiguration: the server's answer fills the 200-byte record; the description is
     /// a 32-byte text at 58, the other fields are read by name.
     /// </summary>
-    internal static unsafe int a(nvli.VLIContext* context, a1g* configuration)
+    internal static unsafe int a(nvli.VLIContext* context, NativeServerConfiguration* configuration)
     {
         ServerLink link = Link(context);
         string[] answer = (link == null) ? new[] { "-500" } : link.Call("CONFIG");

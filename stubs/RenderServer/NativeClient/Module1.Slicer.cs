@@ -11,13 +11,13 @@ using System.Linq;
 internal static partial class Module1
 {
     /// <summary>The slicer as the server reads it: "position plane scale" (fallback without one).</summary>
-    private static unsafe string SlicerOf(a2z* slicer, string fallback)
+    private static unsafe string SlicerOf(NativeSlicer* slicer, string fallback)
     {
         return (slicer == null) ? fallback : string.Join(" ", NativeRecords.Get(slicer, "Position") ?? fallback, NativeRecords.Get(slicer, "Plane") ?? "2", NativeRecords.Get(slicer, "Scale") ?? "1");
     }
 
     /// <summary>Puts the slicer across the axis a normal is most along, at position(axis).</summary>
-    private static unsafe int Place(a2z* slicer, double[] normal, Func<int, double> position)
+    private static unsafe int Place(NativeSlicer* slicer, double[] normal, Func<int, double> position)
     {
         int axis = 2;
         for (int i = 1; i >= 0; i--)
@@ -33,7 +33,7 @@ internal static partial class Module1
     }
 
     /// <summary>ComputeForPlane: the major plane (the stand-in slices the three major planes only).</summary>
-    internal static unsafe int a(a2z* slicer, nvli.VLIMajorPlane plane)
+    internal static unsafe int a(NativeSlicer* slicer, nvli.VLIMajorPlane plane)
     {
         if ((int)plane < 0 || (int)plane > 2)
         {
@@ -44,23 +44,23 @@ internal static partial class Module1
     }
 
     /// <summary>Compute(position, thickness), as the constructor's two floats.</summary>
-    internal static unsafe int a(a2z* slicer, float position, float thickness)
+    internal static unsafe int a(NativeSlicer* slicer, float position, float thickness)
     {
         NativeRecords.Set(slicer, "Thickness", thickness);
         return a(slicer, position);
     }
 
-    internal static unsafe int a(a2z* slicer, float position) { return a(slicer, (int)position); }
+    internal static unsafe int a(NativeSlicer* slicer, float position) { return a(slicer, (int)position); }
 
     /// <summary>Compute(slice): the voxel index along the plane's normal.</summary>
-    internal static unsafe int a(a2z* slicer, int position)
+    internal static unsafe int a(NativeSlicer* slicer, int position)
     {
         NativeRecords.Set(slicer, "Position", position);
         return 0;
     }
 
     /// <summary>ComputeFromVector: the slice of the current plane through a point in voxels.</summary>
-    internal static unsafe int a(a2z* slicer, BoundsBuffer* point)
+    internal static unsafe int a(NativeSlicer* slicer, BoundsBuffer* point)
     {
         int axis = NativeRecords.Value<int>(slicer, "Plane");
         double[] normal = new double[3];
@@ -70,26 +70,26 @@ internal static partial class Module1
     }
 
     /// <summary>ComputeFromBuffer: the cut plane a x + b y + c z + d = 0 (its first four values).</summary>
-    internal static unsafe int a(a2z* slicer, CurveModelHandle* cutPlane)
+    internal static unsafe int a(NativeSlicer* slicer, CurveModelHandle* cutPlane)
     {
         double[] v = PlaneValues(cutPlane);
         return Place(slicer, v, i => -v[3] / v[i]);
     }
 
     /// <summary>ComputeFromMatrix: the plane the matrix turns the slice's normal (z) to, through its translation.</summary>
-    internal static unsafe int agk(a2z* slicer, a3i* matrix)
+    internal static unsafe int agk(NativeSlicer* slicer, NativeMatrix4x4* matrix)
     {
         double* m = (double*)matrix;
         return Place(slicer, new[] { m[2], m[6], m[10] }, i => m[i * 4 + 3]);
     }
 
-    internal static unsafe int a(a2z* slicer, a3i* matrix) { return agk(slicer, matrix); }
+    internal static unsafe int a(NativeSlicer* slicer, NativeMatrix4x4* matrix) { return agk(slicer, matrix); }
 
     /// <summary>SetScale: the zoom of the slice in a rendered image.</summary>
-    internal static unsafe void a(a2z* slicer, double scale) { NativeRecords.Set(slicer, "Scale", scale); }
+    internal static unsafe void a(NativeSlicer* slicer, double scale) { NativeRecords.Set(slicer, "Scale", scale); }
 
     /// <summary>Renders a geometry the server keeps with the volume's slice.</summary>
-    internal static unsafe int RenderGeometry(nvli.VLIContext* context, NativeGeometry* geometry, EntryPointer* volume, a2z* slicer)
+    internal static unsafe int RenderGeometry(nvli.VLIContext* context, NativeGeometry* geometry, EntryPointer* volume, NativeSlicer* slicer)
     {
         return (geometry == null) ? -11 : Ask(context, "GEOMETRYRENDER", NativeRecords.Get(geometry, "Id"), VolumeId(volume), SlicerOf(slicer, "-1"));
     }
@@ -128,11 +128,11 @@ internal static partial class NativeMethods
     /// A geometry renders the volume's slice that its transform places (as the slicer's
     /// ComputeFromMatrix); the plain renderer does not draw the mesh itself.
     /// </summary>
-    internal static unsafe int RenderGeometry(NativeGeometry* geometry, EntryPointer* volume, a3i* transform)
+    internal static unsafe int RenderGeometry(NativeGeometry* geometry, EntryPointer* volume, NativeMatrix4x4* transform)
     {
         byte* block = stackalloc byte[1];
-        int result = Module1.agk((a2z*)block, transform);
-        result = (result < 0) ? result : Module1.RenderGeometry(Module1.a(volume), geometry, volume, (a2z*)block);
+        int result = Module1.agk((NativeSlicer*)block, transform);
+        result = (result < 0) ? result : Module1.RenderGeometry(Module1.a(volume), geometry, volume, (NativeSlicer*)block);
         NativeRecords.Forget(block);
         return result;
     }

@@ -32,7 +32,7 @@ internal static partial class Module1
         return (Code(answer) < 0) ? fallback : int.Parse(answer[1], CultureInfo.InvariantCulture);
     }
 
-    private static unsafe string Matrix(a3i* matrix)
+    private static unsafe string Matrix(NativeMatrix4x4* matrix)
     {
         double* m = (double*)matrix;
         StringBuilder text = new StringBuilder();
@@ -49,7 +49,7 @@ internal static partial class Module1
         return (width <= 0) ? -11 : SetState(context, "WindowLevel", width, level);
     }
 
-    internal static unsafe int a(nvli.VLIContext* context, a3t* crop) { return SetState(context, "Crop", NativeRecords.Dump(crop)); }
+    internal static unsafe int a(nvli.VLIContext* context, NativeCropBox* crop) { return SetState(context, "Crop", NativeRecords.Dump(crop)); }
     internal static unsafe int a(nvli.VLIContext* context, nvli.VLIBlendMode mode) { return SetState(context, "BlendMode", (int)mode); }
     internal static unsafe int ael(nvli.VLIContext* context) { return GetState(context, "BlendMode", 0); }
     internal static unsafe int e(nvli.VLIContext* context, int bitsPerPixel) { return (bitsPerPixel <= 0) ? -11 : SetState(context, "Precision", bitsPerPixel); }
@@ -99,8 +99,8 @@ internal static partial class Module1
     }
 
     internal static unsafe int b(nvli.VLIContext* context, double diffuse, double specular, double emissive, double shininess) { return SetState(context, "Reflection", diffuse, specular, emissive, shininess); }
-    internal static unsafe int aea(nvli.VLIContext* context, a3i* view) { return SetState(context, "ViewMatrix", Matrix(view)); }
-    internal static unsafe int b(nvli.VLIContext* context, a3i* projection) { return SetState(context, "ProjectionMatrix", Matrix(projection)); }
+    internal static unsafe int aea(nvli.VLIContext* context, NativeMatrix4x4* view) { return SetState(context, "ViewMatrix", Matrix(view)); }
+    internal static unsafe int b(nvli.VLIContext* context, NativeMatrix4x4* projection) { return SetState(context, "ProjectionMatrix", Matrix(projection)); }
 
     /// <summary>SetOrtho: an orthographic projection replaces the projection matrix.</summary>
     internal static unsafe int i(nvli.VLIContext* context) { return SetState(context, "ProjectionMatrix", "ortho"); }
@@ -112,7 +112,7 @@ internal static partial class Module1
     }
 
     internal static unsafe int b(nvli.VLIContext* context, float panX, float panY) { return SetState(context, "Pan", panX, panY); }
-    internal static unsafe int a(nvli.VLIContext* context, arh* operation) { return SetState(context, "ClassifierOperation", NativeRecords.Dump(operation)); }
+    internal static unsafe int a(nvli.VLIContext* context, NativeClassifierOperation* operation) { return SetState(context, "ClassifierOperation", NativeRecords.Dump(operation)); }
     internal static unsafe int e(nvli.VLIContext* context, int field, int mode) { return SetState(context, "ClassifierInterpolation." + Text(field), mode); }
 
     /// <summary>Abort(id): renders finish before their answer, so there is nothing left to stop.</summary>
@@ -136,7 +136,7 @@ internal static partial class Module1
     /// Render with MAR, rib-cage planar or CMPR settings: the plain renderer shows the volume's
     /// current slice whatever the settings (no settings object holds a native record here).
     /// </summary>
-    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, a2s* settings, int id)
+    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, NativeMarSettings* settings, int id)
     {
         return Ask(context, "RENDER", VolumeId(volume), Text(id), "-1");
     }
@@ -146,7 +146,7 @@ internal static partial class Module1
         return Ask(context, "RENDER", VolumeId(volume), Text(id), "-1");
     }
 
-    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, a2h* cmpr, int id)
+    internal static unsafe int a(nvli.VLIContext* context, EntryPointer* volume, NativeCmpr* cmpr, int id)
     {
         return Ask(context, "RENDER", VolumeId(volume), Text(id), "-1");
     }
@@ -226,7 +226,7 @@ internal static partial class Module1
     }
 
     // ---- geometries: meshes the server keeps by buffer id ----
-    internal static unsafe NativeGeometry* a(nvli.VLIContext* context, a3i* matrix, uint vertexCount, NativeColorData* vertices, uint* colors, NativeColorData* normals, uint triangleCount, NativeNormalData* triangles)
+    internal static unsafe NativeGeometry* a(nvli.VLIContext* context, NativeMatrix4x4* matrix, uint vertexCount, NativeColorData* vertices, uint* colors, NativeColorData* normals, uint triangleCount, NativeNormalData* triangles)
     {
         ServerLink link = Link(context);
         if (link == null)
@@ -264,7 +264,7 @@ internal static partial class Module1
 
     // ---- records the state requests carry ----
     /// <summary>Crop record: the six bounds and the flags.</summary>
-    internal static unsafe a3t* a(a3t* memory, float bound0, float bound1, float bound2, float bound3, float bound4, float bound5, int flags)
+    internal static unsafe NativeCropBox* a(NativeCropBox* memory, float bound0, float bound1, float bound2, float bound3, float bound4, float bound5, int flags)
     {
         NativeRecords.Fill(memory, new Dictionary<string, string>
         {
@@ -275,7 +275,7 @@ internal static partial class Module1
     }
 
     /// <summary>Native matrix: 16 doubles, row-major; a new one is the identity.</summary>
-    internal static unsafe a3i* a(a3i* memory)
+    internal static unsafe NativeMatrix4x4* a(NativeMatrix4x4* memory)
     {
         double* m = (double*)memory;
         for (int i = 0; i < 16; i++)
@@ -285,7 +285,7 @@ internal static partial class Module1
         return memory;
     }
 
-    internal static unsafe void a(a3i* matrix, double m00, double m01, double m02, double m03, double m10, double m11, double m12, double m13, double m20, double m21, double m22, double m23, double m30, double m31, double m32, double m33)
+    internal static unsafe void a(NativeMatrix4x4* matrix, double m00, double m01, double m02, double m03, double m10, double m11, double m12, double m13, double m20, double m21, double m22, double m23, double m30, double m31, double m32, double m33)
     {
         double[] values = { m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33 };
         for (int i = 0; i < 16; i++)
@@ -295,7 +295,7 @@ internal static partial class Module1
     }
 
     /// <summary>matrix = matrix * other (a new matrix times a source copies the source).</summary>
-    internal static unsafe void a(a3i* matrix, a3i* other)
+    internal static unsafe void a(NativeMatrix4x4* matrix, NativeMatrix4x4* other)
     {
         double* a = (double*)matrix;
         double* b = (double*)other;
@@ -317,7 +317,7 @@ internal static partial class Module1
     }
 
     /// <summary>Transform: the point (x, y, z, 1) times the matrix's rows.</summary>
-    internal static unsafe void a(a3i* matrix, BoundsBuffer* point, BoundsBuffer* result)
+    internal static unsafe void a(NativeMatrix4x4* matrix, BoundsBuffer* point, BoundsBuffer* result)
     {
         double* m = (double*)matrix;
         double* p = (double*)point;

@@ -28,7 +28,7 @@ internal static partial class Module1
         };
     }
 
-    internal static unsafe void NativeMatrix_Assign(a3i* matrix, a3i* source)
+    internal static unsafe void NativeMatrix_Assign(NativeMatrix4x4* matrix, NativeMatrix4x4* source)
     {
         for (int i = 0; i < 16; i++)
         {
@@ -37,7 +37,7 @@ internal static partial class Module1
     }
 
     /// <summary>InverseTransform: the point the matrix maps onto the given one.</summary>
-    internal static unsafe void b(a3i* matrix, BoundsBuffer* point, BoundsBuffer* result)
+    internal static unsafe void b(NativeMatrix4x4* matrix, BoundsBuffer* point, BoundsBuffer* result)
     {
         double* p = (double*)point;
         double[] q = Unproject((double*)matrix, p[0], p[1], p[2]);
@@ -48,7 +48,7 @@ internal static partial class Module1
     }
 
     /// <summary>The native transform: the record's voxel spacing on the diagonal.</summary>
-    internal static unsafe void VolumeImage_GetNativeTransform(EntryPointer* volume, a3i* matrix)
+    internal static unsafe void VolumeImage_GetNativeTransform(EntryPointer* volume, NativeMatrix4x4* matrix)
     {
         double* m = (double*)a(matrix);
         string sx = NativeRecords.Get(volume, "SpacingX");
@@ -61,7 +61,7 @@ internal static partial class Module1
     }
 
     /// <summary>The volume's transform: the one ApplyTransform left, else the native one.</summary>
-    internal static unsafe void VolumeImage_GetTransform(EntryPointer* volume, a3i* matrix)
+    internal static unsafe void VolumeImage_GetTransform(EntryPointer* volume, NativeMatrix4x4* matrix)
     {
         if (NativeRecords.Get(volume, "Transform") == null)
         {
@@ -76,10 +76,10 @@ internal static partial class Module1
     }
 
     /// <summary>ApplyTransform: the volume's transform becomes transform * the transform so far, kept on its server.</summary>
-    internal static unsafe int VolumeImage_ApplyTransform(EntryPointer* volume, a3i* transform)
+    internal static unsafe int VolumeImage_ApplyTransform(EntryPointer* volume, NativeMatrix4x4* transform)
     {
-        a3i* matrix = (a3i*)aao(128);
-        a3i* current = (a3i*)aao(128);
+        NativeMatrix4x4* matrix = (NativeMatrix4x4*)aao(128);
+        NativeMatrix4x4* current = (NativeMatrix4x4*)aao(128);
         NativeMatrix_Assign(matrix, transform);
         VolumeImage_GetTransform(volume, current);
         a(matrix, current);
@@ -97,7 +97,7 @@ internal static partial class Module1
     /// <summary>The voxel (x, y, z) of the volume's transform, as x + width * (y + height * z); -1 outside.</summary>
     private static unsafe int VoxelIndex(EntryPointer* volume, double x, double y, double z)
     {
-        a3i* matrix = (a3i*)aao(128);
+        NativeMatrix4x4* matrix = (NativeMatrix4x4*)aao(128);
         VolumeImage_GetTransform(volume, matrix);
         double[] p = Unproject((double*)matrix, x, y, z);
         c(matrix);
@@ -121,7 +121,7 @@ internal static partial class Module1
     /// <summary>The slice whose z position is 'position' rounded by 'round'; -1 outside the volume.</summary>
     private static unsafe int SliceAt(EntryPointer* volume, float position, Func<double, double> round)
     {
-        a3i* matrix = (a3i*)aao(128);
+        NativeMatrix4x4* matrix = (NativeMatrix4x4*)aao(128);
         VolumeImage_GetTransform(volume, matrix);
         double* m = (double*)matrix;
         double slice = round((position - m[11]) / m[10]);
@@ -151,7 +151,7 @@ internal static partial class Module1
         return SliceImage(volume, "-1");
     }
 
-    internal static unsafe NativeImage* VolumeImage_GetVoxelAt(EntryPointer* volume, a2z* slicer, int reserved)
+    internal static unsafe NativeImage* VolumeImage_GetVoxelAt(EntryPointer* volume, NativeSlicer* slicer, int reserved)
     {
         return SliceImage(volume, SlicerOf(slicer, "-1"));
     }
@@ -191,7 +191,7 @@ internal static partial class Module1
             p[4] = VolumeImage_GetHeight(volume) - 1;
             p[2] = first;
             p[5] = last;
-            a3i* matrix = (a3i*)aao(128);
+            NativeMatrix4x4* matrix = (NativeMatrix4x4*)aao(128);
             VolumeImage_GetTransform(volume, matrix);
             a(matrix, bounds, bounds);
             a(matrix, (BoundsBuffer*)(p + 3), (BoundsBuffer*)(p + 3));

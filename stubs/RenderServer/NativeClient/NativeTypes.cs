@@ -73,25 +73,23 @@ public struct SliceRecord { }
 public struct ValueAdjusterHandle { }
 public struct VliContextHandle { }
 public struct VolumeHandle { }
-public struct a1g { }
-public struct a22 { }
+public struct NativeServerConfiguration { }
+public struct NativePoint2D { }
 public struct a2f { }
-public struct a2h { }
-public struct a2n { }
-public struct a2s { }
-public struct a2z { }
+public struct NativeCmpr { }
+public struct NativeRoi { }
+public struct NativeMarSettings { }
+public struct NativeSlicer { }
 public struct a35 { }
-public struct a3i { }
-public struct a3t { }
+public struct NativeMatrix4x4 { }
+public struct NativeCropBox { }
 public struct a3u { }
-public struct a6a { }
 public struct a6b { }
-public struct a6c { }
-public struct a6d { }
-public struct a6e { }
-public struct a6f { }
-public struct a6h { }
-public struct a6j { }
+public struct NativeContourPointList { }
+public struct NativeContourList { }
+public struct NativeCenterPoint { }
+public struct NativeContourTree { }
+public struct NativeMultiContourList { }
 public struct a8z { }
 public struct a9e { }
 public struct a9f { }
@@ -102,7 +100,7 @@ public struct a9o { }
 public struct a9v { }
 public struct a9w { }
 public struct a9z { }
-public struct arh { }
+public struct NativeClassifierOperation { }
 public struct NativePatientStudyList { public enum Field { } }
 public struct a9n { public enum Life { } }
 public struct NativeDepthTarget { public enum DepthFormat { kDepth24Low } }
