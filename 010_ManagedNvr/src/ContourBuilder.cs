@@ -20,11 +20,11 @@ public partial class ContourBuilder : IDisposable
     internal unsafe NativeContourPointList* Handle;
     ~ContourBuilder()
     {
-        this.a();
+        this.ReleaseNative();
     }
     private void DisposeManaged()
     {
-        this.a();
+        this.ReleaseNative();
     }
     public unsafe int GetTotal()
     {
@@ -58,7 +58,7 @@ public partial class ContourBuilder : IDisposable
         }
         else
         {
-            this.a();
+            this.ReleaseNative();
         }
     }
     public void Dispose()

@@ -60,7 +60,7 @@ public partial class ContourTracer : IDisposable
 		// Explicit disposal takes a different release path from the finalizer path below.
 		if (disposing)
 		{
-			this.b();
+			this.FreeHandle();
 		}
 		else
 		{

@@ -6,11 +6,11 @@ public partial class GeometryHandle : IDisposable
     internal unsafe a6b* Handle;
     ~GeometryHandle()
     {
-        this.a();
+        this.ReleaseNative();
     }
     private void DisposeManaged()
     {
-        this.a();
+        this.ReleaseNative();
     }
     public unsafe void AppendVector(Point3D vector)
     {
@@ -85,7 +85,7 @@ public partial class GeometryHandle : IDisposable
         }
         else
         {
-            this.a();
+            this.ReleaseNative();
         }
     }
     public void Dispose()

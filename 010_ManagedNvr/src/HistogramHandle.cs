@@ -18,11 +18,11 @@ public partial class HistogramHandle : IDisposable
     }
     ~HistogramHandle()
     {
-        this.a();
+        this.ReleaseNative();
     }
     private void DisposeManaged()
     {
-        this.a();
+        this.ReleaseNative();
     }
     public unsafe int GetBinCount(int first, int last)
     {
@@ -60,7 +60,7 @@ public partial class HistogramHandle : IDisposable
         }
         else
         {
-            this.a();
+            this.ReleaseNative();
         }
     }
     public void Dispose()

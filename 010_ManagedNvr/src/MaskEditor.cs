@@ -10,11 +10,11 @@ public partial class MaskEditor : IDisposable
     /// </summary>
     ~MaskEditor()
     {
-        this.a();
+        this.ReleaseNative();
     }
     private void DisposeManaged()
     {
-        this.a();
+        this.ReleaseNative();
     }
     public unsafe void SetSlice(int slice)
     {
@@ -38,7 +38,7 @@ public partial class MaskEditor : IDisposable
         }
         else
         {
-            this.a();
+            this.ReleaseNative();
         }
     }
     public void Dispose()

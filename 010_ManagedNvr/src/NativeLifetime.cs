@@ -153,7 +153,7 @@ public abstract partial class ResultSinkBase
         Handle = (NativeNotification*)NativeClient.NewCallback(this);
     }
 
-    private unsafe void a()
+    private unsafe void ReleaseNative()
     {
         NativeClient.FreeCallback(Handle);
         Handle = null;
@@ -306,7 +306,7 @@ public partial class DiscBurner
 
 public partial class ContourBuilder
 {
-    private unsafe void a()
+    private unsafe void ReleaseNative()
     {
         NativeClient.Release(Handle);
         Handle = null;
@@ -315,7 +315,7 @@ public partial class ContourBuilder
 
 public partial class ContourTracer
 {
-    private unsafe void b()
+    private unsafe void FreeHandle()
     {
         NativeClient.Release(Handle);
         Handle = null;
@@ -324,7 +324,7 @@ public partial class ContourTracer
 
 public partial class GeometryHandle
 {
-    private unsafe void a()
+    private unsafe void ReleaseNative()
     {
         NativeClient.Release(Handle);
         Handle = null;
@@ -333,7 +333,7 @@ public partial class GeometryHandle
 
 public partial class HistogramHandle
 {
-    private unsafe void a()
+    private unsafe void ReleaseNative()
     {
         NativeClient.Release(Handle);
         Handle = null;
@@ -342,7 +342,7 @@ public partial class HistogramHandle
 
 public partial class MaskEditor
 {
-    private unsafe void a()
+    private unsafe void ReleaseNative()
     {
         NativeClient.Release(Handle);
         Handle = null;
@@ -351,7 +351,7 @@ public partial class MaskEditor
 
 public partial class ObjectRecordSet
 {
-    private unsafe void a()
+    private unsafe void ReleaseNative()
     {
         NativeClient.Release(Handle);
         Handle = null;
@@ -360,7 +360,7 @@ public partial class ObjectRecordSet
 
 public partial class StatusProbe
 {
-    private unsafe void a()
+    private unsafe void ReleaseNative()
     {
         NativeClient.Release(Handle);
         Handle = null;
@@ -492,7 +492,7 @@ public partial class ValueAdjuster
         nativeHandle = (ValueAdjusterHandle*)Module1.aao(16U);
     }
 
-    private unsafe void a()
+    private unsafe void ReleaseNative()
     {
         NativeClient.Release(nativeHandle);
         nativeHandle = null;

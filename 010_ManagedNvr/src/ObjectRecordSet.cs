@@ -30,11 +30,11 @@ public partial class ObjectRecordSet : IDisposable
 	}
 	~ObjectRecordSet()
 	{
-		this.a();
+		this.ReleaseNative();
 	}
 	private void DisposeManaged()
 	{
-		this.a();
+		this.ReleaseNative();
 	}
 	[IndexerName("_Deleted")]
 	public unsafe ObjectRecordSet this[int index]
@@ -179,7 +179,7 @@ public partial class ObjectRecordSet : IDisposable
 		}
 		else
 		{
-			this.a();
+			this.ReleaseNative();
 		}
 	}
 	public void Dispose()

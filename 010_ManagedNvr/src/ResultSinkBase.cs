@@ -51,11 +51,11 @@ public abstract partial class ResultSinkBase : IDisposable
     public abstract void Flush();
     ~ResultSinkBase()
     {
-        this.a();
+        this.ReleaseNative();
     }
     private void DisposeManaged()
     {
-        this.a();
+        this.ReleaseNative();
     }
     [HandleProcessCorruptedStateExceptions]
     protected virtual void DisposeCore(bool disposing)
@@ -67,7 +67,7 @@ public abstract partial class ResultSinkBase : IDisposable
         }
         else
         {
-            this.a();
+            this.ReleaseNative();
         }
     }
     public void Dispose()

@@ -9,11 +9,11 @@ public partial class StatusProbe : IDisposable
     internal unsafe NativeMultiContourList* Handle;
     ~StatusProbe()
     {
-        this.a();
+        this.ReleaseNative();
     }
     private void DisposeManaged()
     {
-        this.a();
+        this.ReleaseNative();
     }
     public unsafe int GetState()
     {
@@ -29,7 +29,7 @@ public partial class StatusProbe : IDisposable
         }
         else
         {
-            this.a();
+            this.ReleaseNative();
         }
     }
     public void Dispose()

@@ -42,7 +42,7 @@ public partial class ValueAdjuster : IDisposable
 
 	private void Destroy()
 	{
-		a();
+		ReleaseNative();
 	}
 
 	[HandleProcessCorruptedStateExceptions]
@@ -54,7 +54,7 @@ public partial class ValueAdjuster : IDisposable
 		}
 		else
 		{
-			a();
+			ReleaseNative();
 		}
 	}
 
