@@ -471,7 +471,7 @@ public partial class NativeMatrix
 public partial class VliAuxRecord
 {
     /// <summary>Sets the record's name (its title); 0 on success.</summary>
-    private unsafe int a(string name)
+    private unsafe int WriteName(string name)
     {
         if (nativeHandle == null)
         {

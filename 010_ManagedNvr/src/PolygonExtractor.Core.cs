@@ -8,7 +8,7 @@ public partial class PolygonExtractor
     /// Collects the edge pixels of the mask (set pixels with an unset or outside 4-neighbour) in
     /// row-major order. False when the mask has none.
     /// </summary>
-    private unsafe bool a(ref Point[] points, byte* data)
+    private unsafe bool CollectEdgePoints(ref Point[] points, byte* data)
     {
         List<Point> edge = new List<Point>();
         for (int y = 0; y < height; y++)
@@ -31,7 +31,7 @@ public partial class PolygonExtractor
     /// point with its two neighbours, and without IgnoreNumOfPoints a contour of fewer than
     /// three points fails.
     /// </summary>
-    private unsafe bool a(byte* data, ref Point[] points, int options)
+    private unsafe bool TraceContour(byte* data, ref Point[] points, int options)
     {
         int start = -1;
         for (int i = 0; i < width * height && start < 0; i++)
@@ -102,7 +102,7 @@ public partial class PolygonExtractor
     /// <summary>
     /// Destroys one 8-byte polygon node: its point vector (pointer slot at 0) is freed.
     /// </summary>
-    private unsafe void a(NativePolygonNode* node)
+    private unsafe void DestroyPolygonNode(NativePolygonNode* node)
     {
         int points = *(int*)node;
         if (points != 0)

@@ -64,7 +64,7 @@ public partial class PolygonExtractor
 		byte* ptr;
 		IntPtr scan = bitmapData.Scan0;
 		ptr = (byte*)scan.ToPointer();
-		result = a(ptr, ref points, options);
+		result = TraceContour(ptr, ref points, options);
 		// Unlock is not in a finally block, so an exception from the native call leaves the bitmap
 		// locked.
 		UnlockBitmap(bitmap, bitmapData);
@@ -95,7 +95,7 @@ public partial class PolygonExtractor
 		byte* ptr;
 		IntPtr scan = bitmapData.Scan0;
 		ptr = (byte*)scan.ToPointer();
-		result = a(ref points, ptr);
+		result = CollectEdgePoints(ref points, ptr);
 		UnlockBitmap(bitmap, bitmapData);
 		return result;
 	}
@@ -199,7 +199,7 @@ public partial class PolygonExtractor
 					NativePolygonNode* ptr4 = (NativePolygonNode*)(num3 * 8 + num4);
 					if (ptr4 != null)
 					{
-						a(ptr4);
+						DestroyPolygonNode(ptr4);
 					}
 					num3++;
 					ptr2 = (NativeVectorHeader*)(*(int*)list);
@@ -248,7 +248,7 @@ public partial class PolygonExtractor
 					NativePolygonNode* ptr4 = (NativePolygonNode*)(num * 8 + num2);
 					if (ptr4 != null)
 					{
-						a(ptr4);
+						DestroyPolygonNode(ptr4);
 					}
 					num++;
 					ptr2 = (NativeVectorHeader*)ptr;

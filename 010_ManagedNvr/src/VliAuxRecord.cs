@@ -345,7 +345,7 @@ public partial class VliAuxRecord : IDisposable
 
 	public int SetName(string name)
 	{
-		return a(name);
+		return WriteName(name);
 	}
 
 	public unsafe void SetLength(int length)
