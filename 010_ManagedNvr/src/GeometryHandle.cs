@@ -14,15 +14,15 @@ public partial class GeometryHandle : IDisposable
     }
     public unsafe void AppendVector(Point3D vector)
     {
-        Module1.afl(this.Handle, vector.ml);
+        Module1.afl(this.Handle, vector.Handle);
     }
     public unsafe void InsertVector(Point3D vector)
     {
-        Module1.afk(this.Handle, vector.ml);
+        Module1.afk(this.Handle, vector.Handle);
     }
     public unsafe void RemoveVector(Point3D vector)
     {
-        Module1.afj(this.Handle, vector.ml);
+        Module1.afj(this.Handle, vector.Handle);
     }
     public unsafe void SetCount(int count)
     {
@@ -30,11 +30,11 @@ public partial class GeometryHandle : IDisposable
     }
     public unsafe void AddSegment(Point3D start, Point3D end)
     {
-        Module1.afg(this.Handle, start.ml, end.ml);
+        Module1.afg(this.Handle, start.Handle, end.Handle);
     }
     public unsafe void RemoveSegment(Point3D start, Point3D end)
     {
-        Module1.aff(this.Handle, start.ml, end.ml);
+        Module1.aff(this.Handle, start.Handle, end.Handle);
     }
     public unsafe int GetCount()
     {
@@ -51,16 +51,16 @@ public partial class GeometryHandle : IDisposable
         return found;
     }
     /// <summary>
-    /// Both points are filled through their ml fields, so the caller's Point3D instances must
+    /// Both points are filled through their Handle fields, so the caller's Point3D instances must
     /// already hold native storage.
     /// </summary>
     public unsafe void GetEndpoints(ref Point3D start, ref Point3D end)
     {
-        Module1.a(this.Handle, start.ml, end.ml);
+        Module1.a(this.Handle, start.Handle, end.Handle);
     }
     public unsafe void GetBounds(ref Point3D minimum, ref Point3D maximum)
     {
-        Module1.b(this.Handle, minimum.ml, maximum.ml);
+        Module1.b(this.Handle, minimum.Handle, maximum.Handle);
     }
     public unsafe bool IsValid()
     {

@@ -49,7 +49,7 @@ public partial class HistogramHandle : IDisposable
     /// </summary>
     public unsafe int GetValueAt(Point3D point)
     {
-        return Module1.a((a60*)((nint)this.Handle + 80), point.ml);
+        return Module1.a((a60*)((nint)this.Handle + 80), point.Handle);
     }
     [HandleProcessCorruptedStateExceptions]
     protected virtual void DisposeCore(bool disposing)

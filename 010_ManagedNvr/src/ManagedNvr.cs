@@ -272,7 +272,7 @@ public partial class NativeMatrix : IDisposable
     public unsafe Point3D Transform(Point3D point)
     {
         Point3D result = new Point3D();
-        Module1.a(this.Handle, point.ml, result.ml);
+        Module1.a(this.Handle, point.Handle, result.Handle);
         return result;
     }
 
@@ -283,7 +283,7 @@ public partial class NativeMatrix : IDisposable
     public unsafe Point3D InverseTransform(Point3D point)
     {
         Point3D result = new Point3D();
-        Module1.b(this.Handle, point.ml, result.ml);
+        Module1.b(this.Handle, point.Handle, result.Handle);
         return result;
     }
 
@@ -501,7 +501,7 @@ public class VolumeLayer : IDisposable
 
     public unsafe int ComputeFromVector(Point3D point)
     {
-        return Module1.a(this.Handle, point.ml);
+        return Module1.a(this.Handle, point.Handle);
     }
 
     public unsafe int ComputeScaled(float value)
@@ -574,7 +574,7 @@ public partial class VolumeLayerOptions : IDisposable
 
     public unsafe int GetValueAt(Point3D point)
     {
-        return Module1.agg(this.Handle, point.ml);
+        return Module1.agg(this.Handle, point.Handle);
     }
 
     public unsafe void SetPlane(VolumeLayer.VLIMajorPlane plane)
@@ -584,7 +584,7 @@ public partial class VolumeLayerOptions : IDisposable
 
     public unsafe int GetValueOf(Point3D point)
     {
-        return Module1.b(this.Handle, point.ml);
+        return Module1.b(this.Handle, point.Handle);
     }
 
     public unsafe void SetSpacing(float spacing)
@@ -1412,12 +1412,12 @@ public partial class LayerMeasure : IDisposable
 
     public unsafe int ComputeDistance(Point3D start, Point3D end)
     {
-        return Module1.adk(this.Handle, start.ml, end.ml);
+        return Module1.adk(this.Handle, start.Handle, end.Handle);
     }
 
     public unsafe int ComputeDistance(Point3D start, Point3D end, int mode)
     {
-        return Module1.a(this.Handle, start.ml, end.ml, mode);
+        return Module1.a(this.Handle, start.Handle, end.Handle, mode);
     }
 
     public unsafe int GetCount()

@@ -65,7 +65,7 @@ public class NvrContext : IDisposable
 
     public unsafe int IntersectRanges(Point3D first, Point3D second, Point3D third)
     {
-        return Module1.NvrIntersectRanges(handle, first.ml, second.ml, third.ml);
+        return Module1.NvrIntersectRanges(handle, first.Handle, second.Handle, third.Handle);
     }
 
     public unsafe int GetCount()

@@ -17,7 +17,7 @@ public partial class ValueAdjuster : IDisposable
 	/// </summary>
 	public unsafe int AddVector(Point3D point)
 	{
-		return Module1.a(nativeHandle, point.ml);
+		return Module1.a(nativeHandle, point.Handle);
 	}
 
 	public unsafe int AddVector3(float x, float y, float z)
@@ -32,7 +32,7 @@ public partial class ValueAdjuster : IDisposable
 
 	public unsafe int SubtractVector(Point3D point)
 	{
-		return Module1.b(nativeHandle, point.ml);
+		return Module1.b(nativeHandle, point.Handle);
 	}
 
 	public unsafe int AddVector2(float x, float y)

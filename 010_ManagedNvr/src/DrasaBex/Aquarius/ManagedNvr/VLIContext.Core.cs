@@ -80,7 +80,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
                 for (int i = 0; i < iNumPts && result >= 0; i++)
                 {
                     Point3D point = new Point3D();
-                    result = Module1.TransformCMPR2DTo3D(this.context, ipPt2D[i].Handle, point.ml);
+                    result = Module1.TransformCMPR2DTo3D(this.context, ipPt2D[i].Handle, point.Handle);
                     opPt3D[i] = point;
                 }
             }
@@ -101,7 +101,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
                 for (int i = 0; i < iNumPts && result >= 0; i++)
                 {
                     Interval point = new Interval();
-                    result = Module1.TransformCMPR3DTo2D(this.context, ipPt3D[i].ml, point.Handle);
+                    result = Module1.TransformCMPR3DTo2D(this.context, ipPt3D[i].Handle, point.Handle);
                     opPt2D[i] = point;
                 }
             }

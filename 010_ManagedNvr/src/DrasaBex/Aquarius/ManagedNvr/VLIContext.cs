@@ -2360,7 +2360,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
             Monitor.Enter(this.lockObject);
             try
             {
-                result = Module1.a(this.context, iVolume.handle, iSlicer.Handle, iLocation.Handle, iOutputInVoxelSpace.ml, iAlphaTermination);
+                result = Module1.a(this.context, iVolume.handle, iSlicer.Handle, iLocation.Handle, iOutputInVoxelSpace.Handle, iAlphaTermination);
             }
             finally
             {
@@ -2375,7 +2375,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
             Monitor.Enter(this.lockObject);
             try
             {
-                result = Module1.a(this.context, iVolume.handle, iLocation.Handle, iOutputInVoxelSpace.ml, iAlphaTermination);
+                result = Module1.a(this.context, iVolume.handle, iLocation.Handle, iOutputInVoxelSpace.Handle, iAlphaTermination);
             }
             finally
             {
@@ -2714,7 +2714,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
             Monitor.Enter(this.lockObject);
             try
             {
-                result = Module1.a(this.context, iVolume1.handle, iVolume1ObjectID, iVolume2.handle, iVolume2ObjectID, iBackupObject, iVector3D.ml, bReverse, false);
+                result = Module1.a(this.context, iVolume1.handle, iVolume1ObjectID, iVolume2.handle, iVolume2ObjectID, iBackupObject, iVector3D.Handle, bReverse, false);
             }
             finally
             {
@@ -2729,7 +2729,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
             Monitor.Enter(this.lockObject);
             try
             {
-                result = Module1.a(this.context, iVolume1.handle, iVolume1ObjectID, iVolume2.handle, iVolume2ObjectID, iBackupObject, iVector3D.ml, false, false);
+                result = Module1.a(this.context, iVolume1.handle, iVolume1ObjectID, iVolume2.handle, iVolume2ObjectID, iBackupObject, iVector3D.Handle, false, false);
             }
             finally
             {
@@ -3084,11 +3084,11 @@ namespace DrasaBex.Aquarius.ManagedNvr
                     // iLines must hold at least iNumLines entries. The loop indexes it by
                     // iNumLines, not by iLines.Length.
                     byte* line = (byte*)ptr + i * 72;
-                    Module1.a((BoundsBuffer*)line, iLines[i].First.ml);
-                    Module1.a((BoundsBuffer*)(line + 24), iLines[i].Second.ml);
-                    Module1.a((BoundsBuffer*)(line + 48), iLines[i].Third.ml);
+                    Module1.a((BoundsBuffer*)line, iLines[i].First.Handle);
+                    Module1.a((BoundsBuffer*)(line + 24), iLines[i].Second.Handle);
+                    Module1.a((BoundsBuffer*)(line + 48), iLines[i].Third.Handle);
                 }
-                EntryPointer* ptr6 = Module1.a(this.context, iVolume.handle, ptr, iNumLines, iSeedLocation.ml, iMaskObjectID);
+                EntryPointer* ptr6 = Module1.a(this.context, iVolume.handle, ptr, iNumLines, iSeedLocation.Handle, iMaskObjectID);
                 // The line block is freed as soon as the native call returns, whether or not a
                 // volume came back.
                 Module1.c((void*)ptr);
@@ -3791,7 +3791,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
             Monitor.Enter(this.lockObject);
             try
             {
-                float num = Module1.a(this.context, iVol.handle, iContours.Handle, iSpacing.ml, iMeasureType);
+                float num = Module1.a(this.context, iVol.handle, iContours.Handle, iSpacing.Handle, iMeasureType);
                 result = num;
             }
             finally
