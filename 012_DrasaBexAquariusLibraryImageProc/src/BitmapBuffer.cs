@@ -61,16 +61,16 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 
         public ImageBitmap(object argumentBitmap, bool disposeBitmap)
         {
-            bool flag = false;
+            bool initialized = false;
             try
             {
                 Init(argumentBitmap as Bitmap);
                 _disposeBitmap = disposeBitmap;
-                flag = true;
+                initialized = true;
             }
             finally
             {
-                if (!flag)
+                if (!initialized)
                 {
                     base.Dispose(true);
                 }
@@ -79,16 +79,16 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 
         public ImageBitmap(object argumentBitmap)
         {
-            bool flag = false;
+            bool initialized = false;
             try
             {
                 Init(argumentBitmap as Bitmap);
                 _disposeBitmap = false;
-                flag = true;
+                initialized = true;
             }
             finally
             {
-                if (!flag)
+                if (!initialized)
                 {
                     base.Dispose(true);
                 }
@@ -259,8 +259,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 		{
 			get
 			{
-				Size result = new Size(_width, _height);
-				return result;
+				return new Size(_width, _height);
 			}
 		}
 
@@ -286,7 +285,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 
         public void BlendImage(Image image, Rectangle dstRect, Rectangle srcRect)
 		{
-            ImageArea imageArea = (ImageArea)null, imageArea2 = (ImageArea)null;
+            ImageArea sourceArea = null, destArea = null;
 			try
 			{
 				int srcX = srcRect.X;
@@ -338,13 +337,13 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			    // height is skipped here.
 			    if ((dstRect.Height > 0) && (srcRect.Height > 0) && (dstRect.Width > 0) && (srcRect.Width > 0))
 			    {
-			        imageArea = new ImageArea(srcX, srcY, dstRect.Width, dstRect.Height, image, false);
-			        // The buffer wrapper is passed with autoDispose set, so disposing imageArea2
+			        sourceArea = new ImageArea(srcX, srcY, dstRect.Width, dstRect.Height, image, false);
+			        // The buffer wrapper is passed with autoDispose set, so disposing destArea
 			        // also disposes the buffer image made by Create.
-			        imageArea2 = new ImageArea(dstX, dstY, dstRect.Width, dstRect.Height, Image.Create(this), true);
+			        destArea = new ImageArea(dstX, dstY, dstRect.Width, dstRect.Height, Image.Create(this), true);
 			        ImageAlphaBlend imageAlphaBlend = new ImageAlphaBlend();
-			        imageAlphaBlend.SourceDestImage = imageArea2;
-			        imageAlphaBlend.BlendImage = imageArea;
+			        imageAlphaBlend.SourceDestImage = destArea;
+			        imageAlphaBlend.BlendImage = sourceArea;
 			        imageAlphaBlend.Execute();
 			        IDisposable disposable = imageAlphaBlend as IDisposable;
 			        if (disposable != null)
@@ -353,11 +352,11 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			}
 			finally
 			{
-                if (imageArea != null)
-				    ((IDisposable)imageArea).Dispose();
+                if (sourceArea != null)
+				    ((IDisposable)sourceArea).Dispose();
 
-			    if (imageArea2 != null)
-                    ((IDisposable)imageArea2).Dispose();
+			    if (destArea != null)
+                    ((IDisposable)destArea).Dispose();
 			}
 		}
 
@@ -425,11 +424,11 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			    // height is skipped here.
 			    if ((dstRect.Height > 0) && (srcRect.Height > 0) && (dstRect.Width > 0) && (srcRect.Width > 0))
 			    {
-			        ImageArea imageArea = new ImageArea(srcX, srcY, dstRect.Width, dstRect.Height, image, false);
-			        ImageArea imageArea2 = new ImageArea(dstX, dstY, dstRect.Width, dstRect.Height, Image.Create(this), true);
-			        Size size = imageArea2.Size;
-			        // With autoDispose set, the copy disposes both areas, and imageArea2 the buffer wrapper.
-			        ImageCopy.Execute(imageArea, Point.Empty, imageArea2, Point.Empty, size, true);
+			        ImageArea sourceArea = new ImageArea(srcX, srcY, dstRect.Width, dstRect.Height, image, false);
+			        ImageArea destArea = new ImageArea(dstX, dstY, dstRect.Width, dstRect.Height, Image.Create(this), true);
+			        Size size = destArea.Size;
+			        // With autoDispose set, the copy disposes both areas, and destArea the buffer wrapper.
+			        ImageCopy.Execute(sourceArea, Point.Empty, destArea, Point.Empty, size, true);
 			    }
 			}
 			finally
@@ -521,7 +520,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			if (bitmap != null)
 			{
 				Image image = Image.Create(bitmap);
-				Bitmap result = (Bitmap)null;
+				Bitmap result = null;
 				try
 				{
 					result = ApplyConstantAlphaToSourceAlpha(image, constantAlpha);
@@ -605,7 +604,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 
         public ImageArea(int startX, int startY, int argWidth, int argHeight, Image argImage, bool autoDispose)
         {
-            bool flag = false;
+            bool initialized = false;
             try
             {
                 referencedImage = argImage;
@@ -614,15 +613,15 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
                 stride = referencedImage.Stride;
                 format = referencedImage.Format;
                 _autoDispose = autoDispose;
-                int num = argImage.BytePerPixel * startX;
+                int columnOffset = argImage.BytePerPixel * startX;
                 // The offset is in bytes from the parent's first pixel. For example, with stride
                 // 32, 3 bytes per pixel and start (2,1), the offset is 32 + 6 = 38.
-                dataOffset = argImage.Stride * startY + num;
-                flag = true;
+                dataOffset = argImage.Stride * startY + columnOffset;
+                initialized = true;
             }
             finally
             {
-                if (!flag)
+                if (!initialized)
                 {
                     base.Dispose(true);
                 }
@@ -654,8 +653,8 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
         {
             get
             {
-                byte* ptr = (byte*)(referencedImage.PixelData);
-                return (void*)((long)dataOffset + (long)ptr);
+                byte* parentData = (byte*)(referencedImage.PixelData);
+                return (void*)((long)dataOffset + (long)parentData);
             }
         }
 

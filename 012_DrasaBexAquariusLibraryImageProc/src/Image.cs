@@ -41,10 +41,10 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
         /// </summary>
         protected virtual unsafe void Free()
         {
-            Buffer* ptr = data;
-            if (ptr != null)
+            Buffer* buffer = data;
+            if (buffer != null)
             {
-                NativeMethods.ReleaseBuffer((RefCount*)ptr);
+                NativeMethods.ReleaseBuffer((RefCount*)buffer);
             }
             data = null;
             dataOffset = 0;
@@ -236,13 +236,13 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
         {
             get
             {
-                Buffer* ptr = data;
-                if (ptr == null)
+                Buffer* buffer = data;
+                if (buffer == null)
                 {
                     return null;
                 }
-                sbyte* ptr2 = (sbyte*)NativeMethods.GetBufferData(ptr);
-                return (void*)((long)dataOffset + (long)ptr2);
+                sbyte* bufferData = (sbyte*)NativeMethods.GetBufferData(buffer);
+                return (void*)((long)dataOffset + (long)bufferData);
             }
         }
 
@@ -250,8 +250,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
         {
             get
             {
-                Size result = new Size(Width, Height);
-                return result;
+                return new Size(Width, Height);
             }
         }
 

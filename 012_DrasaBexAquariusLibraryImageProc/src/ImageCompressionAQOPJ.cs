@@ -9,12 +9,12 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe static bool DecompressJPEG2000Lossless(byte* srcBuffer, uint srcBufferSize, Image destImage)
 		{
-			uint num;
+			uint capacity;
 			// The capacity passed to the decoder is width times height times bytes per pixel, for
 			// example 512 x 512 x 2 = 524288 bytes; stride padding is not counted.
-			uint num2 = (uint)(destImage.Width * destImage.Height);
-			num = (uint)destImage.BytePerPixel * num2;
-			return Module1.fs(srcBuffer, srcBufferSize, (byte*)destImage.PixelData, num);
+			uint pixelCount = (uint)(destImage.Width * destImage.Height);
+			capacity = (uint)destImage.BytePerPixel * pixelCount;
+			return Module1.fs(srcBuffer, srcBufferSize, (byte*)destImage.PixelData, capacity);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]

@@ -14,34 +14,34 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			// must be moved by the same offset.
 			if (ImageFormatHelper.IsSigned(image.Format))
 			{
-				int num = 0;
-				ImageSignedToUnsigned.Execute(image, bitsStored, out num);
-				// The shift adds num to every stored value, so the intercept drops by num times
-				// slope to keep the same modality values; with num 32768 and slope 1, an intercept
+				int offset = 0;
+				ImageSignedToUnsigned.Execute(image, bitsStored, out offset);
+				// The shift adds offset to every stored value, so the intercept drops by offset times
+				// slope to keep the same modality values; with offset 32768 and slope 1, an intercept
 				// of -1024 becomes -33792.
-				rescaleIntercept = rescaleIntercept - (int)(((double)num) * rescaleSlope);
+				rescaleIntercept = rescaleIntercept - (int)(((double)offset) * rescaleSlope);
 				// Equal min and max mean no range was supplied, and it is measured later from the
 				// shifted pixels, so it is left unshifted here.
 				if (minPixelValue != maxPixelValue)
 				{
-					minPixelValue = num + minPixelValue;
-					maxPixelValue = num + maxPixelValue;
+					minPixelValue = offset + minPixelValue;
+					maxPixelValue = offset + maxPixelValue;
 				}
 			}
 			Image destImage = new Image(image.Width, image.Height, 0, format);
-			List<ImageLUTBuilderItem> list = new List<ImageLUTBuilderItem>();
+			List<ImageLUTBuilderItem> lutItems = new List<ImageLUTBuilderItem>();
 			// The modality step is added only when it changes values; the identity slope 1 and
 			// intercept 0 is skipped.
 			if (rescaleSlope != 1.0 || rescaleIntercept != 0)
 			{
-				list.Add(new ImageLUTBuilderItemModalityLUTRescaleSlopeIntercept(rescaleSlope, rescaleIntercept));
+				lutItems.Add(new ImageLUTBuilderItemModalityLUTRescaleSlopeIntercept(rescaleSlope, rescaleIntercept));
 			}
-			list.Add(new ImageLUTBuilderItemVOILUTLinear(windowLevel, windowWidth, 8));
+			lutItems.Add(new ImageLUTBuilderItemVOILUTLinear(windowLevel, windowWidth, 8));
 			// MONOCHROME1 shows low values as bright, so the windowed output is inverted after the
 			// VOI step.
 			if (String.Compare(photometricInterpretation, "MONOCHROME1", StringComparison.OrdinalIgnoreCase) == 0)
 			{
-				list.Add(new ImageLUTBuilderItemInvert(8));
+				lutItems.Add(new ImageLUTBuilderItemInvert(8));
 			}
 			// The range is measured only after any signed shift, so it matches the pixels the LUT
 			// will index.
@@ -56,7 +56,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			ImageLUT imageLUT = new ImageLUT();
 			imageLUT.Source = image;
 			imageLUT.Destination = destImage;
-			imageLUT.LutData = ImageLUTBuilder.BuildLUT(list, imageLUT.Source.Format, minPixelValue, maxPixelValue, format, null);
+			imageLUT.LutData = ImageLUTBuilder.BuildLUT(lutItems, imageLUT.Source.Format, minPixelValue, maxPixelValue, format, null);
 			imageLUT.Execute();
 			// The destination replaces the caller's image before the source is disposed, so the
 			// reference never points at freed data.
@@ -96,33 +96,33 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 		{
 			if (image.Format == ImageFormat.Color24BitPlaneOrder)
 			{
-				Image image2 = new Image(image.Width, image.Height, 0, ImageFormat.Color24BitPixelOrder);
-				// Each plane holds height times width bytes with no padding, so G starts at num
-				// and B at 2 * num.
-				int num = image.Height*image.Width;
-				byte* ptr = (byte*)((void*)image.PixelData);
-				byte* ptr2 = (byte*)((void*)((IntPtr)((void*)image.PixelData) + num));
-				byte* ptr3 = (byte*)((void*)((IntPtr)((void*)image.PixelData) + num * 2));
-				byte* ptr4 = (byte*)((void*)image2.PixelData);
+				Image destImage = new Image(image.Width, image.Height, 0, ImageFormat.Color24BitPixelOrder);
+				// Each plane holds height times width bytes with no padding, so G starts at planeSize
+				// and B at 2 * planeSize.
+				int planeSize = image.Height*image.Width;
+				byte* sourceR = (byte*)image.PixelData;
+				byte* sourceG = (byte*)image.PixelData + planeSize;
+				byte* sourceB = (byte*)image.PixelData + planeSize * 2;
+				byte* destRow = (byte*)destImage.PixelData;
 				for (int i = 0; i < image.Height; i++)
 				{
-					byte* ptr5 = ptr4;
+					byte* dest = destRow;
 					for (int j = 0; j < image.Width; j++)
 					{
-						*(ptr5++) = *(ptr++);
-						*(ptr5++) = *(ptr2++);
-						*(ptr5++) = *(ptr3++);
+						*(dest++) = *(sourceR++);
+						*(dest++) = *(sourceG++);
+						*(dest++) = *(sourceB++);
 					}
 					// Only the destination uses its stride; the planar source is read as tightly
 					// packed.
-					ptr4 += image2.Stride;
+					destRow += destImage.Stride;
 				}
 				IDisposable disposable = image as IDisposable;
 				if (disposable != null)
 				{
 					disposable.Dispose();
 				}
-				image = image2;
+				image = destImage;
 			}
 		}
 
@@ -132,16 +132,16 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 		public static void ConvertTo32Bit(ref Image image, string photometricInterpretation)
 		{
 			Image destImage = new Image(image.Width, image.Height, 0, ImageFormat.Color32BitPixelOrder);
-			List<ImageLUTBuilderItem> list = new List<ImageLUTBuilderItem>();
-			list.Add(new ImageLUTBuilderItemVOILUTLinear(127.0, 256.0, 8));
+			List<ImageLUTBuilderItem> lutItems = new List<ImageLUTBuilderItem>();
+			lutItems.Add(new ImageLUTBuilderItemVOILUTLinear(127.0, 256.0, 8));
 			if (String.Compare(photometricInterpretation, "MONOCHROME1", StringComparison.OrdinalIgnoreCase) == 0)
 			{
-				list.Add(new ImageLUTBuilderItemInvert(8));
+				lutItems.Add(new ImageLUTBuilderItemInvert(8));
 			}
 			ImageLUT imageLUT = new ImageLUT();
 			imageLUT.Source = image;
 			imageLUT.Destination = destImage;
-			imageLUT.LutData = ImageLUTBuilder.BuildLUT(list, image.Format, 0, 255, destImage.Format, null);
+			imageLUT.LutData = ImageLUTBuilder.BuildLUT(lutItems, image.Format, 0, 255, destImage.Format, null);
 			imageLUT.Execute();
 			ImageLUTData lutData = imageLUT.LutData;
 			if (lutData != null)
@@ -173,7 +173,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 				int imageSize = image.ImageSize;
 				// The swap counts 16-bit elements, so the byte size is halved, for example 1024
 				// bytes gives 512 swaps.
-				Module1.ippsSwapBytes_16u_I((ushort*)((void*)pixelData), imageSize / 2);
+				Module1.ippsSwapBytes_16u_I((ushort*)pixelData, imageSize / 2);
 			}
 		}
 
@@ -186,84 +186,84 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 		/// </summary>
 		private unsafe static void ApplyRgbLut8BitSource8BitLut(byte* sourcePixelData, int sourceStride, int width, int height, byte* destPixelData, int destStride, int startR, int endR, byte* pRLut, int startG, int endG, byte* pGLut, int startB, int endB, byte* pBLut, int lutShift)
 		{
-			byte* ptr = sourcePixelData;
-			byte* ptr4;
+			byte* sourceRow = sourcePixelData;
+			byte* dest;
 			if (0 < height)
 			{
-				int num = height;
-				byte* ptr2 = destPixelData;
+				int rowsLeft = height;
+				byte* destRow = destPixelData;
 				do
 				{
-					byte* ptr3 = ptr;
-					ptr4 = ptr2;
+					byte* source = sourceRow;
+					dest = destRow;
 					if (0 < width)
 					{
-						byte b = (byte)lutShift;
-						int num2 = width;
+						byte shift = (byte)lutShift;
+						int columnsLeft = width;
 						do
 						{
-							byte b2 = *ptr3;
-							byte b3;
+							byte pixel = *source;
+							byte red;
 							// Values below a LUT's start take its first entry and values at or
 							// past its end take its last, so reads stay inside [start, end).
-							if (b2 < startR)
+							if (pixel < startR)
 							{
-								b3 = *pRLut;
+								red = *pRLut;
 							}
 							else
 							{
-								if (b2 >= endR)
+								if (pixel >= endR)
 								{
-									b3 = *(pRLut + (endR - startR) - 1);
+									red = *(pRLut + (endR - startR) - 1);
 								}
 								else
 								{
-									b3 = *(b2 - startR + pRLut);
+									red = *(pixel - startR + pRLut);
 								}
 							}
-							byte b4;
-							if (b2 < startG)
+							byte green;
+							if (pixel < startG)
 							{
-								b4 = *pGLut;
+								green = *pGLut;
 							}
 							else
 							{
-								if (b2 >= endG)
+								if (pixel >= endG)
 								{
-									b4 = *(pGLut + (endG - startG) - 1);
+									green = *(pGLut + (endG - startG) - 1);
 								}
 								else
 								{
-									b4 = *(b2 - startG + pGLut);
+									green = *(pixel - startG + pGLut);
 								}
 							}
-							byte b5;
-							if (b2 < startB)
+							byte blue;
+							if (pixel < startB)
 							{
-								b5 = *pBLut;
+								blue = *pBLut;
 							}
 							else
 							{
-								if (b2 >= endB)
+								if (pixel >= endB)
 								{
-									b5 = *(pBLut + (endB - startB) - 1);
+									blue = *(pBLut + (endB - startB) - 1);
 								}
 								else
 								{
-									b5 = *(b2 - startB + pBLut);
+									blue = *(pixel - startB + pBLut);
 								}
 							}
-							*(ptr4++) = (byte)((int)b3 >> (int)b);
-							*(ptr4++) = (byte)((int)b4 >> (int)b);
-							*(ptr4++) = (byte)((int)b5 >> (int)b);
-							ptr3++;
-						} while (--num2 > 0);
+							*(dest++) = (byte)(red >> shift);
+							*(dest++) = (byte)(green >> shift);
+							*(dest++) = (byte)(blue >> shift);
+							source++;
+						} while (--columnsLeft > 0);
 					}
 					// Rows advance by stride, so padding at the end of a row is never read or
 					// written.
-					ptr += sourceStride;
-					ptr2 += destStride;
-				} while (--num > 0);
+					sourceRow += sourceStride;
+					destRow += destStride;
+				} while (--rowsLeft > 0);
 			}
 		}
 
@@ -273,80 +273,80 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 		/// </summary>
 		private unsafe static void ApplyRgbLut8BitSource16BitLut(byte* sourcePixelData, int sourceStride, int width, int height, byte* destPixelData, int destStride, int startR, int endR, ushort* pRLut, int startG, int endG, ushort* pGLut, int startB, int endB, ushort* pBLut, int lutShift)
 		{
-			byte* ptr = sourcePixelData;
-			byte* ptr4;
+			byte* sourceRow = sourcePixelData;
+			byte* dest;
 			if (0 < height)
 			{
-				int num = height;
-				byte* ptr2 = destPixelData;
+				int rowsLeft = height;
+				byte* destRow = destPixelData;
 				do
 				{
-					byte* ptr3 = ptr;
-					ptr4 = ptr2;
+					byte* source = sourceRow;
+					dest = destRow;
 					if (0 < width)
 					{
-						ushort num2 = (ushort)lutShift;
-						int num3 = width;
+						ushort shift = (ushort)lutShift;
+						int columnsLeft = width;
 						do
 						{
-							byte b = *ptr3;
-							ushort num4;
-							if (b < startR)
+							byte pixel = *source;
+							ushort red;
+							if (pixel < startR)
 							{
-								num4 = *pRLut;
+								red = *pRLut;
 							}
 							else
 							{
-								if (b >= endR)
+								if (pixel >= endR)
 								{
-									num4 = *(pRLut + (endR - startR) - 1);
+									red = *(pRLut + (endR - startR) - 1);
 								}
 								else
 								{
-									num4 = *(b - startR + pRLut);
+									red = *(pixel - startR + pRLut);
 								}
 							}
-							ushort num5;
-							if (b < startG)
+							ushort green;
+							if (pixel < startG)
 							{
-								num5 = *pGLut;
+								green = *pGLut;
 							}
 							else
 							{
-								if (b >= endG)
+								if (pixel >= endG)
 								{
-									num5 = *(pGLut + (endG - startG) - 1);
+									green = *(pGLut + (endG - startG) - 1);
 								}
 								else
 								{
-									num5 = *(b - startG + pGLut);
+									green = *(pixel - startG + pGLut);
 								}
 							}
-							ushort num6;
-							if (b < startB)
+							ushort blue;
+							if (pixel < startB)
 							{
-								num6 = *pBLut;
+								blue = *pBLut;
 							}
 							else
 							{
-								if (b >= endB)
+								if (pixel >= endB)
 								{
-									num6 = *(pBLut + (endB - startB) - 1);
+									blue = *(pBLut + (endB - startB) - 1);
 								}
 								else
 								{
-									num6 = *(b - startB + pBLut);
+									blue = *(pixel - startB + pBLut);
 								}
 							}
-							*(ptr4++) = (byte)(num4 >> (int)num2);
-							*(ptr4++) = (byte)(num5 >> (int)num2);
-							*(ptr4++) = (byte)(num6 >> (int)num2);
-							ptr3++;
-						} while (--num3 > 0);
+							*(dest++) = (byte)(red >> shift);
+							*(dest++) = (byte)(green >> shift);
+							*(dest++) = (byte)(blue >> shift);
+							source++;
+						} while (--columnsLeft > 0);
 					}
-					ptr += sourceStride;
-					ptr2 += destStride;
-				} while (--num > 0);
+					sourceRow += sourceStride;
+					destRow += destStride;
+				} while (--rowsLeft > 0);
 			}
 		}
 
@@ -356,80 +356,80 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 		/// </summary>
 		private unsafe static void ApplyRgbLut16BitSource8BitLut(ushort* sourcePixelData, int sourceStride, int width, int height, byte* destPixelData, int destStride, int startR, int endR, byte* pRLut, int startG, int endG, byte* pGLut, int startB, int endB, byte* pBLut, int lutShift)
 		{
-			byte* ptr = (byte*)sourcePixelData;
-			byte* ptr4;
+			byte* sourceRow = (byte*)sourcePixelData;
+			byte* dest;
 			if (0 < height)
 			{
-				int num = height;
-				byte* ptr2 = destPixelData;
+				int rowsLeft = height;
+				byte* destRow = destPixelData;
 				do
 				{
-					ushort* ptr3 = (ushort*)ptr;
-					ptr4 = ptr2;
+					ushort* source = (ushort*)sourceRow;
+					dest = destRow;
 					if (0 < width)
 					{
-						byte b = (byte)lutShift;
-						int num2 = width;
+						byte shift = (byte)lutShift;
+						int columnsLeft = width;
 						do
 						{
-							ushort num3 = *ptr3;
-							byte b2;
-							if (num3 < startR)
+							ushort pixel = *source;
+							byte red;
+							if (pixel < startR)
 							{
-								b2 = *pRLut;
+								red = *pRLut;
 							}
 							else
 							{
-								if (num3 >= endR)
+								if (pixel >= endR)
 								{
-									b2 = *(pRLut + (endR - startR) - 1);
+									red = *(pRLut + (endR - startR) - 1);
 								}
 								else
 								{
-									b2 = *(num3 - startR + pRLut);
+									red = *(pixel - startR + pRLut);
 								}
 							}
-							byte b3;
-							if (num3 < startG)
+							byte green;
+							if (pixel < startG)
 							{
-								b3 = *pGLut;
+								green = *pGLut;
 							}
 							else
 							{
-								if (num3 >= endG)
+								if (pixel >= endG)
 								{
-									b3 = *(pGLut + (endG - startG) - 1);
+									green = *(pGLut + (endG - startG) - 1);
 								}
 								else
 								{
-									b3 = *(num3 - startG + pGLut);
+									green = *(pixel - startG + pGLut);
 								}
 							}
-							byte b4;
-							if (num3 < startB)
+							byte blue;
+							if (pixel < startB)
 							{
-								b4 = *pBLut;
+								blue = *pBLut;
 							}
 							else
 							{
-								if (num3 >= endB)
+								if (pixel >= endB)
 								{
-									b4 = *(pBLut + (endB - startB) - 1);
+									blue = *(pBLut + (endB - startB) - 1);
 								}
 								else
 								{
-									b4 = *(num3 - startB + pBLut);
+									blue = *(pixel - startB + pBLut);
 								}
 							}
-							*(ptr4++) = (byte)((int)b2 >> (int)b);
-							*(ptr4++) = (byte)((int)b3 >> (int)b);
-							*(ptr4++) = (byte)((int)b4 >> (int)b);
-							ptr3++;
-						} while (--num2 > 0);
+							*(dest++) = (byte)(red >> shift);
+							*(dest++) = (byte)(green >> shift);
+							*(dest++) = (byte)(blue >> shift);
+							source++;
+						} while (--columnsLeft > 0);
 					}
-					ptr += sourceStride;
-					ptr2 += destStride;
-				} while (--num > 0);
+					sourceRow += sourceStride;
+					destRow += destStride;
+				} while (--rowsLeft > 0);
 			}
 		}
 
@@ -439,80 +439,80 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 		/// </summary>
 		private unsafe static void ApplyRgbLut16BitSource16BitLut(ushort* sourcePixelData, int sourceStride, int width, int height, byte* destPixelData, int destStride, int startR, int endR, ushort* pRLut, int startG, int endG, ushort* pGLut, int startB, int endB, ushort* pBLut, int lutShift)
 		{
-			byte* ptr = (byte*)sourcePixelData;
-			byte* ptr4;
+			byte* sourceRow = (byte*)sourcePixelData;
+			byte* dest;
 			if (0 < height)
 			{
-				int num = height;
-				byte* ptr2 = destPixelData;
+				int rowsLeft = height;
+				byte* destRow = destPixelData;
 				do
 				{
-					ushort* ptr3 = (ushort*)ptr;
-					ptr4 = ptr2;
+					ushort* source = (ushort*)sourceRow;
+					dest = destRow;
 					if (0 < width)
 					{
-						ushort num2 = (ushort)lutShift;
-						int num3 = width;
+						ushort shift = (ushort)lutShift;
+						int columnsLeft = width;
 						do
 						{
-							ushort num4 = *ptr3;
-							ushort num5;
-							if (num4 < startR)
+							ushort pixel = *source;
+							ushort red;
+							if (pixel < startR)
 							{
-								num5 = *pRLut;
+								red = *pRLut;
 							}
 							else
 							{
-								if (num4 >= endR)
+								if (pixel >= endR)
 								{
-									num5 = *(pRLut + (endR - startR) - 1);
+									red = *(pRLut + (endR - startR) - 1);
 								}
 								else
 								{
-									num5 = *(num4 - startR + pRLut);
+									red = *(pixel - startR + pRLut);
 								}
 							}
-							ushort num6;
-							if (num4 < startG)
+							ushort green;
+							if (pixel < startG)
 							{
-								num6 = *pGLut;
+								green = *pGLut;
 							}
 							else
 							{
-								if (num4 >= endG)
+								if (pixel >= endG)
 								{
-									num6 = *(pGLut + (endG - startG) - 1);
+									green = *(pGLut + (endG - startG) - 1);
 								}
 								else
 								{
-									num6 = *(num4 - startG + pGLut);
+									green = *(pixel - startG + pGLut);
 								}
 							}
-							ushort num7;
-							if (num4 < startB)
+							ushort blue;
+							if (pixel < startB)
 							{
-								num7 = *pBLut;
+								blue = *pBLut;
 							}
 							else
 							{
-								if (num4 >= endB)
+								if (pixel >= endB)
 								{
-									num7 = *(pBLut + (endB - startB) - 1);
+									blue = *(pBLut + (endB - startB) - 1);
 								}
 								else
 								{
-									num7 = *(num4 - startB + pBLut);
+									blue = *(pixel - startB + pBLut);
 								}
 							}
-							*(ptr4++) = (byte)(num5 >> (int)num2);
-							*(ptr4++) = (byte)(num6 >> (int)num2);
-							*(ptr4++) = (byte)(num7 >> (int)num2);
-							ptr3++;
-						} while (--num3 > 0);
+							*(dest++) = (byte)(red >> shift);
+							*(dest++) = (byte)(green >> shift);
+							*(dest++) = (byte)(blue >> shift);
+							source++;
+						} while (--columnsLeft > 0);
 					}
-					ptr += sourceStride;
-					ptr2 += destStride;
-				} while (--num > 0);
+					sourceRow += sourceStride;
+					destRow += destStride;
+				} while (--rowsLeft > 0);
 			}
 		}
 	}

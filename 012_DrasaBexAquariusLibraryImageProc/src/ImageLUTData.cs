@@ -110,34 +110,34 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 
 		public unsafe int[] ToArray()
 		{
-			int num = this.numberOfElements;
-			int[] array = new int[num];
+			int count = this.numberOfElements;
+			int[] values = new int[count];
 			// BytesPerElement is checked for every element, so an unsupported size throws before
 			// the first copy. An empty table returns an empty array.
-			int num2 = 0;
-			if (0 < num)
+			int index = 0;
+			if (0 < count)
 			{
 				do
 				{
 					switch (this.elementBytes)
 					{
 					case 1:
-						array[num2] = (int)((byte*)this.GetData()->Value)[num2];
+						values[index] = (int)((byte*)this.GetData()->Value)[index];
 						break;
 					case 2:
-						array[num2] = (int)((ushort*)this.GetData()->Value)[num2];
+						values[index] = (int)((ushort*)this.GetData()->Value)[index];
 						break;
 					case 4:
-						array[num2] = ((int*)this.GetData()->Value)[num2];
+						values[index] = ((int*)this.GetData()->Value)[index];
 						break;
 					default:
 						throw new InvalidImageFormatException();
 					}
-					num2++;
+					index++;
 				}
-				while (num2 < this.numberOfElements);
+				while (index < this.numberOfElements);
 			}
-			return array;
+			return values;
 		}
 
 		public unsafe Stream ToStream()
@@ -481,15 +481,15 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			ImageLUTData imageLUTData = new ImageLUTData();
 			imageLUTData.NumberOfElements = workingLUT.NumberOfElements;
 			imageLUTData.BytesPerElement = 1;
-			byte* value = (byte*)imageLUTData.GetData()->Value;
+			byte* entries = (byte*)imageLUTData.GetData()->Value;
 			if (workingLUT.GrayScale)
 			{
-				double* value2 = (double*)workingLUT.GetData()->Value;
+				double* grayValues = (double*)workingLUT.GetData()->Value;
 				// Only entries from minPixelValue to maxPixelValue are written. Entries outside
 				// that range keep whatever the allocation left there.
 				for (int i = minPixelValue; i <= maxPixelValue; i++)
 				{
-					*(value + i) = (byte)((uint)value2[i] & 255u);
+					*(entries + i) = (byte)((uint)grayValues[i] & 255u);
 				}
 				if (pixelPadding != null)
 				{
@@ -499,7 +499,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 					// lie inside the table.
 					for (int j = pixelPadding.StartValue; j <= pixelPadding.EndValue; j++)
 					{
-						*(value + j) = b;
+						*(entries + j) = b;
 					}
 				}
 				else
@@ -511,17 +511,17 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			}
 			else
 			{
-				long* value3 = (long*)workingLUT.GetData()->Value;
+				long* colorValues = (long*)workingLUT.GetData()->Value;
 				for (int k = minPixelValue; k <= maxPixelValue; k++)
 				{
-					*(value + k) = (byte)value3[k];
+					*(entries + k) = (byte)colorValues[k];
 				}
 				if (pixelPadding != null)
 				{
 					byte g = pixelPadding.Color.G;
 					for (int l = pixelPadding.StartValue; l <= pixelPadding.EndValue; l++)
 					{
-						*(value + l) = g;
+						*(entries + l) = g;
 					}
 				}
 				else
@@ -537,28 +537,27 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			ImageLUTData imageLUTData = new ImageLUTData();
 			imageLUTData.NumberOfElements = workingLUT.NumberOfElements;
 			imageLUTData.BytesPerElement = 4;
-			uint* value = (uint*)imageLUTData.GetData()->Value;
-			double* value2 = (double*)workingLUT.GetData()->Value;
+			uint* entries = (uint*)imageLUTData.GetData()->Value;
+			double* grayValues = (double*)workingLUT.GetData()->Value;
 			for (int i = minPixelValue; i <= maxPixelValue; i++)
 			{
 				// Values are truncated and clamped only above 1023. Negative values are not
 				// clamped.
-				int num = (int)value2[i];
-				if (num > 1023)
+				int level = (int)grayValues[i];
+				if (level > 1023)
 				{
-					num = 1023;
+					level = 1023;
 				}
-				int num2 = num;
-				*(value + i) = (uint)num2 * 1049601u - 1073741824u;
+				*(entries + i) = (uint)level * 1049601u - 1073741824u;
 			}
 			if (pixelPadding != null)
 			{
 				// Padding uses the green value with the same 2^30 wrap, so it lands only in bits
 				// 0-9 with the top two bits set.
-				uint num3 = (uint)pixelPadding.Color.G;
+				uint gray = (uint)pixelPadding.Color.G;
 				for (int j = pixelPadding.StartValue; j <= pixelPadding.EndValue; j++)
 				{
-					*(value + j) = num3 - 1073741824u;
+					*(entries + j) = gray - 1073741824u;
 				}
 			}
 			return imageLUTData;
@@ -569,18 +568,18 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			ImageLUTData imageLUTData = new ImageLUTData();
 			imageLUTData.NumberOfElements = workingLUT.NumberOfElements;
 			imageLUTData.BytesPerElement = 2;
-			ushort* value = (ushort*)imageLUTData.GetData()->Value;
-			double* value2 = (double*)workingLUT.GetData()->Value;
+			ushort* entries = (ushort*)imageLUTData.GetData()->Value;
+			double* grayValues = (double*)workingLUT.GetData()->Value;
 			for (int i = minPixelValue; i <= maxPixelValue; i++)
 			{
-				*(value + i) = (ushort)((uint)value2[i] & 65535u);
+				*(entries + i) = (ushort)((uint)grayValues[i] & 65535u);
 			}
 			if (pixelPadding != null)
 			{
 				ushort g = pixelPadding.Color.G;
 				for (int j = pixelPadding.StartValue; j <= pixelPadding.EndValue; j++)
 				{
-					*(value + j) = g;
+					*(entries + j) = g;
 				}
 			}
 			else
@@ -595,31 +594,31 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			ImageLUTData imageLUTData = new ImageLUTData();
 			imageLUTData.NumberOfElements = workingLUT.NumberOfElements;
 			imageLUTData.BytesPerElement = 4;
-			uint* value = (uint*)imageLUTData.GetData()->Value;
+			uint* entries = (uint*)imageLUTData.GetData()->Value;
 			if (workingLUT.GrayScale)
 			{
-				double* value2 = (double*)workingLUT.GetData()->Value;
+				double* grayValues = (double*)workingLUT.GetData()->Value;
 				for (int i = minPixelValue; i <= maxPixelValue; i++)
 				{
-					*(value + i) = ((uint)Math.Round(value2[i], MidpointRounding.AwayFromZero) & 255u) * 65793u - 16777216u;
+					*(entries + i) = ((uint)Math.Round(grayValues[i], MidpointRounding.AwayFromZero) & 255u) * 65793u - 16777216u;
 				}
 			}
 			else
 			{
-				long* value3 = (long*)workingLUT.GetData()->Value;
+				long* colorValues = (long*)workingLUT.GetData()->Value;
 				for (int j = minPixelValue; j <= maxPixelValue; j++)
 				{
-					*(value + j) = (uint)value3[j];
+					*(entries + j) = (uint)colorValues[j];
 				}
 			}
 			if (pixelPadding != null)
 			{
 				// 32-bit padding stores the full ARGB colour, unlike the narrower formats, which
 				// use only green.
-				uint num = (uint)pixelPadding.Color.ToArgb();
+				uint argb = (uint)pixelPadding.Color.ToArgb();
 				for (int k = pixelPadding.StartValue; k <= pixelPadding.EndValue; k++)
 				{
-					*(value + k) = num;
+					*(entries + k) = argb;
 				}
 			}
 			else
@@ -640,15 +639,15 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 				return 0;
 			}
 			int result = 0;
-			int num = 1;
+			int power = 1;
 			if (1 <= x)
 			{
 				do
 				{
-					num <<= 1;
+					power <<= 1;
 					result++;
 				}
-				while (num <= x);
+				while (power <= x);
 			}
 			return result;
 		}
@@ -664,22 +663,22 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			{
 				return -prev_power2_even(-x);
 			}
-			int num = 0;
-			int num2 = 1;
+			int bits = 0;
+			int power = 1;
 			if (1 <= x)
 			{
 				do
 				{
-					num2 <<= 1;
-					num++;
+					power <<= 1;
+					bits++;
 				}
-				while (num2 <= x);
+				while (power <= x);
 			}
-			if (num % 2 != 0)
+			if (bits % 2 != 0)
 			{
-				num2 <<= 1;
+				power <<= 1;
 			}
-			return num2;
+			return power;
 		}
 
 		/// <summary>
@@ -692,28 +691,28 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			{
 				return -next_power2_even(-x);
 			}
-			int num = 0;
-			int num2 = 1;
+			int bits = 0;
+			int power = 1;
 			if (1 <= x)
 			{
 				do
 				{
-					num2 <<= 1;
-					num++;
+					power <<= 1;
+					bits++;
 				}
-				while (num2 <= x);
+				while (power <= x);
 			}
-			if (num % 2 == 0)
+			if (bits % 2 == 0)
 			{
-				num2 >>= 1;
+				power >>= 1;
 			}
-			return num2 >> 1;
+			return power >> 1;
 		}
 
 		public unsafe static ImageLUTData BuildLUT(IList<ImageLUTBuilderItem> items, ImageFormat sourceFormat, int minPixelValue, int maxPixelValue, ImageFormat destinationFormat, ImageLUTBuilderPixelPadding pixelPadding)
 		{
 			Module1.initIPP();
-			ImageLUTBuilderData imageLUTBuilderData2;
+			ImageLUTBuilderData workingData;
 			ImageLUTBuilderData imageLUTBuilderData = new ImageLUTBuilderData();
 			switch (sourceFormat)
 			{
@@ -740,7 +739,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			}
 			imageLUTBuilderData.OutputMinValue = (double)minPixelValue;
 			imageLUTBuilderData.OutputMaxValue = (double)maxPixelValue;
-			imageLUTBuilderData2 = imageLUTBuilderData;
+			workingData = imageLUTBuilderData;
 			double* value = (double*)imageLUTBuilderData.GetData()->Value;
 			double* pDst = value + minPixelValue;
 			int len = maxPixelValue - minPixelValue + 1;
@@ -752,7 +751,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			// cannot be reused.
 			for (int i = 0; i < items.Count; i++)
 			{
-				imageLUTBuilderData2 = items[i].Execute(imageLUTBuilderData2, minPixelValue, maxPixelValue);
+				workingData = items[i].Execute(workingData, minPixelValue, maxPixelValue);
 				IDisposable disposable = items[i];
 				if (disposable != null)
 				{
@@ -762,33 +761,33 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			}
 			// Any destination that is not 10- or 16-bit, including 32-bit colour, is treated as an
 			// 8-bit range.
-			int num = 256;
+			int outputRange = 256;
 			int shift = 8;
 			if (destinationFormat == ImageFormat.GrayscaleUnsigned10Bit)
 			{
-				num = 1024;
+				outputRange = 1024;
 				shift = 10;
 			}
 			else if (destinationFormat == ImageFormat.GrayscaleUnsigned16Bit)
 			{
-				num = 65536;
+				outputRange = 65536;
 				shift = 16;
 			}
 			// Results past the destination range are rescaled over a window that is widened to
 			// even powers of two. For example, outputs 0..4095 into an 8-bit destination give prev
 			// 0 and next 4096, so the window has centre 2048 and width 4096, with shift 8.
-			if (imageLUTBuilderData2.OutputMaxValue >= (double)num)
+			if (workingData.OutputMaxValue >= (double)outputRange)
 			{
-				int num2 = prev_power2_even((int)imageLUTBuilderData2.OutputMinValue);
-				int num3 = next_power2_even((int)imageLUTBuilderData2.OutputMaxValue);
+				int lowerBound = prev_power2_even((int)workingData.OutputMinValue);
+				int upperBound = next_power2_even((int)workingData.OutputMaxValue);
 				// If both bounds round to the same power of two the window width would be zero, so
 				// no rescale is done.
-				if (num2 != num3)
+				if (lowerBound != upperBound)
 				{
-					ImageLUTBuilderItemVOILUTLinear imageLUTBuilderItemVOILUTLinear = new ImageLUTBuilderItemVOILUTLinear((num3 + num2) / 2, num3 - num2, shift);
+					ImageLUTBuilderItemVOILUTLinear imageLUTBuilderItemVOILUTLinear = new ImageLUTBuilderItemVOILUTLinear((upperBound + lowerBound) / 2, upperBound - lowerBound, shift);
 					// This runs over the whole table rather than just min..max, because every
 					// entry of the working data is passed on to the CreateXBitLUT step.
-					imageLUTBuilderItemVOILUTLinear.Execute(imageLUTBuilderData2, 0, imageLUTBuilderData2.NumberOfElements - 1);
+					imageLUTBuilderItemVOILUTLinear.Execute(workingData, 0, workingData.NumberOfElements - 1);
 					if (imageLUTBuilderItemVOILUTLinear != null)
 					{
 						imageLUTBuilderItemVOILUTLinear.Dispose();
@@ -801,22 +800,22 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			switch (destinationFormat)
 			{
 			case ImageFormat.GrayscaleUnsigned8Bit:
-				result = ImageLUTBuilder.Create8BitLUT(imageLUTBuilderData2, pixelPadding, minPixelValue, maxPixelValue);
+				result = ImageLUTBuilder.Create8BitLUT(workingData, pixelPadding, minPixelValue, maxPixelValue);
 				break;
 			case ImageFormat.GrayscaleUnsigned16Bit:
-				result = ImageLUTBuilder.Create16BitLUT(imageLUTBuilderData2, pixelPadding, minPixelValue, maxPixelValue);
+				result = ImageLUTBuilder.Create16BitLUT(workingData, pixelPadding, minPixelValue, maxPixelValue);
 				break;
 			case ImageFormat.Color32BitPixelOrder:
-				result = ImageLUTBuilder.Create32BitLUT(imageLUTBuilderData2, pixelPadding, minPixelValue, maxPixelValue);
+				result = ImageLUTBuilder.Create32BitLUT(workingData, pixelPadding, minPixelValue, maxPixelValue);
 				break;
 			case ImageFormat.GrayscaleUnsigned10Bit:
-				result = ImageLUTBuilder.Create10BitLUT(imageLUTBuilderData2, pixelPadding, minPixelValue, maxPixelValue);
+				result = ImageLUTBuilder.Create10BitLUT(workingData, pixelPadding, minPixelValue, maxPixelValue);
 				break;
 			}
-			IDisposable disposable2 = imageLUTBuilderData2;
-			if (disposable2 != null)
+			IDisposable workingDisposable = workingData;
+			if (workingDisposable != null)
 			{
-				disposable2.Dispose();
+				workingDisposable.Dispose();
 			}
 			result.MinPixelValue = minPixelValue;
 			result.MaxPixelValue = maxPixelValue;
@@ -828,15 +827,15 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 			ImageLUTData imageLUTData = new ImageLUTData();
 			imageLUTData.NumberOfElements = 256;
 			imageLUTData.BytesPerElement = 4;
-			uint* value = (uint*)imageLUTData.GetData()->Value;
+			uint* entries = (uint*)imageLUTData.GetData()->Value;
 			// Pack R, G and B into the low 24 bits as 0x00RRGGBB.
-			uint num = (uint)((int)color.R * 256 + (int)color.G) * 256u + (uint)color.B;
+			uint entry = (uint)((int)color.R * 256 + (int)color.G) * 256u + (uint)color.B;
 			for (int i = 0; i < imageLUTData.NumberOfElements; i++)
 			{
-				*(value + i) = num;
+				*(entries + i) = entry;
 				// The top byte counts up with the index, so entry i is (i << 24) | RGB. The last
 				// add wraps harmlessly after entry 255.
-				num += 16777216u;
+				entry += 16777216u;
 			}
 			return imageLUTData;
 		}
@@ -850,15 +849,15 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 		{
 			// If Init throws, the base image is disposed so that a partly built object does not
 			// keep its resources.
-			bool flag = false;
+			bool initialized = false;
 			try
 			{
 				this.Init(bitmapBuffer as BitmapBuffer);
-				flag = true;
+				initialized = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!initialized)
 				{
 					base.Dispose(true);
 				}

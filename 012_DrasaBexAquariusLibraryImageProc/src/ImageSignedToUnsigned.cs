@@ -71,14 +71,14 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 		/// </summary>
 		protected unsafe byte* BuildSignedToUnsignedLut8(int bitsAllocated, int bitsStored)
 		{
-			uint num = (uint)Math.Pow(2.0, (double)bitsAllocated);
-			double num2 = Math.Pow(2.0, (double)bitsStored);
-			uint num3 = (uint)num2 - 1u;
-			uint num4 = (uint)Math.Pow(2.0, (double)(bitsStored - 1));
-			uint num5 = (uint)(4294967295.0 - (num2 - 1.0));
-			byte* result = (byte*)Module1.jl(num);
-			uint num6 = 0u;
-			if (0u < num)
+			uint entryCount = (uint)Math.Pow(2.0, (double)bitsAllocated);
+			double storedRange = Math.Pow(2.0, (double)bitsStored);
+			uint valueMask = (uint)storedRange - 1u;
+			uint signBit = (uint)Math.Pow(2.0, (double)(bitsStored - 1));
+			uint signExtension = (uint)(4294967295.0 - (storedRange - 1.0));
+			byte* result = (byte*)Module1.AllocateNative(entryCount);
+			uint pattern = 0u;
+			if (0u < entryCount)
 			{
 				do
 				{
@@ -86,59 +86,59 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 					// If the sign bit of bitsStored is clear, the value is masked to bitsStored
 					// bits; otherwise the high bits are set to sign-extend it. With 12 stored
 					// bits, 0x800 becomes -2048.
-					if ((num6 & num4) == 0u)
+					if ((pattern & signBit) == 0u)
 					{
-						value = (int)(num6 & num3);
+						value = (int)(pattern & valueMask);
 					}
 					else
 					{
-						value = (int)(num6 | num5);
+						value = (int)(pattern | signExtension);
 					}
-					*(sbyte*)(num6 + result) = (sbyte)(value + 32768);
-					num6 += 1u;
+					*(sbyte*)(pattern + result) = (sbyte)(value + 32768);
+					pattern += 1u;
 				}
-				while (num6 < num);
+				while (pattern < entryCount);
 			}
 			return result;
 		}
 
 		protected unsafe ushort* BuildSignedToUnsignedLut16(int bitsAllocated, int bitsStored)
 		{
-			uint num = (uint)Math.Pow(2.0, (double)bitsAllocated);
-			double num2 = Math.Pow(2.0, (double)bitsStored);
-			uint num3 = (uint)num2 - 1u;
-			uint num4 = (uint)Math.Pow(2.0, (double)(bitsStored - 1));
-			uint num5 = (uint)(4294967295.0 - (num2 - 1.0));
-			uint num6;
-			if (num <= 2147483647u)
+			uint entryCount = (uint)Math.Pow(2.0, (double)bitsAllocated);
+			double storedRange = Math.Pow(2.0, (double)bitsStored);
+			uint valueMask = (uint)storedRange - 1u;
+			uint signBit = (uint)Math.Pow(2.0, (double)(bitsStored - 1));
+			uint signExtension = (uint)(4294967295.0 - (storedRange - 1.0));
+			uint tableBytes;
+			if (entryCount <= 2147483647u)
 			{
 				// The table needs two bytes per entry; the size is capped at uint.MaxValue when
 				// doubling would overflow.
-				num6 = num << 1;
+				tableBytes = entryCount << 1;
 			}
 			else
 			{
-				num6 = 4294967295u;
+				tableBytes = uint.MaxValue;
 			}
-			ushort* result = (ushort*)Module1.jl(num6);
-			uint num7 = 0u;
-			if (0u < num)
+			ushort* result = (ushort*)Module1.AllocateNative(tableBytes);
+			uint pattern = 0u;
+			if (0u < entryCount)
 			{
 				do
 				{
 					int value;
-					if ((num7 & num4) == 0u)
+					if ((pattern & signBit) == 0u)
 					{
-						value = (int)(num7 & num3);
+						value = (int)(pattern & valueMask);
 					}
 					else
 					{
-						value = (int)(num7 | num5);
+						value = (int)(pattern | signExtension);
 					}
-					*(short*)(result + num7) = (short)(value + 32768);
-					num7 += 1u;
+					*(short*)(result + pattern) = (short)(value + 32768);
+					pattern += 1u;
 				}
-				while (num7 < num);
+				while (pattern < entryCount);
 			}
 			return result;
 		}

@@ -1,6 +1,7 @@
 // Module1 members that Module1.cs and the library use and no file holds: the module's native start-up
 // state and functions (declared, as Module1.cs declares its other native functions), the decoder entry fs
-// that only the uncalled codec class reaches, and jl, the C heap allocation the signed-to-unsigned tables use.
+// that only the uncalled codec class reaches, and AllocateNative, the C heap allocation the
+// signed-to-unsigned tables use.
 internal partial class Module1
 {
     internal static bool dm;
@@ -81,7 +82,7 @@ internal partial class Module1
     /// <summary>
     /// Allocates size bytes from the native heap; the block is released with Marshal.FreeHGlobal.
     /// </summary>
-    internal static unsafe void* jl(uint size)
+    internal static unsafe void* AllocateNative(uint size)
     {
         return System.Runtime.InteropServices.Marshal.AllocHGlobal((System.IntPtr)size).ToPointer();
     }

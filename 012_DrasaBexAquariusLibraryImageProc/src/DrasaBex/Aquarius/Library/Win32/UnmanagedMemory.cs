@@ -99,41 +99,41 @@ namespace DrasaBex.Aquarius.Library.Win32
         /// </summary>
         public unsafe void Write(BinaryWriter writer, int length)
         {
-            byte[] array = new byte[65536];
+            byte[] buffer = new byte[65536];
             byte* data = _data;
-            int num = length;
+            int remaining = length;
             if (length > 0)
             {
-                int num2;
+                int chunk;
                 do
                 {
-                    num2 = ((num < 65536) ? num : 65536);
-                    Marshal.Copy((IntPtr)data, array, 0, num2);
-                    writer.Write(array, 0, num2);
-                    num -= num2;
-                    data += num2;
+                    chunk = ((remaining < 65536) ? remaining : 65536);
+                    Marshal.Copy((IntPtr)data, buffer, 0, chunk);
+                    writer.Write(buffer, 0, chunk);
+                    remaining -= chunk;
+                    data += chunk;
                 }
-                while (num > 0);
+                while (remaining > 0);
             }
         }
 
         public unsafe void Write(Stream stream, int length)
         {
-            byte[] array = new byte[65536];
+            byte[] buffer = new byte[65536];
             byte* data = _data;
-            int num = length;
+            int remaining = length;
             if (length > 0)
             {
-                int num2;
+                int chunk;
                 do
                 {
-                    num2 = ((num < 65536) ? num : 65536);
-                    Marshal.Copy((IntPtr)data, array, 0, num2);
-                    stream.Write(array, 0, num2);
-                    num -= num2;
-                    data += num2;
+                    chunk = ((remaining < 65536) ? remaining : 65536);
+                    Marshal.Copy((IntPtr)data, buffer, 0, chunk);
+                    stream.Write(buffer, 0, chunk);
+                    remaining -= chunk;
+                    data += chunk;
                 }
-                while (num > 0);
+                while (remaining > 0);
             }
         }
 

@@ -13,15 +13,15 @@ namespace DrasaBex.Aquarius.Library.Win32
         {
             // If the constructor fails after the base class is set up, the base stream is disposed
             // so it is not left half-built.
-            bool flag = false;
+            bool initialized = false;
             try
             {
                 _parent = parent;
-                flag = true;
+                initialized = true;
             }
             finally
             {
-                if (!flag)
+                if (!initialized)
                 {
                     base.Dispose(true);
                 }
