@@ -57,7 +57,7 @@ internal class DomainUnloadHandlerStack : Stack
 
 	[SecurityCritical]
 	[PrePrepareMethod]
-	private void OnDomainUnload(Object obj, EventArgs args)
+	private void OnDomainUnload(Object sender, EventArgs args)
 	{
 		bool lockTaken = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
@@ -72,7 +72,7 @@ internal class DomainUnloadHandlerStack : Stack
 				// exception stops the handlers that remain.
 				while (enumerator.MoveNext())
 				{
-					((EventHandler)enumerator.Current)(obj, args);
+					((EventHandler)enumerator.Current)(sender, args);
 				}
 			}
 			finally

@@ -42,14 +42,14 @@ internal class PrimaryNestedException : NestedExceptionBase
 	public override string ToString()
 	{
 		// Missing parts are printed as empty strings so the formatted layout stays intact.
-		string text = ((base.InnerException == null) ? string.Empty : base.InnerException.ToString());
-		string text2 = ((NestedException == null) ? string.Empty : NestedException.ToString());
-		object[] array = new object[4];
-		array[0] = GetType();
-		array[1] = ((base.Message == null) ? string.Empty : base.Message);
-		array[2] = ((text == null) ? string.Empty : text);
-		array[3] = ((text2 != null) ? text2 : string.Empty);
-		return string.Format(CultureInfo.CurrentCulture, "\n{0}: {1}\n--- Start of primary exception ---\n{2}\n--- End of primary exception ---\n\n--- Start of nested exception ---\n{3}\n--- End of nested exception ---\n", array);
+		string primaryText = ((base.InnerException == null) ? string.Empty : base.InnerException.ToString());
+		string nestedText = ((NestedException == null) ? string.Empty : NestedException.ToString());
+		object[] args = new object[4];
+		args[0] = GetType();
+		args[1] = ((base.Message == null) ? string.Empty : base.Message);
+		args[2] = ((primaryText == null) ? string.Empty : primaryText);
+		args[3] = ((nestedText != null) ? nestedText : string.Empty);
+		return string.Format(CultureInfo.CurrentCulture, NestedFormat, args);
 	}
 
 	[SecurityCritical]
