@@ -74,7 +74,7 @@ namespace DrasaBex.Aquarius.AquariusQuickStarter
             {
                 // State is reset on each call, so one finder can be reused, but it cannot run two
                 // searches at once.
-                bestHandle = (IntPtr)0;
+                bestHandle = IntPtr.Zero;
                 this.processId = processId;
 
                 EnumThreadWindowsCallback callback = new EnumThreadWindowsCallback(EnumWindowsCallback);
@@ -110,7 +110,7 @@ namespace DrasaBex.Aquarius.AquariusQuickStarter
                 // A main window has no owner (GW_OWNER is 4) and is visible. Owned popups and
                 // hidden windows are skipped.
                 return !(GetWindow(new HandleRef(this, handle),
-                   /*GW_OWNER*/ 4) != (IntPtr)0 || !IsWindowVisible
+                   /*GW_OWNER*/ 4) != IntPtr.Zero || !IsWindowVisible
                              (new HandleRef(this, handle)));
             }
 
