@@ -29,7 +29,8 @@ public class KeyTuple
     }
 
     /// <summary>
-    /// Negates the strict and equal tests.
+    /// Negates the strict and equal tests, so it is true when this key is greater than the given one:
+    /// VolumeImage reads a version at most 4.4.12.0 as !IsLessThanOrEqual(4, 4, 12, 0).
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     public bool IsLessThanOrEqual(int first, int second, int third, int fourth)
