@@ -2,23 +2,11 @@ using System.Runtime.InteropServices;
 
 internal partial class Module1
 {
-    static internal unsafe void RelocateEmptyA(ao7* self, ao7* other)
+    static internal unsafe void RelocateEmptyA(LabeledFloatListsAllocator* self, LabeledFloatListsAllocator* other)
     {
     }
 
-    static internal unsafe ape* InitTripleZeroA(ape* self, InitTag tag)
-    {
-        *(int*)self = 0;
-        *(int*)((nint)self + 4) = 0;
-        *(int*)((nint)self + 8) = 0;
-        return self;
-    }
-
-    static internal unsafe void RelocateEmptyB(ao9* self, ao9* other)
-    {
-    }
-
-    static internal unsafe apg* InitTripleZeroB(apg* self, InitTag tag)
+    static internal unsafe LabeledFloatListsStorage* InitTripleZeroA(LabeledFloatListsStorage* self, InitTag tag)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -26,11 +14,11 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe void RelocateEmptyC(apb* self, apb* other)
+    static internal unsafe void RelocateEmptyB(LabeledBlocksAllocator* self, LabeledBlocksAllocator* other)
     {
     }
 
-    static internal unsafe api* InitTripleZeroC(api* self, InitTag tag)
+    static internal unsafe LabeledBlocksStorage* InitTripleZeroB(LabeledBlocksStorage* self, InitTag tag)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -38,11 +26,23 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe void RelocateEmptyD(apd* self, apd* other)
+    static internal unsafe void RelocateEmptyC(DoubleAllocator* self, DoubleAllocator* other)
     {
     }
 
-    static internal unsafe apk* InitTripleZeroD(apk* self, InitTag tag)
+    static internal unsafe DoubleStorage* InitTripleZeroC(DoubleStorage* self, InitTag tag)
+    {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
+    }
+
+    static internal unsafe void RelocateEmptyD(DoublePairEntryAllocator* self, DoublePairEntryAllocator* other)
+    {
+    }
+
+    static internal unsafe DoublePairEntryStorage* InitTripleZeroD(DoublePairEntryStorage* self, InitTag tag)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -55,30 +55,30 @@ internal partial class Module1
     /// pointers must be 48-byte aligned relative to each other, otherwise the loop never reaches
     /// last.
     /// </summary>
-    static internal unsafe void DestroyRange48(ao3* first, ao3* last, ao7* allocator)
+    static internal unsafe void DestroyRange48(LabeledFloatLists* first, LabeledFloatLists* last, LabeledFloatListsAllocator* allocator)
     {
-        ao3* cursor = first;
+        LabeledFloatLists* cursor = first;
         // An empty range, where first equals last, is skipped so that no element is touched.
         if ((nint)first != (nint)last)
         {
             do
             {
                 a(cursor, 0U);
-                cursor = (ao3*)((nint)cursor + 48);
+                cursor = (LabeledFloatLists*)((nint)cursor + 48);
             }
             while ((nint)cursor != (nint)last);
         }
     }
 
-    static internal unsafe void CopyDoublesNoOp(double* first, double* last, apb* allocator)
+    static internal unsafe void CopyDoublesNoOp(double* first, double* last, DoubleAllocator* allocator)
     {
     }
 
-    static internal unsafe void CopyPairsNoOp(aor* first, aor* last, apd* allocator)
+    static internal unsafe void CopyPairsNoOp(DoublePairEntry* first, DoublePairEntry* last, DoublePairEntryAllocator* allocator)
     {
     }
 
-    static internal unsafe aor* CopyPairFields(aor* self, aor* other)
+    static internal unsafe DoublePairEntry* CopyPairFields(DoublePairEntry* self, DoublePairEntry* other)
     {
         *(double*)((nint)self + 8) = *(double*)((nint)other + 8);
         *(double*)((nint)self + 16) = *(double*)((nint)other + 16);
@@ -89,7 +89,7 @@ internal partial class Module1
     /// This is an element-wise copy of a 40-byte record: a character buffer at offset 0, an int at
     /// offset 24, and a block vector at offset 28.
     /// </summary>
-    static internal unsafe ao2* CopyElement40(ao2* self, ao2* other)
+    static internal unsafe LabeledBlocks* CopyElement40(LabeledBlocks* self, LabeledBlocks* other)
     {
         AssignCharBufferCopy((CharBuffer2*)self, (CharBuffer2*)other);
         *(int*)((nint)self + 24) = *(int*)((nint)other + 24);
@@ -101,7 +101,7 @@ internal partial class Module1
     /// This is an element-wise copy of a 48-byte record: a character buffer at offset 0, and two
     /// float buffers at offsets 24 and 36.
     /// </summary>
-    static internal unsafe ao3* CopyElement48(ao3* self, ao3* other)
+    static internal unsafe LabeledFloatLists* CopyElement48(LabeledFloatLists* self, LabeledFloatLists* other)
     {
         AssignCharBufferCopy((CharBuffer2*)self, (CharBuffer2*)other);
         AssignFloatBuffer((ChannelTail*)((nint)self + 24), (ChannelTail*)((nint)other + 24));
@@ -109,7 +109,7 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe apf* InitTripleZeroE(apf* self)
+    static internal unsafe LabeledFloatListsPointers* InitTripleZeroE(LabeledFloatListsPointers* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -121,31 +121,31 @@ internal partial class Module1
     /// Each element is 48 bytes, and the begin pointer is stored at offset 0. No bounds check is
     /// made, so index must be less than CountOf48.
     /// </summary>
-    static internal unsafe ao3* IndexAt48(ao4* self, uint index) => (ao3*)((int)(index * 48U) + *(int*)self);
+    static internal unsafe LabeledFloatLists* IndexAt48(LabeledFloatListsVector* self, uint index) => (LabeledFloatLists*)((int)(index * 48U) + *(int*)self);
 
-    static internal unsafe ao3* ElementPtr48(ao4* self, uint index) => (ao3*)((int)(index * 48U) + *(int*)self);
+    static internal unsafe LabeledFloatLists* ElementPtr48(LabeledFloatListsVector* self, uint index) => (LabeledFloatLists*)((int)(index * 48U) + *(int*)self);
 
     /// <summary>
     /// The count is the byte distance from begin (offset 0) to end (offset 4), divided by the
     /// 48-byte stride.
     /// </summary>
-    static internal unsafe uint CountOf48(ao4* self) => (uint)((*(int*)((nint)self + 4) - *(int*)self) / 48);
+    static internal unsafe uint CountOf48(LabeledFloatListsVector* self) => (uint)((*(int*)((nint)self + 4) - *(int*)self) / 48);
 
-    static internal unsafe ao3* FillRange48(aoo* self, ao3* first, uint count)
+    static internal unsafe LabeledFloatLists* FillRange48(LabeledFloatListsVectorRef* self, LabeledFloatLists* first, uint count)
     {
-        ao4* owner = (ao4*)*(int*)self;
-        return a(first, count, (ao7*)owner);
+        LabeledFloatListsVector* owner = (LabeledFloatListsVector*)*(int*)self;
+        return a(first, count, (LabeledFloatListsAllocator*)owner);
     }
 
-    static internal unsafe aoo* SetBeginPtr48(aoo* self, ao4* owner)
+    static internal unsafe LabeledFloatListsVectorRef* SetBeginPtr48(LabeledFloatListsVectorRef* self, LabeledFloatListsVector* owner)
     {
         *(int*)self = (int)owner;
         return self;
     }
 
-    static internal unsafe ao7* IdentityPtr48(ao7* self) => self;
+    static internal unsafe LabeledFloatListsAllocator* IdentityPtr48(LabeledFloatListsAllocator* self) => self;
 
-    static internal unsafe aph* InitTripleZeroF(aph* self)
+    static internal unsafe LabeledBlocksPointers* InitTripleZeroF(LabeledBlocksPointers* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -156,21 +156,21 @@ internal partial class Module1
     /// <summary>
     /// Each element is 40 bytes and there is no bounds check, so index must be less than CountOf40.
     /// </summary>
-    static internal unsafe ao2* IndexAt40(ao5* self, uint index) => (ao2*)((int)(index * 40U) + *(int*)self);
+    static internal unsafe LabeledBlocks* IndexAt40(LabeledBlocksVector* self, uint index) => (LabeledBlocks*)((int)(index * 40U) + *(int*)self);
 
-    static internal unsafe ao2* ElementPtr40(ao5* self, uint index) => (ao2*)((int)(index * 40U) + *(int*)self);
+    static internal unsafe LabeledBlocks* ElementPtr40(LabeledBlocksVector* self, uint index) => (LabeledBlocks*)((int)(index * 40U) + *(int*)self);
 
-    static internal unsafe uint CountOf40(ao5* self) => (uint)((*(int*)((nint)self + 4) - *(int*)self) / 40);
+    static internal unsafe uint CountOf40(LabeledBlocksVector* self) => (uint)((*(int*)((nint)self + 4) - *(int*)self) / 40);
 
-    static internal unsafe aop* SetBeginPtr40(aop* self, ao5* owner)
+    static internal unsafe LabeledBlocksVectorRef* SetBeginPtr40(LabeledBlocksVectorRef* self, LabeledBlocksVector* owner)
     {
         *(int*)self = (int)owner;
         return self;
     }
 
-    static internal unsafe ao9* IdentityPtr40(ao9* self) => self;
+    static internal unsafe LabeledBlocksAllocator* IdentityPtr40(LabeledBlocksAllocator* self) => self;
 
-    static internal unsafe apj* InitTripleZeroG(apj* self)
+    static internal unsafe DoublePointers* InitTripleZeroG(DoublePointers* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -178,11 +178,11 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe void NoOpDoubleRange(ao1* self, double* first, double* last)
+    static internal unsafe void NoOpDoubleRange(DoubleVector* self, double* first, double* last)
     {
     }
 
-    static internal unsafe uint GrowCapacityDouble(ao1* self, uint requested)
+    static internal unsafe uint GrowCapacityDouble(DoubleVector* self, uint requested)
     {
         // Capacity is the byte span from begin (offset 0) to the capacity end (offset 8) shifted
         // right by 3, because each element is 8 bytes.
@@ -199,11 +199,11 @@ internal partial class Module1
         return grown >= requested ? grown : requested;
     }
 
-    static internal unsafe void CopyDoubleRangeTo(ao1* self, double* first, double* last, double* destination) => CopyDoubleRangeAndAdvance(first, last, destination, (apb*)self);
+    static internal unsafe void CopyDoubleRangeTo(DoubleVector* self, double* first, double* last, double* destination) => CopyDoubleRangeAndAdvance(first, last, destination, (DoubleAllocator*)self);
 
-    static internal unsafe uint MaxCapacityDouble(ao1* self) => 536870911U;
+    static internal unsafe uint MaxCapacityDouble(DoubleVector* self) => 536870911U;
 
-    static internal unsafe double* AllocateDoubles(apb* self, uint count)
+    static internal unsafe double* AllocateDoubles(DoubleAllocator* self, uint count)
     {
         // 536870911 is the largest count whose byte size (count times 8) still fits in 32 bits.
         // Any larger count has its size forced to uint.MaxValue so that the allocation fails and
@@ -223,9 +223,9 @@ internal partial class Module1
         return (double*)memory;
     }
 
-    static internal unsafe apb* IdentityDoublePtr(apb* self) => self;
+    static internal unsafe DoubleAllocator* IdentityDoublePtr(DoubleAllocator* self) => self;
 
-    static internal unsafe apl* InitTripleZeroH(apl* self)
+    static internal unsafe DoublePairEntryPointers* InitTripleZeroH(DoublePairEntryPointers* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -236,63 +236,63 @@ internal partial class Module1
     /// <summary>
     /// Each element is 24 bytes and there is no bounds check, so index must be less than CountOf24.
     /// </summary>
-    static internal unsafe aor* IndexAt24(NativeBuffer* self, uint index) => (aor*)((int)(index * 24U) + *(int*)self);
+    static internal unsafe DoublePairEntry* IndexAt24(NativeBuffer* self, uint index) => (DoublePairEntry*)((int)(index * 24U) + *(int*)self);
 
-    static internal unsafe aor* ElementPtr24(NativeBuffer* self, uint index) => (aor*)((int)(index * 24U) + *(int*)self);
+    static internal unsafe DoublePairEntry* ElementPtr24(NativeBuffer* self, uint index) => (DoublePairEntry*)((int)(index * 24U) + *(int*)self);
 
     static internal unsafe uint CountOf24(NativeBuffer* self) => (uint)((*(int*)((nint)self + 4) - *(int*)self) / 24);
 
-    static internal unsafe aoq* SetBeginPtr24(aoq* self, NativeBuffer* owner)
+    static internal unsafe DoublePairEntryVectorRef* SetBeginPtr24(DoublePairEntryVectorRef* self, NativeBuffer* owner)
     {
         *(int*)self = (int)owner;
         return self;
     }
 
-    static internal unsafe apd* IdentityPtr24(apd* self) => self;
+    static internal unsafe DoublePairEntryAllocator* IdentityPtr24(DoublePairEntryAllocator* self) => self;
 
-    static internal unsafe ao3* FillRangeFromStore(ao4* self, ao3* first, uint count) => a(first, count, (ao7*)self);
+    static internal unsafe LabeledFloatLists* FillRangeFromStore(LabeledFloatListsVector* self, LabeledFloatLists* first, uint count) => a(first, count, (LabeledFloatListsAllocator*)self);
 
-    static internal unsafe uint MaxCapacityDoubleB(apb* self) => 536870911U;
+    static internal unsafe uint MaxCapacityDoubleB(DoubleAllocator* self) => 536870911U;
 
-    static internal unsafe apb* CastToDoublePtr(apa* self) => (apb*)self;
+    static internal unsafe DoubleAllocator* CastToDoublePtr(DoubleVectorView* self) => (DoubleAllocator*)self;
 
-    static internal unsafe void CopyDoubleRangeWithPolicy(ao1* self, double* first, double* last, double* destination, Allocator allocator) => CopyDoubleRangeAndAdvance(first, last, destination, (apb*)self);
+    static internal unsafe void CopyDoubleRangeWithPolicy(DoubleVector* self, double* first, double* last, double* destination, Allocator allocator) => CopyDoubleRangeAndAdvance(first, last, destination, (DoubleAllocator*)self);
 
-    static internal unsafe apb* CastToDoublePtrB(api* self) => (apb*)self;
+    static internal unsafe DoubleAllocator* CastToDoublePtrB(DoubleStorage* self) => (DoubleAllocator*)self;
 
-    static internal unsafe void RelocateEmptyPolicyA(ao7* self, ao7* other, Allocator allocator)
+    static internal unsafe void RelocateEmptyPolicyA(LabeledFloatListsAllocator* self, LabeledFloatListsAllocator* other, Allocator allocator)
     {
     }
 
-    static internal unsafe void RelocateEmptyPolicyB(ao9* self, ao9* other, Allocator allocator)
+    static internal unsafe void RelocateEmptyPolicyB(LabeledBlocksAllocator* self, LabeledBlocksAllocator* other, Allocator allocator)
     {
     }
 
-    static internal unsafe void RelocateEmptyPolicyC(apb* self, apb* other, Allocator allocator)
+    static internal unsafe void RelocateEmptyPolicyC(DoubleAllocator* self, DoubleAllocator* other, Allocator allocator)
     {
     }
 
-    static internal unsafe void RelocateEmptyPolicyD(apd* self, apd* other, Allocator allocator)
+    static internal unsafe void RelocateEmptyPolicyD(DoublePairEntryAllocator* self, DoublePairEntryAllocator* other, Allocator allocator)
     {
     }
 
-    static internal unsafe void DestroyRangePolicy48(ao3* first, ao3* last, ao7* allocator, CopyFlag flag)
+    static internal unsafe void DestroyRangePolicy48(LabeledFloatLists* first, LabeledFloatLists* last, LabeledFloatListsAllocator* allocator, CopyFlag flag)
     {
         if ((nint)first == (nint)last)
             return;
         do
         {
             a(first, 0U);
-            first = (ao3*)((nint)first + 48);
+            first = (LabeledFloatLists*)((nint)first + 48);
         }
         while ((nint)first != (nint)last);
     }
 
-    static internal unsafe void CopyDoublesPolicy(double* first, double* last, apb* allocator, Allocator policy)
+    static internal unsafe void CopyDoublesPolicy(double* first, double* last, DoubleAllocator* allocator, Allocator policy)
     {
     }
 
-    static internal unsafe void CopyPairsPolicy(aor* first, aor* last, apd* allocator, Allocator policy)
+    static internal unsafe void CopyPairsPolicy(DoublePairEntry* first, DoublePairEntry* last, DoublePairEntryAllocator* allocator, Allocator policy)
     {
     }
 
@@ -301,7 +301,7 @@ internal partial class Module1
     /// range copies nothing. The return value is the destination pointer advanced past the copied
     /// bytes.
     /// </summary>
-    static internal unsafe double* CopyDoubleRangeAndAdvance(double* first, double* last, double* destination, apb* allocator)
+    static internal unsafe double* CopyDoubleRangeAndAdvance(double* first, double* last, double* destination, DoubleAllocator* allocator)
     {
         uint byteCount = (uint)(int)((nint)last - (nint)first);
         a((void*)destination, (void*)first, byteCount);
@@ -310,11 +310,11 @@ internal partial class Module1
 
     static internal unsafe int DoubleSpanCount(double** first, double** last) => *(int*)last - *(int*)first >> 3;
 
-    static internal unsafe void NoOpStoreRange(ao4* self, ao3* first, ao3* last)
+    static internal unsafe void NoOpStoreRange(LabeledFloatListsVector* self, LabeledFloatLists* first, LabeledFloatLists* last)
     {
     }
 
-    static internal unsafe uint GrowCapacity48(ao4* self, uint requested)
+    static internal unsafe uint GrowCapacity48(LabeledFloatListsVector* self, uint requested)
     {
         // The element stride is 48 bytes. 89478485 is the largest count whose size, count times
         // 48, fits in a uint. Growth follows the same one-and-a-half rule as the 8-byte arrays.
@@ -329,11 +329,11 @@ internal partial class Module1
         return grown >= requested ? grown : requested;
     }
 
-    static internal unsafe void CopyStoreRangeTo(ao4* self, ao3* first, ao3* last, ao3* destination) => a(first, last, destination, (ao7*)self);
+    static internal unsafe void CopyStoreRangeTo(LabeledFloatListsVector* self, LabeledFloatLists* first, LabeledFloatLists* last, LabeledFloatLists* destination) => a(first, last, destination, (LabeledFloatListsAllocator*)self);
 
-    static internal unsafe uint MaxCapacity48(ao4* self) => 89478485U;
+    static internal unsafe uint MaxCapacity48(LabeledFloatListsVector* self) => 89478485U;
 
-    static internal unsafe ao3* AllocateElements48(ao7* self, uint count)
+    static internal unsafe LabeledFloatLists* AllocateElements48(LabeledFloatListsAllocator* self, uint count)
     {
         // Count times 48 can wrap when count is above 89478485. The size is then forced to
         // uint.MaxValue so the allocation fails instead of returning an undersized block.
@@ -347,10 +347,10 @@ internal partial class Module1
             memory = due(size);
         else
             memory = null;
-        return (ao3*)memory;
+        return (LabeledFloatLists*)memory;
     }
 
-    static internal unsafe void NoOpRange40(ao5* self, ao2* first, ao2* last)
+    static internal unsafe void NoOpRange40(LabeledBlocksVector* self, LabeledBlocks* first, LabeledBlocks* last)
     {
     }
 
@@ -358,7 +358,7 @@ internal partial class Module1
     /// The element stride is 40 bytes and the limit is 107374182, the largest count that keeps
     /// count times 40 within a uint.
     /// </summary>
-    static internal unsafe uint GrowCapacity40(ao5* self, uint requested)
+    static internal unsafe uint GrowCapacity40(LabeledBlocksVector* self, uint requested)
     {
         uint capacity = (uint)((*(int*)((nint)self + 8) - *(int*)self) / 40);
         uint half = capacity >> 1;
@@ -368,11 +368,11 @@ internal partial class Module1
         return grown >= requested ? grown : requested;
     }
 
-    static internal unsafe void CopyRangeTo40(ao5* self, ao2* first, ao2* last, ao2* destination) => a(first, last, destination, (ao9*)self);
+    static internal unsafe void CopyRangeTo40(LabeledBlocksVector* self, LabeledBlocks* first, LabeledBlocks* last, LabeledBlocks* destination) => a(first, last, destination, (LabeledBlocksAllocator*)self);
 
-    static internal unsafe uint MaxCapacity40(ao5* self) => 107374182U;
+    static internal unsafe uint MaxCapacity40(LabeledBlocksVector* self) => 107374182U;
 
-    static internal unsafe ao2* AllocateElements40(ao9* self, uint count)
+    static internal unsafe LabeledBlocks* AllocateElements40(LabeledBlocksAllocator* self, uint count)
     {
         // If count is above 107374182, count times 40 wraps, so the size is forced to
         // uint.MaxValue.
@@ -386,10 +386,10 @@ internal partial class Module1
             memory = due(size);
         else
             memory = null;
-        return (ao2*)memory;
+        return (LabeledBlocks*)memory;
     }
 
-    static internal unsafe void NoOpRange24(NativeBuffer* self, aor* first, aor* last)
+    static internal unsafe void NoOpRange24(NativeBuffer* self, DoublePairEntry* first, DoublePairEntry* last)
     {
     }
 
@@ -407,11 +407,11 @@ internal partial class Module1
         return grown >= requested ? grown : requested;
     }
 
-    static internal unsafe void CopyRangeTo24(NativeBuffer* self, aor* first, aor* last, aor* destination) => b(first, last, destination, (apd*)self);
+    static internal unsafe void CopyRangeTo24(NativeBuffer* self, DoublePairEntry* first, DoublePairEntry* last, DoublePairEntry* destination) => b(first, last, destination, (DoublePairEntryAllocator*)self);
 
     static internal unsafe uint MaxCapacity24(NativeBuffer* self) => 178956970U;
 
-    static internal unsafe aor* AllocateElements24(apd* self, uint count)
+    static internal unsafe DoublePairEntry* AllocateElements24(DoublePairEntryAllocator* self, uint count)
     {
         // If count is above 178956970, count times 24 wraps, so the size is forced to
         // uint.MaxValue.
@@ -425,49 +425,49 @@ internal partial class Module1
             memory = due(size);
         else
             memory = null;
-        return (aor*)memory;
+        return (DoublePairEntry*)memory;
     }
 
-    static internal unsafe uint MaxCapacity48B(ao7* self) => 89478485U;
+    static internal unsafe uint MaxCapacity48B(LabeledFloatListsAllocator* self) => 89478485U;
 
-    static internal unsafe ao7* CastToElementPtr(ao6* self) => (ao7*)self;
+    static internal unsafe LabeledFloatListsAllocator* CastToElementPtr(LabeledFloatListsView* self) => (LabeledFloatListsAllocator*)self;
 
-    static internal unsafe void CopyRangeToPolicy48(ao4* self, ao3* first, ao3* last, ao3* destination, Allocator allocator) => a(first, last, destination, (ao7*)self);
+    static internal unsafe void CopyRangeToPolicy48(LabeledFloatListsVector* self, LabeledFloatLists* first, LabeledFloatLists* last, LabeledFloatLists* destination, Allocator allocator) => a(first, last, destination, (LabeledFloatListsAllocator*)self);
 
-    static internal unsafe uint MaxCapacity40B(ao9* self) => 107374182U;
+    static internal unsafe uint MaxCapacity40B(LabeledBlocksAllocator* self) => 107374182U;
 
-    static internal unsafe ao9* CastToElement40(ao8* self) => (ao9*)self;
+    static internal unsafe LabeledBlocksAllocator* CastToElement40(LabeledBlocksView* self) => (LabeledBlocksAllocator*)self;
 
-    static internal unsafe void CopyRangeToPolicy40(ao5* self, ao2* first, ao2* last, ao2* destination, Allocator allocator) => a(first, last, destination, (ao9*)self);
+    static internal unsafe void CopyRangeToPolicy40(LabeledBlocksVector* self, LabeledBlocks* first, LabeledBlocks* last, LabeledBlocks* destination, Allocator allocator) => a(first, last, destination, (LabeledBlocksAllocator*)self);
 
-    static internal unsafe uint MaxCapacity24B(apd* self) => 178956970U;
+    static internal unsafe uint MaxCapacity24B(DoublePairEntryAllocator* self) => 178956970U;
 
-    static internal unsafe apd* CastToElement24(apc* self) => (apd*)self;
+    static internal unsafe DoublePairEntryAllocator* CastToElement24(DoublePairEntryView* self) => (DoublePairEntryAllocator*)self;
 
-    static internal unsafe void CopyRangeToPolicy24(NativeBuffer* self, aor* first, aor* last, aor* destination, Allocator allocator) => b(first, last, destination, (apd*)self);
+    static internal unsafe void CopyRangeToPolicy24(NativeBuffer* self, DoublePairEntry* first, DoublePairEntry* last, DoublePairEntry* destination, Allocator allocator) => b(first, last, destination, (DoublePairEntryAllocator*)self);
 
-    static internal unsafe ao7* CastToStorePtr(ape* self) => (ao7*)self;
+    static internal unsafe LabeledFloatListsAllocator* CastToStorePtr(LabeledFloatListsStorage* self) => (LabeledFloatListsAllocator*)self;
 
-    static internal unsafe ao9* CastToStorePtrB(apg* self) => (ao9*)self;
+    static internal unsafe LabeledBlocksAllocator* CastToStorePtrB(LabeledBlocksStorage* self) => (LabeledBlocksAllocator*)self;
 
-    static internal unsafe apd* CastToElement24B(apk* self) => (apd*)self;
+    static internal unsafe DoublePairEntryAllocator* CastToElement24B(DoublePairEntryStorage* self) => (DoublePairEntryAllocator*)self;
 
-    static internal unsafe ao7* IdentityStorePtr(ao7* self) => self;
+    static internal unsafe LabeledFloatListsAllocator* IdentityStorePtr(LabeledFloatListsAllocator* self) => self;
 
-    static internal unsafe ao9* IdentityPtr40B(ao9* self) => self;
+    static internal unsafe LabeledBlocksAllocator* IdentityPtr40B(LabeledBlocksAllocator* self) => self;
 
-    static internal unsafe apb* IdentityDoublePtrB(apb* self) => self;
+    static internal unsafe DoubleAllocator* IdentityDoublePtrB(DoubleAllocator* self) => self;
 
-    static internal unsafe apd* IdentityPtr24B(apd* self) => self;
+    static internal unsafe DoublePairEntryAllocator* IdentityPtr24B(DoublePairEntryAllocator* self) => self;
 
-    static internal unsafe ao3* IdentityPtr48B(ao3* self) => self;
+    static internal unsafe LabeledFloatLists* IdentityPtr48B(LabeledFloatLists* self) => self;
 
-    static internal unsafe void DestroyOneStore48(ao7* self, ao3* element)
+    static internal unsafe void DestroyOneStore48(LabeledFloatListsAllocator* self, LabeledFloatLists* element)
     {
         a(element, 0U);
     }
 
-    static internal unsafe ao2* IdentityPtr40C(ao2* self) => self;
+    static internal unsafe LabeledBlocks* IdentityPtr40C(LabeledBlocks* self) => self;
 
     static internal unsafe double* IdentityDoublePtrC(double* self) => self;
 
@@ -477,7 +477,7 @@ internal partial class Module1
 
     static internal unsafe CharPtrRef* BindSpanRange(CharPtrRef* self, double** first, double** last) => self;
 
-    static internal unsafe double* CopyDoubleRangeFull(double* first, double* last, double* destination, apb* allocator, CharPtrRef state, Allocator policy)
+    static internal unsafe double* CopyDoubleRangeFull(double* first, double* last, double* destination, DoubleAllocator* allocator, CharPtrRef state, Allocator policy)
     {
         uint byteCount = (uint)(int)((nint)last - (nint)first);
         a((void*)destination, (void*)first, byteCount);
@@ -486,24 +486,24 @@ internal partial class Module1
 
     static internal unsafe void AssignDoublePtr(double** self, double* value) => *(int*)self = (int)value;
 
-    static internal unsafe int CountStoreSpan48(ao3** first, ao3** last) => (*(int*)last - *(int*)first) / 48;
+    static internal unsafe int CountStoreSpan48(LabeledFloatLists** first, LabeledFloatLists** last) => (*(int*)last - *(int*)first) / 48;
 
-    static internal unsafe int CountElementSpan40(ao2** first, ao2** last) => (*(int*)last - *(int*)first) / 40;
+    static internal unsafe int CountElementSpan40(LabeledBlocks** first, LabeledBlocks** last) => (*(int*)last - *(int*)first) / 40;
 
-    static internal unsafe int CountPairSpan24(aor** first, aor** last) => (*(int*)last - *(int*)first) / 24;
+    static internal unsafe int CountPairSpan24(DoublePairEntry** first, DoublePairEntry** last) => (*(int*)last - *(int*)first) / 24;
 
     /// <summary>
     /// This sets begin equal to the current end and returns that end. After the call the range
     /// reads as empty, so the later release step finds nothing left to destroy.
     /// </summary>
-    static internal unsafe aor* TakeBeginPtr24(apq* self)
+    static internal unsafe DoublePairEntry* TakeBeginPtr24(DoublePairEntryRange* self)
     {
         int end = *(int*)((nint)self + 4);
         *(int*)self = end;
-        return (aor*)end;
+        return (DoublePairEntry*)end;
     }
 
-    static internal unsafe void NoOpPairRelease(apq* self)
+    static internal unsafe void NoOpPairRelease(DoublePairEntryRange* self)
     {
     }
 
@@ -511,7 +511,7 @@ internal partial class Module1
     /// Begin and end both start at first, which is an empty construction range. The allocator is
     /// kept at offset 8 for the release step.
     /// </summary>
-    static internal unsafe apq* InitPairRange(apq* self, aor* first, apd* allocator)
+    static internal unsafe DoublePairEntryRange* InitPairRange(DoublePairEntryRange* self, DoublePairEntry* first, DoublePairEntryAllocator* allocator)
     {
         *(int*)self = (int)first;
         *(int*)((nint)self + 4) = (int)first;
@@ -519,19 +519,19 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe ao2* TakeBeginPtr40(apr* self)
+    static internal unsafe LabeledBlocks* TakeBeginPtr40(LabeledBlocksRange* self)
     {
         int end = *(int*)((nint)self + 4);
         *(int*)self = end;
-        return (ao2*)end;
+        return (LabeledBlocks*)end;
     }
 
-    static internal unsafe void ReleaseElementRange40(apr* self)
+    static internal unsafe void ReleaseElementRange40(LabeledBlocksRange* self)
     {
-        a((ao2*)*(int*)self, (ao2*)*(int*)((nint)self + 4), (ao9*)*(int*)((nint)self + 8));
+        a((LabeledBlocks*)*(int*)self, (LabeledBlocks*)*(int*)((nint)self + 4), (LabeledBlocksAllocator*)*(int*)((nint)self + 8));
     }
 
-    static internal unsafe apr* InitElementRange40(apr* self, ao2* first, ao9* allocator)
+    static internal unsafe LabeledBlocksRange* InitElementRange40(LabeledBlocksRange* self, LabeledBlocks* first, LabeledBlocksAllocator* allocator)
     {
         *(int*)self = (int)first;
         *(int*)((nint)self + 4) = (int)first;
@@ -539,33 +539,33 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe ao3* TakeBeginPtr48(aps* self)
+    static internal unsafe LabeledFloatLists* TakeBeginPtr48(LabeledFloatListsRange* self)
     {
         int end = *(int*)((nint)self + 4);
         *(int*)self = end;
-        return (ao3*)end;
+        return (LabeledFloatLists*)end;
     }
 
     /// <summary>
     /// Only the elements already built, from begin to end, are destroyed. This cleans up partial
     /// work when building a range fails partway through.
     /// </summary>
-    static internal unsafe void DestroyStoreRange48(aps* self)
+    static internal unsafe void DestroyStoreRange48(LabeledFloatListsRange* self)
     {
-        ao3* cursor;
-        ao3* end = (ao3*)*(int*)((nint)self + 4);
-        cursor = (ao3*)*(int*)self;
+        LabeledFloatLists* cursor;
+        LabeledFloatLists* end = (LabeledFloatLists*)*(int*)((nint)self + 4);
+        cursor = (LabeledFloatLists*)*(int*)self;
         if ((nint)cursor == (nint)end)
             return;
         do
         {
             a(cursor, 0U);
-            cursor = (ao3*)((nint)cursor + 48);
+            cursor = (LabeledFloatLists*)((nint)cursor + 48);
         }
         while ((nint)cursor != (nint)end);
     }
 
-    static internal unsafe aps* InitStoreRange48(aps* self, ao3* first, ao7* allocator)
+    static internal unsafe LabeledFloatListsRange* InitStoreRange48(LabeledFloatListsRange* self, LabeledFloatLists* first, LabeledFloatListsAllocator* allocator)
     {
         *(int*)self = (int)first;
         *(int*)((nint)self + 4) = (int)first;
@@ -577,9 +577,9 @@ internal partial class Module1
     /// Element 40 is constructed in place at the current end. The end pointer is advanced only
     /// after construction succeeds, so a failed construction never gets destroyed.
     /// </summary>
-    static internal unsafe void PushBackElement40(apr* self)
+    static internal unsafe void PushBackElement40(LabeledBlocksRange* self)
     {
-        a((ao9*)*(int*)((nint)self + 8), (ao2*)*(int*)((nint)self + 4));
+        a((LabeledBlocksAllocator*)*(int*)((nint)self + 8), (LabeledBlocks*)*(int*)((nint)self + 4));
         *(int*)((nint)self + 4) = *(int*)((nint)self + 4) + 40;
     }
 
@@ -590,65 +590,65 @@ internal partial class Module1
         return (double*)((int)byteCount + (nint)destination);
     }
 
-    static internal unsafe ao3* IdentityStorePtrB(ao3* self) => self;
+    static internal unsafe LabeledFloatLists* IdentityStorePtrB(LabeledFloatLists* self) => self;
 
-    static internal unsafe int StoreSpanCountPolicy(ao3** first, ao3** last, CountTag tag) => (*(int*)last - *(int*)first) / 48;
+    static internal unsafe int StoreSpanCountPolicy(LabeledFloatLists** first, LabeledFloatLists** last, CountTag tag) => (*(int*)last - *(int*)first) / 48;
 
-    static internal unsafe ao3* OffsetStorePtr(ao3* self, int offset) => self;
+    static internal unsafe LabeledFloatLists* OffsetStorePtr(LabeledFloatLists* self, int offset) => self;
 
-    static internal unsafe void AssignStorePtr(ao3** self, ao3* value) => *(int*)self = (int)value;
+    static internal unsafe void AssignStorePtr(LabeledFloatLists** self, LabeledFloatLists* value) => *(int*)self = (int)value;
 
-    static internal unsafe ao2* IdentityElementPtr40(ao2* self) => self;
+    static internal unsafe LabeledBlocks* IdentityElementPtr40(LabeledBlocks* self) => self;
 
-    static internal unsafe int ElementSpanCountPolicy(ao2** first, ao2** last, CountTag tag) => (*(int*)last - *(int*)first) / 40;
+    static internal unsafe int ElementSpanCountPolicy(LabeledBlocks** first, LabeledBlocks** last, CountTag tag) => (*(int*)last - *(int*)first) / 40;
 
-    static internal unsafe ao2* OffsetElementPtr(ao2* self, int offset) => self;
+    static internal unsafe LabeledBlocks* OffsetElementPtr(LabeledBlocks* self, int offset) => self;
 
-    static internal unsafe void AssignElementPtr(ao2** self, ao2* value) => *(int*)self = (int)value;
+    static internal unsafe void AssignElementPtr(LabeledBlocks** self, LabeledBlocks* value) => *(int*)self = (int)value;
 
-    static internal unsafe aor* IdentityPairPtr24(aor* self) => self;
+    static internal unsafe DoublePairEntry* IdentityPairPtr24(DoublePairEntry* self) => self;
 
-    static internal unsafe int PairSpanCountPolicy(aor** first, aor** last, CountTag tag) => (*(int*)last - *(int*)first) / 24;
+    static internal unsafe int PairSpanCountPolicy(DoublePairEntry** first, DoublePairEntry** last, CountTag tag) => (*(int*)last - *(int*)first) / 24;
 
-    static internal unsafe aor* OffsetPairPtr(aor* self, int offset) => self;
+    static internal unsafe DoublePairEntry* OffsetPairPtr(DoublePairEntry* self, int offset) => self;
 
-    static internal unsafe void AssignPairPtr(aor** self, aor* value) => *(int*)self = (int)value;
+    static internal unsafe void AssignPairPtr(DoublePairEntry** self, DoublePairEntry* value) => *(int*)self = (int)value;
 
-    static internal unsafe aor* IdentityPairPtrB(aor* self) => self;
+    static internal unsafe DoublePairEntry* IdentityPairPtrB(DoublePairEntry* self) => self;
 
-    static internal unsafe ao3* IdentityStorePtrC(ao3* self) => self;
+    static internal unsafe LabeledFloatLists* IdentityStorePtrC(LabeledFloatLists* self) => self;
 
-    static internal unsafe ao2* IdentityElementPtrB(ao2* self) => self;
+    static internal unsafe LabeledBlocks* IdentityElementPtrB(LabeledBlocks* self) => self;
 
-    static internal unsafe aor* IdentityPairPtrC(aor* self) => self;
+    static internal unsafe DoublePairEntry* IdentityPairPtrC(DoublePairEntry* self) => self;
 
     /// <summary>
     /// The value is written to the current end before the end pointer moves by one 48-byte element.
     /// </summary>
-    static internal unsafe void PushBackStore48(aps* self, ao3* value)
+    static internal unsafe void PushBackStore48(LabeledFloatListsRange* self, LabeledFloatLists* value)
     {
-        elu((ao3*)*(int*)((nint)self + 4), value);
+        elu((LabeledFloatLists*)*(int*)((nint)self + 4), value);
         *(int*)((nint)self + 4) = *(int*)((nint)self + 4) + 48;
     }
 
-    static internal unsafe ao3* IdentityStorePtrD(ao3* self) => self;
+    static internal unsafe LabeledFloatLists* IdentityStorePtrD(LabeledFloatLists* self) => self;
 
-    static internal unsafe void MoveStoreRange48(ao7* self, ao3* destination, ao3* source) => elu(destination, source);
+    static internal unsafe void MoveStoreRange48(LabeledFloatListsAllocator* self, LabeledFloatLists* destination, LabeledFloatLists* source) => elu(destination, source);
 
-    static internal unsafe ao2* IdentityElementPtrC(ao2* self) => self;
+    static internal unsafe LabeledBlocks* IdentityElementPtrC(LabeledBlocks* self) => self;
 
-    static internal unsafe aor* IdentityPairPtrD(aor* self) => self;
+    static internal unsafe DoublePairEntry* IdentityPairPtrD(DoublePairEntry* self) => self;
 
     /// <summary>
     /// The index is checked against the count. When it is out of range, aw() is called before the
     /// address is formed.
     /// </summary>
-    static internal unsafe aor* ReserveAndIndexPair24(NativeBuffer* self, uint index)
+    static internal unsafe DoublePairEntry* ReserveAndIndexPair24(NativeBuffer* self, uint index)
     {
         int begin = *(int*)self;
         if ((uint)((*(int*)((nint)self + 4) - begin) / 24) <= index)
             aw();
-        return (aor*)((int)(index * 24U) + begin);
+        return (DoublePairEntry*)((int)(index * 24U) + begin);
     }
 
     /// <summary>
@@ -666,7 +666,7 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe apd* IdentityPairAssign(apd* self, apd* other) => self;
+    static internal unsafe DoublePairEntryAllocator* IdentityPairAssign(DoublePairEntryAllocator* self, DoublePairEntryAllocator* other) => self;
 
     /// <summary>
     /// The vector is zeroed first, so if count is 0 it stays empty and the method returns false
@@ -684,14 +684,14 @@ internal partial class Module1
         // allocation is made.
         if (count > 178956970U)
             ax();
-        aor* storage = AllocateElements24((apd*)self, count);
+        DoublePairEntry* storage = AllocateElements24((DoublePairEntryAllocator*)self, count);
         *(int*)self = (int)storage;
         *(int*)((nint)self + 4) = (int)storage;
         *(int*)((nint)self + 8) = (int)((int)count * 24 + (nint)storage);
         return true;
     }
 
-    static internal unsafe apc* InitEmptyPairVector(apc* self, apd* allocator)
+    static internal unsafe DoublePairEntryView* InitEmptyPairVector(DoublePairEntryView* self, DoublePairEntryAllocator* allocator)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -699,11 +699,11 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe aor* CopyRangeToPairs(NativeBuffer* self, aor* first, aor* last, aor* destination) => a(first, last, destination, (apd*)self);
+    static internal unsafe DoublePairEntry* CopyRangeToPairs(NativeBuffer* self, DoublePairEntry* first, DoublePairEntry* last, DoublePairEntry* destination) => a(first, last, destination, (DoublePairEntryAllocator*)self);
 
-    static internal unsafe apd* IdentityPairPtrE(apd* self) => self;
+    static internal unsafe DoublePairEntryAllocator* IdentityPairPtrE(DoublePairEntryAllocator* self) => self;
 
-    static internal unsafe apk* InitEmptyPairVectorB(apk* self, Allocator3 tag, apd* allocator)
+    static internal unsafe DoublePairEntryStorage* InitEmptyPairVectorB(DoublePairEntryStorage* self, Allocator3 tag, DoublePairEntryAllocator* allocator)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -711,10 +711,10 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe aor* IdentityPairPtrF(aor* self) => self;
+    static internal unsafe DoublePairEntry* IdentityPairPtrF(DoublePairEntry* self) => self;
 
     /// <summary>
-    /// The second float defaults to 1, while apu.a defaults to all zero.
+    /// The second float defaults to 1, while ItemFloatPairRecord.a defaults to all zero.
     /// </summary>
     static internal unsafe WallAnalysisInput.a* InitDefaultFloatPairA(WallAnalysisInput.a* self)
     {
@@ -723,7 +723,7 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe apu.a* InitDefaultFloatPairA(apu.a* self)
+    static internal unsafe ItemFloatPairRecord.a* InitDefaultFloatPairA(ItemFloatPairRecord.a* self)
     {
         *(float*)self = 0.0f;
         *(float*)((nint)self + 4) = 0.0f;
@@ -741,36 +741,36 @@ internal partial class Module1
         *(float*)((nint)self + 8) = *(float*)((nint)other + 8);
         a((EffectStore*)((nint)self + 12), (EffectStore*)((nint)other + 12));
         a((EffectStore*)((nint)self + 24), (EffectStore*)((nint)other + 24));
-        MoveAssignTransforms((apx*)((nint)self + 36), (apx*)((nint)other + 36));
+        MoveAssignTransforms((WallTransformVector*)((nint)self + 36), (WallTransformVector*)((nint)other + 36));
         return self;
     }
 
-    static internal unsafe apu* CopyTransformPairRecord(apu* self, apu* other)
+    static internal unsafe ItemFloatPairRecord* CopyTransformPairRecord(ItemFloatPairRecord* self, ItemFloatPairRecord* other)
     {
         // The item list and the float-pair vector are moved in that order, leaving other empty.
         MoveVector12Alt((ItemList*)self, (ItemList*)other);
-        MoveAssignFloatVector((apw*)((nint)self + 12), (apw*)((nint)other + 12));
+        MoveAssignFloatVector((FloatPairVector*)((nint)self + 12), (FloatPairVector*)((nint)other + 12));
         return self;
     }
 
     /// <summary>
     /// This returns the last 8-byte element. It is only valid when the vector is not empty.
     /// </summary>
-    static internal unsafe apu.a* LastElementMinus8(apw* self) => (apu.a*)(*(int*)((nint)self + 4) - 8);
+    static internal unsafe ItemFloatPairRecord.a* LastElementMinus8(FloatPairVector* self) => (ItemFloatPairRecord.a*)(*(int*)((nint)self + 4) - 8);
 
-    static internal unsafe apu.a* IndexAtDouble8(apw* self, uint index) => (apu.a*)((int)(index * 8U) + *(int*)self);
+    static internal unsafe ItemFloatPairRecord.a* IndexAtDouble8(FloatPairVector* self, uint index) => (ItemFloatPairRecord.a*)((int)(index * 8U) + *(int*)self);
 
-    static internal unsafe uint CountOfDouble8(apw* self) => (uint)(*(int*)((nint)self + 4) - *(int*)self >> 3);
+    static internal unsafe uint CountOfDouble8(FloatPairVector* self) => (uint)(*(int*)((nint)self + 4) - *(int*)self >> 3);
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static internal unsafe bool IsEmptyDouble8(apw* self) => *(int*)self == *(int*)((nint)self + 4);
+    static internal unsafe bool IsEmptyDouble8(FloatPairVector* self) => *(int*)self == *(int*)((nint)self + 4);
 
-    static internal unsafe void ResetEndToBegin(apw* self)
+    static internal unsafe void ResetEndToBegin(FloatPairVector* self)
     {
         *(int*)((nint)self + 4) = *(int*)self;
     }
 
-    static internal unsafe void ReserveDouble8(apw* self, uint count)
+    static internal unsafe void ReserveDouble8(FloatPairVector* self, uint count)
     {
         // Storage is reallocated only when count is more than the current capacity, so reserving
         // less than the capacity does nothing.
@@ -783,17 +783,17 @@ internal partial class Module1
         }
     }
 
-    static internal unsafe void PushBackFloatPair(apw* self, apu.a* value)
+    static internal unsafe void PushBackFloatPair(FloatPairVector* self, ItemFloatPairRecord.a* value)
     {
         b(self, value);
     }
 
-    static internal unsafe void ClearFloatPairs(apw* self)
+    static internal unsafe void ClearFloatPairs(FloatPairVector* self)
     {
         a(self);
     }
 
-    static internal unsafe apw* MoveAssignFloatVector(apw* self, apw* other)
+    static internal unsafe FloatPairVector* MoveAssignFloatVector(FloatPairVector* self, FloatPairVector* other)
     {
         // A self-move is skipped. Otherwise a(self) would release the storage that is about to be
         // taken over.
@@ -812,7 +812,7 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe apw* InitEmptyFloatVector(apw* self)
+    static internal unsafe FloatPairVector* InitEmptyFloatVector(FloatPairVector* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -823,18 +823,18 @@ internal partial class Module1
     /// <summary>
     /// This returns the last 8-byte element. It is only valid when the vector is not empty.
     /// </summary>
-    static internal unsafe WallAnalysisInput.a* LastElementMinus8B(apx* self) => (WallAnalysisInput.a*)(*(int*)((nint)self + 4) - 8);
+    static internal unsafe WallAnalysisInput.a* LastElementMinus8B(WallTransformVector* self) => (WallAnalysisInput.a*)(*(int*)((nint)self + 4) - 8);
 
-    static internal unsafe WallAnalysisInput.a* IndexAtFloat8(apx* self, uint index) => (WallAnalysisInput.a*)((int)(index * 8U) + *(int*)self);
+    static internal unsafe WallAnalysisInput.a* IndexAtFloat8(WallTransformVector* self, uint index) => (WallAnalysisInput.a*)((int)(index * 8U) + *(int*)self);
 
-    static internal unsafe uint CountOfFloat8(apx* self) => (uint)(*(int*)((nint)self + 4) - *(int*)self >> 3);
+    static internal unsafe uint CountOfFloat8(WallTransformVector* self) => (uint)(*(int*)((nint)self + 4) - *(int*)self >> 3);
 
-    static internal unsafe void ResetEndToBeginB(apx* self)
+    static internal unsafe void ResetEndToBeginB(WallTransformVector* self)
     {
         *(int*)((nint)self + 4) = *(int*)self;
     }
 
-    static internal unsafe void ReserveFloat8(apx* self, uint count)
+    static internal unsafe void ReserveFloat8(WallTransformVector* self, uint count)
     {
         if (count > (uint)(*(int*)((nint)self + 8) - *(int*)self >> 3))
         {
@@ -845,17 +845,17 @@ internal partial class Module1
         }
     }
 
-    static internal unsafe void PushBackTransform(apx* self, WallAnalysisInput.a* value)
+    static internal unsafe void PushBackTransform(WallTransformVector* self, WallAnalysisInput.a* value)
     {
         b(self, value);
     }
 
-    static internal unsafe void ClearTransforms(apx* self)
+    static internal unsafe void ClearTransforms(WallTransformVector* self)
     {
         a(self);
     }
 
-    static internal unsafe apx* MoveAssignTransforms(apx* self, apx* other)
+    static internal unsafe WallTransformVector* MoveAssignTransforms(WallTransformVector* self, WallTransformVector* other)
     {
         // A self-move is skipped, because releasing self would also free the storage of other.
         if ((nint)self != (nint)other)
@@ -871,7 +871,7 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe apx* InitEmptyTransforms(apx* self)
+    static internal unsafe WallTransformVector* InitEmptyTransforms(WallTransformVector* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -879,25 +879,25 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe apu.a** SecondPointerGap(apy* self) => (apu.a**)((nint)self + 4);
+    static internal unsafe ItemFloatPairRecord.a** SecondPointerGap(FloatPairPointerHolder* self) => (ItemFloatPairRecord.a**)((nint)self + 4);
 
-    static internal unsafe apu.a** SecondPointerGapB(apy* self) => (apu.a**)((nint)self + 4);
+    static internal unsafe ItemFloatPairRecord.a** SecondPointerGapB(FloatPairPointerHolder* self) => (ItemFloatPairRecord.a**)((nint)self + 4);
 
-    static internal unsafe apu.a** FirstPointerSlot(apy* self) => (apu.a**)self;
+    static internal unsafe ItemFloatPairRecord.a** FirstPointerSlot(FloatPairPointerHolder* self) => (ItemFloatPairRecord.a**)self;
 
-    static internal unsafe apu.a** FirstPointerSlotB(apy* self) => (apu.a**)self;
+    static internal unsafe ItemFloatPairRecord.a** FirstPointerSlotB(FloatPairPointerHolder* self) => (ItemFloatPairRecord.a**)self;
 
-    static internal unsafe apz* CastToPointerHolder(apy* self) => (apz*)self;
+    static internal unsafe FloatPairAllocator* CastToPointerHolder(FloatPairPointerHolder* self) => (FloatPairAllocator*)self;
 
-    static internal unsafe void NoOpPointerHolder(apy* self)
+    static internal unsafe void NoOpPointerHolder(FloatPairPointerHolder* self)
     {
     }
 
-    static internal unsafe void AssignPointerHolder(apy* self, apz* allocator)
+    static internal unsafe void AssignPointerHolder(FloatPairPointerHolder* self, FloatPairAllocator* allocator)
     {
     }
 
-    static internal unsafe apy* InitEmptyPointerHolder(apy* self)
+    static internal unsafe FloatPairPointerHolder* InitEmptyPointerHolder(FloatPairPointerHolder* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -905,26 +905,26 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe void NoOpFloatRange(apw* self, apu.a* first, apu.a* last)
+    static internal unsafe void NoOpFloatRange(FloatPairVector* self, ItemFloatPairRecord.a* first, ItemFloatPairRecord.a* last)
     {
     }
 
-    static internal unsafe void NoOpFloatRangeB(apw* self, apu.a* first, apu.a* last)
+    static internal unsafe void NoOpFloatRangeB(FloatPairVector* self, ItemFloatPairRecord.a* first, ItemFloatPairRecord.a* last)
     {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static internal unsafe bool HasElementsFloat(apw* self) => *(int*)((nint)self + 8) != *(int*)((nint)self + 4);
+    static internal unsafe bool HasElementsFloat(FloatPairVector* self) => *(int*)((nint)self + 8) != *(int*)((nint)self + 4);
 
     /// <summary>
     /// This is computed from the capacity end at offset 8, so it gives the number of slots
     /// reserved, not the number of elements in use.
     /// </summary>
-    static internal unsafe uint CountFloatPairs(apw* self) => (uint)(*(int*)((nint)self + 8) - *(int*)self >> 3);
+    static internal unsafe uint CountFloatPairs(FloatPairVector* self) => (uint)(*(int*)((nint)self + 8) - *(int*)self >> 3);
 
-    static internal unsafe uint MaxCapacityFloatPairs(apw* self) => 536870911U;
+    static internal unsafe uint MaxCapacityFloatPairs(FloatPairVector* self) => 536870911U;
 
-    static internal unsafe void MoveVectorPolicyFloat(apw* self, apw* other, Allocator allocator)
+    static internal unsafe void MoveVectorPolicyFloat(FloatPairVector* self, FloatPairVector* other, Allocator allocator)
     {
         *(int*)self = *(int*)other;
         *(int*)((nint)self + 4) = *(int*)((nint)other + 4);
@@ -934,25 +934,25 @@ internal partial class Module1
         *(int*)((nint)other + 8) = 0;
     }
 
-    static internal unsafe WallAnalysisInput.a** SecondPointerGapD(ap0* self) => (WallAnalysisInput.a**)((nint)self + 4);
+    static internal unsafe WallAnalysisInput.a** SecondPointerGapD(WallTransformPointerHolder* self) => (WallAnalysisInput.a**)((nint)self + 4);
 
-    static internal unsafe WallAnalysisInput.a** SecondPointerGapC(ap0* self) => (WallAnalysisInput.a**)((nint)self + 4);
+    static internal unsafe WallAnalysisInput.a** SecondPointerGapC(WallTransformPointerHolder* self) => (WallAnalysisInput.a**)((nint)self + 4);
 
-    static internal unsafe WallAnalysisInput.a** FirstPointerSlotC(ap0* self) => (WallAnalysisInput.a**)self;
+    static internal unsafe WallAnalysisInput.a** FirstPointerSlotC(WallTransformPointerHolder* self) => (WallAnalysisInput.a**)self;
 
-    static internal unsafe WallAnalysisInput.a** FirstPointerSlotD(ap0* self) => (WallAnalysisInput.a**)self;
+    static internal unsafe WallAnalysisInput.a** FirstPointerSlotD(WallTransformPointerHolder* self) => (WallAnalysisInput.a**)self;
 
-    static internal unsafe ap1* CastToPointerHolderB(ap0* self) => (ap1*)self;
+    static internal unsafe WallTransformAllocator* CastToPointerHolderB(WallTransformPointerHolder* self) => (WallTransformAllocator*)self;
 
-    static internal unsafe void NoOpPointerHolderB(ap0* self)
+    static internal unsafe void NoOpPointerHolderB(WallTransformPointerHolder* self)
     {
     }
 
-    static internal unsafe void AssignPointerHolderB(ap0* self, ap1* allocator)
+    static internal unsafe void AssignPointerHolderB(WallTransformPointerHolder* self, WallTransformAllocator* allocator)
     {
     }
 
-    static internal unsafe ap0* InitEmptyPointerHolderB(ap0* self)
+    static internal unsafe WallTransformPointerHolder* InitEmptyPointerHolderB(WallTransformPointerHolder* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -960,26 +960,26 @@ internal partial class Module1
         return self;
     }
 
-    static internal unsafe void NoOpTransformRange(apx* self, WallAnalysisInput.a* first, WallAnalysisInput.a* last)
+    static internal unsafe void NoOpTransformRange(WallTransformVector* self, WallAnalysisInput.a* first, WallAnalysisInput.a* last)
     {
     }
 
-    static internal unsafe void NoOpTransformRangeB(apx* self, WallAnalysisInput.a* first, WallAnalysisInput.a* last)
+    static internal unsafe void NoOpTransformRangeB(WallTransformVector* self, WallAnalysisInput.a* first, WallAnalysisInput.a* last)
     {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    static internal unsafe bool HasElementsTransform(apx* self) => *(int*)((nint)self + 8) != *(int*)((nint)self + 4);
+    static internal unsafe bool HasElementsTransform(WallTransformVector* self) => *(int*)((nint)self + 8) != *(int*)((nint)self + 4);
 
     /// <summary>
     /// This is computed from the capacity end at offset 8, so it gives the number of slots
     /// reserved, not the number of elements in use.
     /// </summary>
-    static internal unsafe uint CountTransforms(apx* self) => (uint)(*(int*)((nint)self + 8) - *(int*)self >> 3);
+    static internal unsafe uint CountTransforms(WallTransformVector* self) => (uint)(*(int*)((nint)self + 8) - *(int*)self >> 3);
 
-    static internal unsafe uint MaxCapacityTransforms(apx* self) => 536870911U;
+    static internal unsafe uint MaxCapacityTransforms(WallTransformVector* self) => 536870911U;
 
-    static internal unsafe void MoveVectorPolicyTransform(apx* self, apx* other, Allocator allocator)
+    static internal unsafe void MoveVectorPolicyTransform(WallTransformVector* self, WallTransformVector* other, Allocator allocator)
     {
         *(int*)self = *(int*)other;
         *(int*)((nint)self + 4) = *(int*)((nint)other + 4);
@@ -989,23 +989,23 @@ internal partial class Module1
         *(int*)((nint)other + 8) = 0;
     }
 
-    static internal unsafe apz* CastToPointerHolderC(ap2* self) => (apz*)self;
+    static internal unsafe FloatPairAllocator* CastToPointerHolderC(ap2* self) => (FloatPairAllocator*)self;
 
-    static internal unsafe uint MaxCapacityPointerHolder(apz* self) => 536870911U;
+    static internal unsafe uint MaxCapacityPointerHolder(FloatPairAllocator* self) => 536870911U;
 
-    static internal unsafe apu.a** ThirdPointerGap(apy* self) => (apu.a**)((nint)self + 8);
+    static internal unsafe ItemFloatPairRecord.a** ThirdPointerGap(FloatPairPointerHolder* self) => (ItemFloatPairRecord.a**)((nint)self + 8);
 
-    static internal unsafe apu.a** ThirdPointerGapB(apy* self) => (apu.a**)((nint)self + 8);
+    static internal unsafe ItemFloatPairRecord.a** ThirdPointerGapB(FloatPairPointerHolder* self) => (ItemFloatPairRecord.a**)((nint)self + 8);
 
-    static internal unsafe ap4* CastToPointerHolderD(apy* self) => (ap4*)self;
+    static internal unsafe ap4* CastToPointerHolderD(FloatPairPointerHolder* self) => (ap4*)self;
 
-    static internal unsafe ap4* CastToPointerHolderE(apy* self) => (ap4*)self;
+    static internal unsafe ap4* CastToPointerHolderE(FloatPairPointerHolder* self) => (ap4*)self;
 
-    static internal unsafe apz* CastToPointerHolderF(apy* self) => (apz*)self;
+    static internal unsafe FloatPairAllocator* CastToPointerHolderF(FloatPairPointerHolder* self) => (FloatPairAllocator*)self;
 
-    static internal unsafe void CopyFloatRangeTo(apw* self, apu.a* first, apu.a* last, apu.a* destination) => a(first, last, destination, (apz*)self);
+    static internal unsafe void CopyFloatRangeTo(FloatPairVector* self, ItemFloatPairRecord.a* first, ItemFloatPairRecord.a* last, ItemFloatPairRecord.a* destination) => a(first, last, destination, (FloatPairAllocator*)self);
 
-    static internal unsafe void MoveVectorPolicyFloatB(apw* self, apw* other, Allocator allocator)
+    static internal unsafe void MoveVectorPolicyFloatB(FloatPairVector* self, FloatPairVector* other, Allocator allocator)
     {
         *(int*)self = *(int*)other;
         *(int*)((nint)self + 4) = *(int*)((nint)other + 4);
@@ -1015,7 +1015,7 @@ internal partial class Module1
         *(int*)((nint)other + 8) = 0;
     }
 
-    static internal unsafe apu.a* AllocateFloatPairs(apz* self, uint count)
+    static internal unsafe ItemFloatPairRecord.a* AllocateFloatPairs(FloatPairAllocator* self, uint count)
     {
         // If count is above 536870911, the size is forced to uint.MaxValue so that count times 8
         // cannot wrap to a small allocation.
@@ -1029,12 +1029,12 @@ internal partial class Module1
             memory = due(size);
         else
             memory = null;
-        return (apu.a*)memory;
+        return (ItemFloatPairRecord.a*)memory;
     }
 
-    static internal unsafe ap1* CastToPointerHolderG(ap5* self) => (ap1*)self;
+    static internal unsafe WallTransformAllocator* CastToPointerHolderG(ap5* self) => (WallTransformAllocator*)self;
 
-    static internal unsafe uint MaxCapacityPointerHolderB(ap1* self) => 536870911U;
+    static internal unsafe uint MaxCapacityPointerHolderB(WallTransformAllocator* self) => 536870911U;
 
-    static internal unsafe WallAnalysisInput.a** ThirdPointerGapC(ap0* self) => (WallAnalysisInput.a**)((nint)self + 8);
+    static internal unsafe WallAnalysisInput.a** ThirdPointerGapC(WallTransformPointerHolder* self) => (WallAnalysisInput.a**)((nint)self + 8);
 }

@@ -464,14 +464,14 @@ internal partial class Module1
     /// <summary>
     /// This copies the current position into the first word and returns it.
     /// </summary>
-    internal static unsafe Element* ReleaseGuard(vc* guard)
+    internal static unsafe Element* ReleaseGuard(ElementRangeGuard* guard)
     {
         int result = *(int*)((nint)guard + 4);
         *(int*)guard = result;
         return (Element*)result;
     }
 
-    internal static unsafe void NoOpGuard(vc* guard)
+    internal static unsafe void NoOpGuard(ElementRangeGuard* guard)
     {
     }
 
@@ -479,7 +479,7 @@ internal partial class Module1
     /// The first two words both start at first and the third keeps the allocator, so a guard with
     /// no progress covers an empty range.
     /// </summary>
-    internal static unsafe vc* InitGuard(vc* guard, Element* first, ElementIterator* allocator)
+    internal static unsafe ElementRangeGuard* InitGuard(ElementRangeGuard* guard, Element* first, ElementIterator* allocator)
     {
         *(int*)guard = (int)first;
         *(int*)((nint)guard + 4) = (int)first;
@@ -512,36 +512,36 @@ internal partial class Module1
         return holder;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool AreEqual(vg* self, vg* other) => *(int*)self == *(int*)other;
+    internal static unsafe bool AreEqual(StringTreeIterator2* self, StringTreeIterator2* other) => *(int*)self == *(int*)other;
 
-    internal static unsafe v6* GetNodeValue(v5* iterator) => (v6*)(*(int*)iterator + 0x10);
+    internal static unsafe StringTreeEntry* GetNodeValue(StringTreeIterator* iterator) => (StringTreeEntry*)(*(int*)iterator + 0x10);
 
     /// <summary>
     /// The tree's first word is its head node, which serves as the end position for iterators.
     /// </summary>
-    internal static unsafe v5* End(v7* tree, v5* result)
+    internal static unsafe StringTreeIterator* End(StringTree* tree, StringTreeIterator* result)
     {
         *(int*)result = *(int*)tree;
         return result;
     }
 
-    internal static unsafe v6* ValueSelf(v6* value) => value;
+    internal static unsafe StringTreeEntry* ValueSelf(StringTreeEntry* value) => value;
 
-    internal static unsafe v6* GetNodeValueAlt(v5* iterator) => (v6*)(*(int*)iterator + 0x10);
+    internal static unsafe StringTreeEntry* GetNodeValueAlt(StringTreeIterator* iterator) => (StringTreeEntry*)(*(int*)iterator + 0x10);
 
-    internal static unsafe v5* InitIterator(v5* iterator, wa* node, wb* owner)
+    internal static unsafe StringTreeIterator* InitIterator(StringTreeIterator* iterator, StringTreeNode* node, StringTreeNodeAllocator* owner)
     {
         *(int*)iterator = (int)node;
         return iterator;
     }
 
-    internal static unsafe wb* AsNodeAllocator(wc* tree) => (wb*)tree;
+    internal static unsafe StringTreeNodeAllocator* AsNodeAllocator(StringTreeBase* tree) => (StringTreeNodeAllocator*)tree;
 
-    internal static unsafe Header3* AsHeader(wc* tree) => (Header3*)tree;
+    internal static unsafe Header3* AsHeader(StringTreeBase* tree) => (Header3*)tree;
 
-    internal static unsafe CharBuffer2* GetKey(v7* tree, wa* node) => (CharBuffer2*)((nint)node + 0x10);
+    internal static unsafe CharBuffer2* GetKey(StringTree* tree, StringTreeNode* node) => (CharBuffer2*)((nint)node + 0x10);
 
-    internal static unsafe v5* LowerBound(v7* tree, v5* result, CharBuffer2* key)
+    internal static unsafe StringTreeIterator* LowerBound(StringTree* tree, StringTreeIterator* result, CharBuffer2* key)
     {
         *(int*)result = (int)LowerBoundNode(tree, key);
         return result;
@@ -551,47 +551,47 @@ internal partial class Module1
     /// The head pointer is zeroed along with the size before b allocates the head, so a failed
     /// allocation leaves the tree with no head.
     /// </summary>
-    internal static unsafe v8* InitTree(v8* tree)
+    internal static unsafe StringTree2* InitTree(StringTree2* tree)
     {
         *(int*)tree = 0;
         *(int*)((nint)tree + 4) = 0;
-        *(int*)tree = (int)b((wc*)tree);
+        *(int*)tree = (int)b((StringTreeBase*)tree);
         return tree;
     }
 
-    internal static unsafe we* AsAllocatorHolder(wd* holder) => (we*)holder;
+    internal static unsafe StringTreeNodeHolder* AsAllocatorHolder(StringTreeAllocatorHolder* holder) => (StringTreeNodeHolder*)holder;
 
-    internal static unsafe Header3* AsHeader(wd* holder) => (Header3*)holder;
+    internal static unsafe Header3* AsHeader(StringTreeAllocatorHolder* holder) => (Header3*)holder;
 
-    internal static unsafe wb* AsNodeAllocator(we* holder) => (wb*)holder;
+    internal static unsafe StringTreeNodeAllocator* AsNodeAllocator(StringTreeNodeHolder* holder) => (StringTreeNodeAllocator*)holder;
 
-    internal static unsafe v6* GetNodeValue(vg* iterator) => (v6*)(*(int*)iterator + 0x10);
+    internal static unsafe StringTreeEntry* GetNodeValue(StringTreeIterator2* iterator) => (StringTreeEntry*)(*(int*)iterator + 0x10);
 
-    internal static unsafe vg* InitIterator(vg* iterator, wa* node, wb* owner)
+    internal static unsafe StringTreeIterator2* InitIterator(StringTreeIterator2* iterator, StringTreeNode* node, StringTreeNodeAllocator* owner)
     {
         *(int*)iterator = (int)node;
         return iterator;
     }
 
-    internal static unsafe CharBuffer2* GetKey(v7* tree, v6* value) => (CharBuffer2*)value;
+    internal static unsafe CharBuffer2* GetKey(StringTree* tree, StringTreeEntry* value) => (CharBuffer2*)value;
 
-    internal static unsafe v7* InitTree(v7* tree, Header3* header)
+    internal static unsafe StringTree* InitTree(StringTree* tree, Header3* header)
     {
         *(int*)tree = 0;
         *(int*)((nint)tree + 4) = 0;
-        *(int*)tree = (int)b((wc*)tree);
+        *(int*)tree = (int)b((StringTreeBase*)tree);
         return tree;
     }
 
-    internal static unsafe wf* InitIterator(wf* iterator, wa* node, wb* owner)
+    internal static unsafe StringTreeIterator3* InitIterator(StringTreeIterator3* iterator, StringTreeNode* node, StringTreeNodeAllocator* owner)
     {
         *(int*)iterator = (int)node;
         return iterator;
     }
 
-    internal static unsafe void FreeHeadNode(wc* tree) => FreeNode((wg*)tree, (wa*)*(int*)tree);
+    internal static unsafe void FreeHeadNode(StringTreeBase* tree) => FreeNode((StringTreeAllocator*)tree, (StringTreeNode*)*(int*)tree);
 
-    internal static unsafe wc* InitTree(wc* tree, Header3* header)
+    internal static unsafe StringTreeBase* InitTree(StringTreeBase* tree, Header3* header)
     {
         *(int*)tree = 0;
         *(int*)((nint)tree + 4) = 0;
@@ -599,34 +599,34 @@ internal partial class Module1
         return tree;
     }
 
-    internal static unsafe void FreeNode(wc* tree, wa* node) => FreeNode((wg*)tree, node);
+    internal static unsafe void FreeNode(StringTreeBase* tree, StringTreeNode* node) => FreeNode((StringTreeAllocator*)tree, node);
 
-    internal static unsafe void AllocateHead(wc* tree) => *(int*)tree = (int)b(tree);
+    internal static unsafe void AllocateHead(StringTreeBase* tree) => *(int*)tree = (int)b(tree);
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool AreNotEqual(vg* self, vg* other) => *(int*)self != *(int*)other;
+    internal static unsafe bool AreNotEqual(StringTreeIterator2* self, StringTreeIterator2* other) => *(int*)self != *(int*)other;
 
-    internal static unsafe wa** LeftmostRef(wb* owner) => (wa**)*(int*)owner;
+    internal static unsafe StringTreeNode** LeftmostRef(StringTreeNodeAllocator* owner) => (StringTreeNode**)*(int*)owner;
 
-    internal static unsafe wg* AsAllocator(wc* tree) => (wg*)tree;
+    internal static unsafe StringTreeAllocator* AsAllocator(StringTreeBase* tree) => (StringTreeAllocator*)tree;
 
-    internal static unsafe wg* AsAllocator(we* holder) => (wg*)holder;
+    internal static unsafe StringTreeAllocator* AsAllocator(StringTreeNodeHolder* holder) => (StringTreeAllocator*)holder;
 
-    internal static unsafe vg* InitDefaultIterator(vg* iterator)
+    internal static unsafe StringTreeIterator2* InitDefaultIterator(StringTreeIterator2* iterator)
     {
-        c((wf*)iterator);
+        c((StringTreeIterator3*)iterator);
         return iterator;
     }
 
-    internal static unsafe wa** RightmostRef(wb* owner) => (wa**)(*(int*)owner + 8);
+    internal static unsafe StringTreeNode** RightmostRef(StringTreeNodeAllocator* owner) => (StringTreeNode**)(*(int*)owner + 8);
 
-    internal static unsafe wa** RootRef(wb* owner) => (wa**)(*(int*)owner + 4);
+    internal static unsafe StringTreeNode** RootRef(StringTreeNodeAllocator* owner) => (StringTreeNode**)(*(int*)owner + 4);
 
     /// <summary>
     /// Tree nodes are 44 bytes. 97612893 is the largest count whose byte size fits in 32 bits;
     /// beyond it the size becomes 0xFFFFFFFF so the allocation fails instead of wrapping. The same
     /// 4096-byte split and null-for-zero rule as AllocateElements apply.
     /// </summary>
-    internal static unsafe wa* AllocateNodes(wg* allocator, uint count)
+    internal static unsafe StringTreeNode* AllocateNodes(StringTreeAllocator* allocator, uint count)
     {
         uint size = count * 0x2c;
         void* block;
@@ -643,12 +643,12 @@ internal partial class Module1
         {
             block = size != 0 ? due(size) : null;
         }
-        return (wa*)block;
+        return (StringTreeNode*)block;
     }
 
-    internal static unsafe wb* Identity(wb* owner) => owner;
+    internal static unsafe StringTreeNodeAllocator* Identity(StringTreeNodeAllocator* owner) => owner;
 
-    internal static unsafe v6* Identity(v6* value) => value;
+    internal static unsafe StringTreeEntry* Identity(StringTreeEntry* value) => value;
 
     /// <summary>
     /// The head starts as the answer. The walk starts at the head's second word and stops at a node
@@ -656,11 +656,11 @@ internal partial class Module1
     /// at 8; otherwise that node becomes the candidate and the walk goes to the word at 0. The
     /// result is the first node whose key is not less than key, or the head when there is none.
     /// </summary>
-    internal static unsafe wa* LowerBoundNode(v7* tree, CharBuffer2* key)
+    internal static unsafe StringTreeNode* LowerBoundNode(StringTree* tree, CharBuffer2* key)
     {
-        wa* node;
-        wa* result = (wa*)*(int*)tree;
-        node = (wa*)*(int*)((nint)result + 4);
+        StringTreeNode* node;
+        StringTreeNode* result = (StringTreeNode*)*(int*)tree;
+        node = (StringTreeNode*)*(int*)((nint)result + 4);
         if (*(sbyte*)((nint)node + 13) == 0)
         {
             do
@@ -669,12 +669,12 @@ internal partial class Module1
                 // key sorts before key.
                 if (a((CharBuffer2*)((nint)node + 16), key) < 0)
                 {
-                    node = (wa*)*(int*)((nint)node + 8);
+                    node = (StringTreeNode*)*(int*)((nint)node + 8);
                 }
                 else
                 {
                     result = node;
-                    node = (wa*)*(int*)node;
+                    node = (StringTreeNode*)*(int*)node;
                 }
             }
             while (*(sbyte*)((nint)node + 13) == 0);
@@ -682,9 +682,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe CharBuffer2* AsKey(v6* value) => (CharBuffer2*)value;
+    internal static unsafe CharBuffer2* AsKey(StringTreeEntry* value) => (CharBuffer2*)value;
 
-    internal static unsafe wd* InitAllocatorHolder(wd* holder, Allocator3 allocator, Header3* header, InitTag* tag)
+    internal static unsafe StringTreeAllocatorHolder* InitAllocatorHolder(StringTreeAllocatorHolder* holder, Allocator3 allocator, Header3* header, InitTag* tag)
     {
         *(int*)holder = 0;
         *(int*)((nint)holder + 4) = 0;
@@ -695,14 +695,14 @@ internal partial class Module1
     /// Nodes are freed with the same 44-byte size they were allocated with, and the two sizes must
     /// stay equal.
     /// </summary>
-    internal static unsafe void FreeNode(wg* allocator, wa* node)
+    internal static unsafe void FreeNode(StringTreeAllocator* allocator, StringTreeNode* node)
     {
         a((void*)node, 44u);
     }
 
-    internal static unsafe wa** Identity(wa** slot) => slot;
+    internal static unsafe StringTreeNode** Identity(StringTreeNode** slot) => slot;
 
-    internal static unsafe void CopyPointer(wg* allocator, wa** target, wa** source) => *(int*)target = *(int*)source;
+    internal static unsafe void CopyPointer(StringTreeAllocator* allocator, StringTreeNode** target, StringTreeNode** source) => *(int*)target = *(int*)source;
 
     /// <summary>
     /// With 10 nodes this gives 440 bytes; counts above 97612893 give 0xFFFFFFFF, matching
@@ -724,39 +724,39 @@ internal partial class Module1
         return size;
     }
 
-    internal static unsafe wb* AsNodeAllocatorAlt(wc* tree) => (wb*)tree;
+    internal static unsafe StringTreeNodeAllocator* AsNodeAllocatorAlt(StringTreeBase* tree) => (StringTreeNodeAllocator*)tree;
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool KeyLess(v7* tree, CharBuffer2* left, CharBuffer2* right) => a(left, right) < 0;
+    internal static unsafe bool KeyLess(StringTree* tree, CharBuffer2* left, CharBuffer2* right) => a(left, right) < 0;
 
-    internal static unsafe we* AsAllocatorHolderAlt(wd* holder) => (we*)holder;
+    internal static unsafe StringTreeNodeHolder* AsAllocatorHolderAlt(StringTreeAllocatorHolder* holder) => (StringTreeNodeHolder*)holder;
 
-    internal static unsafe wb* AsNodeAllocatorAlt(we* holder) => (wb*)holder;
+    internal static unsafe StringTreeNodeAllocator* AsNodeAllocatorAlt(StringTreeNodeHolder* holder) => (StringTreeNodeAllocator*)holder;
 
-    internal static unsafe Header3* AsHeaderAlt(wc* tree) => (Header3*)tree;
+    internal static unsafe Header3* AsHeaderAlt(StringTreeBase* tree) => (Header3*)tree;
 
-    internal static unsafe Header3* AsHeaderAlt(wd* holder) => (Header3*)holder;
+    internal static unsafe Header3* AsHeaderAlt(StringTreeAllocatorHolder* holder) => (Header3*)holder;
 
-    internal static unsafe we* InitNodeHolder(we* holder, InitTag tag)
+    internal static unsafe StringTreeNodeHolder* InitNodeHolder(StringTreeNodeHolder* holder, InitTag tag)
     {
         *(int*)holder = 0;
         *(int*)((nint)holder + 4) = 0;
         return holder;
     }
 
-    internal static unsafe void NoOpDestroy(wg* allocator, wa** slot)
+    internal static unsafe void NoOpDestroy(StringTreeAllocator* allocator, StringTreeNode** slot)
     {
     }
 
-    internal static unsafe wa** NodeRefSelf(wa** slot) => slot;
+    internal static unsafe StringTreeNode** NodeRefSelf(StringTreeNode** slot) => slot;
 
-    internal static unsafe wb* InitNodeAllocator(wb* owner)
+    internal static unsafe StringTreeNodeAllocator* InitNodeAllocator(StringTreeNodeAllocator* owner)
     {
         *(int*)owner = 0;
         *(int*)((nint)owner + 4) = 0;
         return owner;
     }
 
-    internal static unsafe wg* Identity(wg* allocator) => allocator;
+    internal static unsafe StringTreeAllocator* Identity(StringTreeAllocator* allocator) => allocator;
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsNotNull(NativeHandle* handle, wn* value) => value != null;
 

@@ -111,23 +111,23 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void a(ao1* ao1);
+    internal static extern void a(DoubleVector* doubleVector);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void a(ao4* ao4);
+    internal static extern void a(LabeledFloatListsVector* labeledFloatListsVector);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void a(ao5* ao5);
+    internal static extern void a(LabeledBlocksVector* labeledBlocksVector);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void a(apw* apw);
+    internal static extern void a(FloatPairVector* floatPairVector);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void a(apx* apx);
+    internal static extern void a(WallTransformVector* wallTransformVector);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -283,11 +283,11 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void a(ao3* ao3, uint value);
+    internal static extern void a(LabeledFloatLists* labeledFloatLists, uint value);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void a(ao9* ao9, ao2* ao2);
+    internal static extern void a(LabeledBlocksAllocator* labeledBlocksAllocator, LabeledBlocks* labeledBlocks);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -295,7 +295,7 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void a(apx* apx, uint value);
+    internal static extern void a(WallTransformVector* wallTransformVector, uint value);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -367,7 +367,7 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern ItemCore* a(MemoryBlock* memoryBlock, int value, ao9* ao9);
+    internal static extern ItemCore* a(MemoryBlock* memoryBlock, int value, LabeledBlocksAllocator* labeledBlocksAllocator);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -383,11 +383,11 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void a(ao2* ao2, ao2* otherAo2, ao9* ao9);
+    internal static extern void a(LabeledBlocks* labeledBlocks, LabeledBlocks* otherLabeledBlocks, LabeledBlocksAllocator* labeledBlocksAllocator);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern ao3* a(ao3* ao3, uint value, ao7* ao7);
+    internal static extern LabeledFloatLists* a(LabeledFloatLists* labeledFloatLists, uint value, LabeledFloatListsAllocator* labeledFloatListsAllocator);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -519,19 +519,19 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void a(ao2* ao2, ao2* otherAo2, ao2* thirdAo2, ao9* ao9);
+    internal static extern void a(LabeledBlocks* labeledBlocks, LabeledBlocks* otherLabeledBlocks, LabeledBlocks* thirdLabeledBlocks, LabeledBlocksAllocator* labeledBlocksAllocator);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void a(ao3* ao3, ao3* otherAo3, ao3* thirdAo3, ao7* ao7);
+    internal static extern void a(LabeledFloatLists* labeledFloatLists, LabeledFloatLists* otherLabeledFloatLists, LabeledFloatLists* thirdLabeledFloatLists, LabeledFloatListsAllocator* labeledFloatListsAllocator);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern aor* a(aor* aor, aor* otherAor, aor* thirdAor, apd* apd);
+    internal static extern DoublePairEntry* a(DoublePairEntry* doublePairEntry, DoublePairEntry* otherDoublePairEntry, DoublePairEntry* thirdDoublePairEntry, DoublePairEntryAllocator* doublePairEntryAllocator);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void a(apu.a* a, apu.a* otherA, apu.a* thirdA, apz* apz);
+    internal static extern void a(ItemFloatPairRecord.a* a, ItemFloatPairRecord.a* otherA, ItemFloatPairRecord.a* thirdA, FloatPairAllocator* floatPairAllocator);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -723,7 +723,7 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern int b(wc* wc);
+    internal static extern int b(StringTreeBase* stringTreeBase);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -787,11 +787,11 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void b(apw* apw, apu.a* a);
+    internal static extern void b(FloatPairVector* floatPairVector, ItemFloatPairRecord.a* a);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void b(apx* apx, WallAnalysisInput.a* a);
+    internal static extern void b(WallTransformVector* wallTransformVector, WallAnalysisInput.a* a);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -831,7 +831,7 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void b(aor* aor, aor* otherAor, aor* thirdAor, apd* apd);
+    internal static extern void b(DoublePairEntry* doublePairEntry, DoublePairEntry* otherDoublePairEntry, DoublePairEntry* thirdDoublePairEntry, DoublePairEntryAllocator* doublePairEntryAllocator);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -975,7 +975,7 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void c(wf* wf);
+    internal static extern void c(StringTreeIterator3* stringTreeIterator3);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -1447,7 +1447,7 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void elu(ao3* ao3, ao3* otherAo3);
+    internal static extern void elu(LabeledFloatLists* labeledFloatLists, LabeledFloatLists* otherLabeledFloatLists);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -1483,7 +1483,7 @@ internal unsafe partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void emw(apw* apw, uint value);
+    internal static extern void emw(FloatPairVector* floatPairVector, uint value);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]

@@ -418,7 +418,7 @@ internal partial class Module1
 	/// <summary>
 	/// The first 8 bytes are left untouched. Only the doubles at 8 and 16 are set, to 1 and 0.
 	/// </summary>
-	internal static unsafe void SetUnitScale(aor* bss)
+	internal static unsafe void SetUnitScale(DoublePairEntry* bss)
 	{
 		*(double*)((nint)bss + 8) = 1;
 		*(double*)((nint)bss + 16) = 0;
@@ -459,7 +459,7 @@ internal partial class Module1
 	{
 		a((aol*)bss, (aol*)bst);
 		*(int*)((nint)bss + 88) = *(int*)((nint)bst + 88);
-		MoveAssignDoubles((ao1*)((nint)bss + 92), (ao1*)((nint)bst + 92));
+		MoveAssignDoubles((DoubleVector*)((nint)bss + 92), (DoubleVector*)((nint)bst + 92));
 		return bss;
 	}
 
@@ -506,34 +506,34 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The int header is copied. Both vectors and the ao5 at 28 are moved out of the source.
+	/// The int header is copied. Both vectors and the LabeledBlocksVector at 28 are moved out of the source.
 	/// </summary>
 	internal static unsafe aoy* CopyRecordY(aoy* bss, aoy* bst)
 	{
 		*(int*)bss = *(int*)bst;
 		MoveIntVector((BoolList*)((nint)bss + 4), (BoolList*)((nint)bst + 4));
 		MoveIntVector((BoolList*)((nint)bss + 16), (BoolList*)((nint)bst + 16));
-		MoveAssign5((ao5*)((nint)bss + 28), (ao5*)((nint)bst + 28));
+		MoveAssign5((LabeledBlocksVector*)((nint)bss + 28), (LabeledBlocksVector*)((nint)bst + 28));
 		return bss;
 	}
 
-	internal static unsafe void ReleaseRecordZ(aoz* bss) => a((ao4*)((nint)bss + 4));
+	internal static unsafe void ReleaseRecordZ(aoz* bss) => a((LabeledFloatListsVector*)((nint)bss + 4));
 
 	internal static unsafe aoz* CopyRecordZ(aoz* bss, aoz* bst)
 	{
 		*(int*)bss = *(int*)bst;
-		MoveAssign4((ao4*)((nint)bss + 4), (ao4*)((nint)bst + 4));
+		MoveAssign4((LabeledFloatListsVector*)((nint)bss + 4), (LabeledFloatListsVector*)((nint)bst + 4));
 		return bss;
 	}
 
-	internal static unsafe aor* CopyPoint2(aor* bss, aor* bst)
+	internal static unsafe DoublePairEntry* CopyPoint2(DoublePairEntry* bss, DoublePairEntry* bst)
 	{
 		*(double*)((nint)bss + 8) = *(double*)((nint)bst + 8);
 		*(double*)((nint)bss + 16) = *(double*)((nint)bst + 16);
 		return bss;
 	}
 
-	internal static unsafe ao2* CopyItem2(ao2* bss, ao2* bst)
+	internal static unsafe LabeledBlocks* CopyItem2(LabeledBlocks* bss, LabeledBlocks* bst)
 	{
 		bgy((CharBuffer2*)bss, (CharBuffer2*)bst);
 		*(int*)((nint)bss + 24) = *(int*)((nint)bst + 24);
@@ -541,7 +541,7 @@ internal partial class Module1
 		return bss;
 	}
 
-	internal static unsafe ao3* CopyItem3(ao3* bss, ao3* bst)
+	internal static unsafe LabeledFloatLists* CopyItem3(LabeledFloatLists* bss, LabeledFloatLists* bst)
 	{
 		bgy((CharBuffer2*)bss, (CharBuffer2*)bst);
 		MoveIntBuffer((ChannelTail*)((nint)bss + 24), (ChannelTail*)((nint)bst + 24));
@@ -550,9 +550,9 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsEmpty4(ao4* bss) => *(int*)bss == *(int*)((nint)bss + 4);
+	internal static unsafe bool IsEmpty4(LabeledFloatListsVector* bss) => *(int*)bss == *(int*)((nint)bss + 4);
 
-	internal static unsafe void Release4(ao4* bss) => a(bss);
+	internal static unsafe void Release4(LabeledFloatListsVector* bss) => a(bss);
 
 	/// <summary>
 	/// This is a move assignment. The destination is released first so its old storage is not
@@ -560,7 +560,7 @@ internal partial class Module1
 	/// later frees nothing twice. The self check matters: without it, `a(bss)` would free the
 	/// storage that is about to be copied back in.
 	/// </summary>
-	internal static unsafe ao4* MoveAssign4(ao4* bss, ao4* bst)
+	internal static unsafe LabeledFloatListsVector* MoveAssign4(LabeledFloatListsVector* bss, LabeledFloatListsVector* bst)
 	{
 		if ((nint)bss != (nint)bst)
 		{
@@ -575,7 +575,7 @@ internal partial class Module1
 		return bss;
 	}
 
-	internal static unsafe ao4* Clear4(ao4* bss)
+	internal static unsafe LabeledFloatListsVector* Clear4(LabeledFloatListsVector* bss)
 	{
 		*(int*)bss = 0;
 		*(int*)((nint)bss + 4) = 0;
@@ -584,11 +584,11 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsEmpty5(ao5* bss) => *(int*)bss == *(int*)((nint)bss + 4);
+	internal static unsafe bool IsEmpty5(LabeledBlocksVector* bss) => *(int*)bss == *(int*)((nint)bss + 4);
 
-	internal static unsafe void Release5(ao5* bss) => a(bss);
+	internal static unsafe void Release5(LabeledBlocksVector* bss) => a(bss);
 
-	internal static unsafe ao5* MoveAssign5(ao5* bss, ao5* bst)
+	internal static unsafe LabeledBlocksVector* MoveAssign5(LabeledBlocksVector* bss, LabeledBlocksVector* bst)
 	{
 		if ((nint)bss != (nint)bst)
 		{
@@ -603,7 +603,7 @@ internal partial class Module1
 		return bss;
 	}
 
-	internal static unsafe ao5* Clear5(ao5* bss)
+	internal static unsafe LabeledBlocksVector* Clear5(LabeledBlocksVector* bss)
 	{
 		*(int*)bss = 0;
 		*(int*)((nint)bss + 4) = 0;
@@ -615,32 +615,32 @@ internal partial class Module1
 	/// Doubles are 8 bytes each, so index 5 is at begin + 40. No bounds check is made; the caller
 	/// must keep the index below CountDoubles.
 	/// </summary>
-	internal static unsafe double* DoubleAt(ao1* bss, uint bst) => (double*)((int)(bst * 8u) + *(int*)bss);
+	internal static unsafe double* DoubleAt(DoubleVector* bss, uint bst) => (double*)((int)(bst * 8u) + *(int*)bss);
 
-	internal static unsafe double* DoubleRefAt(ao1* bss, uint bst) => (double*)((int)(bst * 8u) + *(int*)bss);
+	internal static unsafe double* DoubleRefAt(DoubleVector* bss, uint bst) => (double*)((int)(bst * 8u) + *(int*)bss);
 
 	/// <summary>
 	/// This counts from the second word (end of used elements) to the first, shifted by 3 to divide
 	/// by 8. A 64-byte span gives 8 doubles.
 	/// </summary>
-	internal static unsafe uint CountDoubles(ao1* bss) => (uint)((*(int*)((nint)bss + 4) - *(int*)bss) >> 3);
+	internal static unsafe uint CountDoubles(DoubleVector* bss) => (uint)((*(int*)((nint)bss + 4) - *(int*)bss) >> 3);
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsEmptyDoubles(ao1* bss) => *(int*)bss == *(int*)((nint)bss + 4);
+	internal static unsafe bool IsEmptyDoubles(DoubleVector* bss) => *(int*)bss == *(int*)((nint)bss + 4);
 
 	/// <summary>
-	/// Only the address of bst is stored, so the wrapper is valid only while that ao1 stays in
+	/// Only the address of bst is stored, so the wrapper is valid only while that DoubleVector stays in
 	/// place.
 	/// </summary>
-	internal static unsafe aon* WrapDoubles(aon* bss, ao1* bst)
+	internal static unsafe aon* WrapDoubles(aon* bss, DoubleVector* bst)
 	{
 		*(int*)bss = (int)bst;
 		return bss;
 	}
 
-	internal static unsafe void ReleaseDoubles(ao1* bss) => a(bss);
+	internal static unsafe void ReleaseDoubles(DoubleVector* bss) => a(bss);
 
-	internal static unsafe ao1* MoveAssignDoubles(ao1* bss, ao1* bst)
+	internal static unsafe DoubleVector* MoveAssignDoubles(DoubleVector* bss, DoubleVector* bst)
 	{
 		if ((nint)bss != (nint)bst)
 		{
@@ -655,7 +655,7 @@ internal partial class Module1
 		return bss;
 	}
 
-	internal static unsafe ao1* ClearDoubles(ao1* bss)
+	internal static unsafe DoubleVector* ClearDoubles(DoubleVector* bss)
 	{
 		*(int*)bss = 0;
 		*(int*)((nint)bss + 4) = 0;
@@ -691,17 +691,17 @@ internal partial class Module1
 		return bss;
 	}
 
-	internal static unsafe ao3** ViewAfterFirst6(ao6* bss) => (ao3**)((nint)bss + 4);
+	internal static unsafe LabeledFloatLists** ViewAfterFirst6(LabeledFloatListsView* bss) => (LabeledFloatLists**)((nint)bss + 4);
 
-	internal static unsafe ao3** ViewBegin6(ao6* bss) => (ao3**)bss;
+	internal static unsafe LabeledFloatLists** ViewBegin6(LabeledFloatListsView* bss) => (LabeledFloatLists**)bss;
 
-	internal static unsafe ao7* CastToView7(ao6* bss) => (ao7*)bss;
+	internal static unsafe LabeledFloatListsAllocator* CastToView7(LabeledFloatListsView* bss) => (LabeledFloatListsAllocator*)bss;
 
-	internal static unsafe void BindView6(ao6* bss, ao7* bst)
+	internal static unsafe void BindView6(LabeledFloatListsView* bss, LabeledFloatListsAllocator* bst)
 	{
 	}
 
-	internal static unsafe ao6* ClearView6(ao6* bss)
+	internal static unsafe LabeledFloatListsView* ClearView6(LabeledFloatListsView* bss)
 	{
 		*(int*)bss = 0;
 		*(int*)((nint)bss + 4) = 0;
@@ -713,7 +713,7 @@ internal partial class Module1
 	/// This is a move construction. The destination is assumed to hold nothing yet, so nothing is
 	/// released before the three words are taken over. The source is zeroed to give up ownership.
 	/// </summary>
-	internal static unsafe void MoveConstruct4(ao4* bss, ao4* bst, Allocator dst)
+	internal static unsafe void MoveConstruct4(LabeledFloatListsVector* bss, LabeledFloatListsVector* bst, Allocator dst)
 	{
 		*(int*)bss = *(int*)bst;
 		*(int*)((nint)bss + 4) = *(int*)((nint)bst + 4);
@@ -723,17 +723,17 @@ internal partial class Module1
 		*(int*)((nint)bst + 8) = 0;
 	}
 
-	internal static unsafe ao2** ViewAfterFirst8(ao8* bss) => (ao2**)((nint)bss + 4);
+	internal static unsafe LabeledBlocks** ViewAfterFirst8(LabeledBlocksView* bss) => (LabeledBlocks**)((nint)bss + 4);
 
-	internal static unsafe ao2** ViewBegin8(ao8* bss) => (ao2**)bss;
+	internal static unsafe LabeledBlocks** ViewBegin8(LabeledBlocksView* bss) => (LabeledBlocks**)bss;
 
-	internal static unsafe ao9* CastToView9(ao8* bss) => (ao9*)bss;
+	internal static unsafe LabeledBlocksAllocator* CastToView9(LabeledBlocksView* bss) => (LabeledBlocksAllocator*)bss;
 
-	internal static unsafe void BindView8(ao8* bss, ao9* bst)
+	internal static unsafe void BindView8(LabeledBlocksView* bss, LabeledBlocksAllocator* bst)
 	{
 	}
 
-	internal static unsafe ao8* ClearView8(ao8* bss)
+	internal static unsafe LabeledBlocksView* ClearView8(LabeledBlocksView* bss)
 	{
 		*(int*)bss = 0;
 		*(int*)((nint)bss + 4) = 0;
@@ -741,7 +741,7 @@ internal partial class Module1
 		return bss;
 	}
 
-	internal static unsafe void MoveConstruct5(ao5* bss, ao5* bst, Allocator dst)
+	internal static unsafe void MoveConstruct5(LabeledBlocksVector* bss, LabeledBlocksVector* bst, Allocator dst)
 	{
 		*(int*)bss = *(int*)bst;
 		*(int*)((nint)bss + 4) = *(int*)((nint)bst + 4);
@@ -751,19 +751,19 @@ internal partial class Module1
 		*(int*)((nint)bst + 8) = 0;
 	}
 
-	internal static unsafe double** ViewAfterFirstA(apa* bss) => (double**)((nint)bss + 4);
+	internal static unsafe double** ViewAfterFirstA(DoubleVectorView* bss) => (double**)((nint)bss + 4);
 
-	internal static unsafe double** ViewBeginA(apa* bss) => (double**)bss;
+	internal static unsafe double** ViewBeginA(DoubleVectorView* bss) => (double**)bss;
 
-	internal static unsafe double** ViewBeginAAlt(apa* bss) => (double**)bss;
+	internal static unsafe double** ViewBeginAAlt(DoubleVectorView* bss) => (double**)bss;
 
-	internal static unsafe apb* CastToViewB(apa* bss) => (apb*)bss;
+	internal static unsafe DoubleAllocator* CastToViewB(DoubleVectorView* bss) => (DoubleAllocator*)bss;
 
-	internal static unsafe void BindViewA(apa* bss, apb* bst)
+	internal static unsafe void BindViewA(DoubleVectorView* bss, DoubleAllocator* bst)
 	{
 	}
 
-	internal static unsafe apa* ClearViewA(apa* bss)
+	internal static unsafe DoubleVectorView* ClearViewA(DoubleVectorView* bss)
 	{
 		*(int*)bss = 0;
 		*(int*)((nint)bss + 4) = 0;
@@ -771,7 +771,7 @@ internal partial class Module1
 		return bss;
 	}
 
-	internal static unsafe void MoveConstructDoubles(ao1* bss, ao1* bst, Allocator dst)
+	internal static unsafe void MoveConstructDoubles(DoubleVector* bss, DoubleVector* bst, Allocator dst)
 	{
 		*(int*)bss = *(int*)bst;
 		*(int*)((nint)bss + 4) = *(int*)((nint)bst + 4);
@@ -781,17 +781,17 @@ internal partial class Module1
 		*(int*)((nint)bst + 8) = 0;
 	}
 
-	internal static unsafe aor** ViewAfterFirstC(apc* bss) => (aor**)((nint)bss + 4);
+	internal static unsafe DoublePairEntry** ViewAfterFirstC(DoublePairEntryView* bss) => (DoublePairEntry**)((nint)bss + 4);
 
-	internal static unsafe aor** ViewBeginC(apc* bss) => (aor**)bss;
+	internal static unsafe DoublePairEntry** ViewBeginC(DoublePairEntryView* bss) => (DoublePairEntry**)bss;
 
-	internal static unsafe apd* CastToViewD(apc* bss) => (apd*)bss;
+	internal static unsafe DoublePairEntryAllocator* CastToViewD(DoublePairEntryView* bss) => (DoublePairEntryAllocator*)bss;
 
-	internal static unsafe void BindViewC(apc* bss, apd* bst)
+	internal static unsafe void BindViewC(DoublePairEntryView* bss, DoublePairEntryAllocator* bst)
 	{
 	}
 
-	internal static unsafe apc* ClearViewC(apc* bss)
+	internal static unsafe DoublePairEntryView* ClearViewC(DoublePairEntryView* bss)
 	{
 		*(int*)bss = 0;
 		*(int*)((nint)bss + 4) = 0;
@@ -809,17 +809,17 @@ internal partial class Module1
 		*(int*)((nint)bst + 8) = 0;
 	}
 
-	internal static unsafe ao7* CastToViewE(ape* bss) => (ao7*)bss;
+	internal static unsafe LabeledFloatListsAllocator* CastToViewE(LabeledFloatListsStorage* bss) => (LabeledFloatListsAllocator*)bss;
 
-	internal static unsafe ao3** ViewEnd6(ao6* bss) => (ao3**)((nint)bss + 8);
+	internal static unsafe LabeledFloatLists** ViewEnd6(LabeledFloatListsView* bss) => (LabeledFloatLists**)((nint)bss + 8);
 
-	internal static unsafe ao3** ViewAfterFirst6B(ao6* bss) => (ao3**)((nint)bss + 4);
+	internal static unsafe LabeledFloatLists** ViewAfterFirst6B(LabeledFloatListsView* bss) => (LabeledFloatLists**)((nint)bss + 4);
 
-	internal static unsafe ao3** ViewBegin6B(ao6* bss) => (ao3**)bss;
+	internal static unsafe LabeledFloatLists** ViewBegin6B(LabeledFloatListsView* bss) => (LabeledFloatLists**)bss;
 
-	internal static unsafe apf* CastToViewF(ao6* bss) => (apf*)bss;
+	internal static unsafe LabeledFloatListsPointers* CastToViewF(LabeledFloatListsView* bss) => (LabeledFloatListsPointers*)bss;
 
-	internal static unsafe void ResetView6(ao6* bss)
+	internal static unsafe void ResetView6(LabeledFloatListsView* bss)
 	{
 	}
 
@@ -827,15 +827,15 @@ internal partial class Module1
 	/// Each 48-byte element in [bst, dst) is handed to a with 0. The walk stops exactly at dst, so
 	/// dst must be reachable from bst in 48-byte steps.
 	/// </summary>
-	internal static unsafe void DestroyRange4(ao4* bss, ao3* bst, ao3* dst)
+	internal static unsafe void DestroyRange4(LabeledFloatListsVector* bss, LabeledFloatLists* bst, LabeledFloatLists* dst)
 	{
-		ao3* eov = bst;
+		LabeledFloatLists* eov = bst;
 		if ((nint)bst != (nint)dst)
 		{
 			do
 			{
 				a(eov, 0u);
-				eov = (ao3*)((nint)eov + 48);
+				eov = (LabeledFloatLists*)((nint)eov + 48);
 			} while ((nint)eov != (nint)dst);
 		}
 	}
@@ -844,9 +844,9 @@ internal partial class Module1
 	/// This measures begin to the third word in 48-byte elements, giving capacity. A 480-byte span
 	/// gives 10.
 	/// </summary>
-	internal static unsafe uint Count4(ao4* bss) => (uint)((*(int*)((nint)bss + 8) - *(int*)bss) / 48);
+	internal static unsafe uint Count4(LabeledFloatListsVector* bss) => (uint)((*(int*)((nint)bss + 8) - *(int*)bss) / 48);
 
-	internal static unsafe void MoveConstruct4B(ao4* bss, ao4* bst, Allocator dst)
+	internal static unsafe void MoveConstruct4B(LabeledFloatListsVector* bss, LabeledFloatListsVector* bst, Allocator dst)
 	{
 		*(int*)bss = *(int*)bst;
 		*(int*)((nint)bss + 4) = *(int*)((nint)bst + 4);
@@ -856,28 +856,28 @@ internal partial class Module1
 		*(int*)((nint)bst + 8) = 0;
 	}
 
-	internal static unsafe ao9* CastToView9B(apg* bss) => (ao9*)bss;
+	internal static unsafe LabeledBlocksAllocator* CastToView9B(LabeledBlocksStorage* bss) => (LabeledBlocksAllocator*)bss;
 
-	internal static unsafe ao2** ViewEnd8(ao8* bss) => (ao2**)((nint)bss + 8);
+	internal static unsafe LabeledBlocks** ViewEnd8(LabeledBlocksView* bss) => (LabeledBlocks**)((nint)bss + 8);
 
-	internal static unsafe ao2** ViewAfterFirst8B(ao8* bss) => (ao2**)((nint)bss + 4);
+	internal static unsafe LabeledBlocks** ViewAfterFirst8B(LabeledBlocksView* bss) => (LabeledBlocks**)((nint)bss + 4);
 
-	internal static unsafe ao2** ViewBegin8B(ao8* bss) => (ao2**)bss;
+	internal static unsafe LabeledBlocks** ViewBegin8B(LabeledBlocksView* bss) => (LabeledBlocks**)bss;
 
-	internal static unsafe aph* CastToViewAh(ao8* bss) => (aph*)bss;
+	internal static unsafe LabeledBlocksPointers* CastToViewAh(LabeledBlocksView* bss) => (LabeledBlocksPointers*)bss;
 
-	internal static unsafe void ResetView8(ao8* bss)
+	internal static unsafe void ResetView8(LabeledBlocksView* bss)
 	{
 	}
 
-	internal static unsafe void DestroyRange5(ao5* bss, ao2* bst, ao2* dst) => a(bst, dst, (ao9*)bss);
+	internal static unsafe void DestroyRange5(LabeledBlocksVector* bss, LabeledBlocks* bst, LabeledBlocks* dst) => a(bst, dst, (LabeledBlocksAllocator*)bss);
 
 	/// <summary>
 	/// Elements here are 40 bytes, so a 400-byte span between begin and the third word gives 10.
 	/// </summary>
-	internal static unsafe uint Count5(ao5* bss) => (uint)((*(int*)((nint)bss + 8) - *(int*)bss) / 40);
+	internal static unsafe uint Count5(LabeledBlocksVector* bss) => (uint)((*(int*)((nint)bss + 8) - *(int*)bss) / 40);
 
-	internal static unsafe void MoveConstruct5B(ao5* bss, ao5* bst, Allocator dst)
+	internal static unsafe void MoveConstruct5B(LabeledBlocksVector* bss, LabeledBlocksVector* bst, Allocator dst)
 	{
 		*(int*)bss = *(int*)bst;
 		*(int*)((nint)bss + 4) = *(int*)((nint)bst + 4);
@@ -887,21 +887,21 @@ internal partial class Module1
 		*(int*)((nint)bst + 8) = 0;
 	}
 
-	internal static unsafe apb* CastToViewPb(api* bss) => (apb*)bss;
+	internal static unsafe DoubleAllocator* CastToViewPb(DoubleStorage* bss) => (DoubleAllocator*)bss;
 
-	internal static unsafe double** ViewEndA(apa* bss) => (double**)((nint)bss + 8);
+	internal static unsafe double** ViewEndA(DoubleVectorView* bss) => (double**)((nint)bss + 8);
 
-	internal static unsafe double** ViewBeginA3(apa* bss) => (double**)((nint)bss + 4);
+	internal static unsafe double** ViewBeginA3(DoubleVectorView* bss) => (double**)((nint)bss + 4);
 
-	internal static unsafe apj* CastToViewJ(apa* bss) => (apj*)bss;
+	internal static unsafe DoublePointers* CastToViewJ(DoubleVectorView* bss) => (DoublePointers*)bss;
 
-	internal static unsafe apj* CastToViewJB(apa* bss) => (apj*)bss;
+	internal static unsafe DoublePointers* CastToViewJB(DoubleVectorView* bss) => (DoublePointers*)bss;
 
-	internal static unsafe void ResetViewA(apa* bss)
+	internal static unsafe void ResetViewA(DoubleVectorView* bss)
 	{
 	}
 
-	internal static unsafe void DestroyDoubles(ao1* bss, double* bst, double* dst)
+	internal static unsafe void DestroyDoubles(DoubleVector* bss, double* bst, double* dst)
 	{
 	}
 
@@ -909,9 +909,9 @@ internal partial class Module1
 	/// Unlike CountDoubles, this measures up to the third word, so it reports capacity, not the
 	/// number of stored doubles.
 	/// </summary>
-	internal static unsafe uint CountDoubles2(ao1* bss) => (uint)((*(int*)((nint)bss + 8) - *(int*)bss) >> 3);
+	internal static unsafe uint CountDoubles2(DoubleVector* bss) => (uint)((*(int*)((nint)bss + 8) - *(int*)bss) >> 3);
 
-	internal static unsafe void MoveConstructDoublesB(ao1* bss, ao1* bst, Allocator dst)
+	internal static unsafe void MoveConstructDoublesB(DoubleVector* bss, DoubleVector* bst, Allocator dst)
 	{
 		*(int*)bss = *(int*)bst;
 		*(int*)((nint)bss + 4) = *(int*)((nint)bst + 4);
@@ -921,21 +921,21 @@ internal partial class Module1
 		*(int*)((nint)bst + 8) = 0;
 	}
 
-	internal static unsafe apd* CastToViewD2(apk* bss) => (apd*)bss;
+	internal static unsafe DoublePairEntryAllocator* CastToViewD2(DoublePairEntryStorage* bss) => (DoublePairEntryAllocator*)bss;
 
-	internal static unsafe aor** ViewEndC(apc* bss) => (aor**)((nint)bss + 8);
+	internal static unsafe DoublePairEntry** ViewEndC(DoublePairEntryView* bss) => (DoublePairEntry**)((nint)bss + 8);
 
-	internal static unsafe aor** ViewAfterFirstC2(apc* bss) => (aor**)((nint)bss + 4);
+	internal static unsafe DoublePairEntry** ViewAfterFirstC2(DoublePairEntryView* bss) => (DoublePairEntry**)((nint)bss + 4);
 
-	internal static unsafe aor** ViewBeginC2(apc* bss) => (aor**)bss;
+	internal static unsafe DoublePairEntry** ViewBeginC2(DoublePairEntryView* bss) => (DoublePairEntry**)bss;
 
-	internal static unsafe apl* CastToViewL(apc* bss) => (apl*)bss;
+	internal static unsafe DoublePairEntryPointers* CastToViewL(DoublePairEntryView* bss) => (DoublePairEntryPointers*)bss;
 
-	internal static unsafe void ResetViewC(apc* bss)
+	internal static unsafe void ResetViewC(DoublePairEntryView* bss)
 	{
 	}
 
-	internal static unsafe void DestroyRangeJ(NativeBuffer* bss, aor* bst, aor* dst)
+	internal static unsafe void DestroyRangeJ(NativeBuffer* bss, DoublePairEntry* bst, DoublePairEntry* dst)
 	{
 	}
 
@@ -954,63 +954,63 @@ internal partial class Module1
 		*(int*)((nint)bst + 8) = 0;
 	}
 
-	internal static unsafe apf* CastToViewF2(ape* bss) => (apf*)bss;
+	internal static unsafe LabeledFloatListsPointers* CastToViewF2(LabeledFloatListsStorage* bss) => (LabeledFloatListsPointers*)bss;
 
-	internal static unsafe ao3** ViewEnd6B(ao6* bss) => (ao3**)((nint)bss + 8);
+	internal static unsafe LabeledFloatLists** ViewEnd6B(LabeledFloatListsView* bss) => (LabeledFloatLists**)((nint)bss + 8);
 
-	internal static unsafe apf* CastToViewF3(ao6* bss) => (apf*)bss;
+	internal static unsafe LabeledFloatListsPointers* CastToViewF3(LabeledFloatListsView* bss) => (LabeledFloatListsPointers*)bss;
 
-	internal static unsafe void CopyView6(ao6* bss, ao6* bst)
+	internal static unsafe void CopyView6(LabeledFloatListsView* bss, LabeledFloatListsView* bst)
 	{
 	}
 
-	internal static unsafe aph* CastToViewAh2(apg* bss) => (aph*)bss;
+	internal static unsafe LabeledBlocksPointers* CastToViewAh2(LabeledBlocksStorage* bss) => (LabeledBlocksPointers*)bss;
 
-	internal static unsafe ao2** ViewEnd8B(ao8* bss) => (ao2**)((nint)bss + 8);
+	internal static unsafe LabeledBlocks** ViewEnd8B(LabeledBlocksView* bss) => (LabeledBlocks**)((nint)bss + 8);
 
-	internal static unsafe aph* CastToViewAh3(ao8* bss) => (aph*)bss;
+	internal static unsafe LabeledBlocksPointers* CastToViewAh3(LabeledBlocksView* bss) => (LabeledBlocksPointers*)bss;
 
-	internal static unsafe void CopyView8(ao8* bss, ao8* bst)
+	internal static unsafe void CopyView8(LabeledBlocksView* bss, LabeledBlocksView* bst)
 	{
 	}
 
-	internal static unsafe apj* CastToViewJ2(api* bss) => (apj*)bss;
+	internal static unsafe DoublePointers* CastToViewJ2(DoubleStorage* bss) => (DoublePointers*)bss;
 
-	internal static unsafe apj* CastToViewJ3(api* bss) => (apj*)bss;
+	internal static unsafe DoublePointers* CastToViewJ3(DoubleStorage* bss) => (DoublePointers*)bss;
 
-	internal static unsafe double** ViewEndA2(apa* bss) => (double**)((nint)bss + 8);
+	internal static unsafe double** ViewEndA2(DoubleVectorView* bss) => (double**)((nint)bss + 8);
 
-	internal static unsafe void CopyViewA(apa* bss, apa* bst)
+	internal static unsafe void CopyViewA(DoubleVectorView* bss, DoubleVectorView* bst)
 	{
 	}
 
-	internal static unsafe apl* CastToViewL2(apk* bss) => (apl*)bss;
+	internal static unsafe DoublePairEntryPointers* CastToViewL2(DoublePairEntryStorage* bss) => (DoublePairEntryPointers*)bss;
 
-	internal static unsafe aor** ViewEndC2(apc* bss) => (aor**)((nint)bss + 8);
+	internal static unsafe DoublePairEntry** ViewEndC2(DoublePairEntryView* bss) => (DoublePairEntry**)((nint)bss + 8);
 
-	internal static unsafe apl* CastToViewL3(apc* bss) => (apl*)bss;
+	internal static unsafe DoublePairEntryPointers* CastToViewL3(DoublePairEntryView* bss) => (DoublePairEntryPointers*)bss;
 
-	internal static unsafe void CopyViewC(apc* bss, apc* bst)
+	internal static unsafe void CopyViewC(DoublePairEntryView* bss, DoublePairEntryView* bst)
 	{
 	}
 
-	internal static unsafe apf* CastToViewF4(ape* bss) => (apf*)bss;
+	internal static unsafe LabeledFloatListsPointers* CastToViewF4(LabeledFloatListsStorage* bss) => (LabeledFloatListsPointers*)bss;
 
-	internal static unsafe aph* CastToViewAh4(apg* bss) => (aph*)bss;
+	internal static unsafe LabeledBlocksPointers* CastToViewAh4(LabeledBlocksStorage* bss) => (LabeledBlocksPointers*)bss;
 
-	internal static unsafe apl* CastToViewL4(apk* bss) => (apl*)bss;
+	internal static unsafe DoublePairEntryPointers* CastToViewL4(DoublePairEntryStorage* bss) => (DoublePairEntryPointers*)bss;
 
-	internal static unsafe ao4* SelfRef4(ao4* bss) => bss;
+	internal static unsafe LabeledFloatListsVector* SelfRef4(LabeledFloatListsVector* bss) => bss;
 
-	internal static unsafe ao4* SelfRef4B(ao4* bss) => bss;
+	internal static unsafe LabeledFloatListsVector* SelfRef4B(LabeledFloatListsVector* bss) => bss;
 
-	internal static unsafe ao5* SelfRef5(ao5* bss) => bss;
+	internal static unsafe LabeledBlocksVector* SelfRef5(LabeledBlocksVector* bss) => bss;
 
-	internal static unsafe ao5* SelfRef5B(ao5* bss) => bss;
+	internal static unsafe LabeledBlocksVector* SelfRef5B(LabeledBlocksVector* bss) => bss;
 
-	internal static unsafe ao1* SelfRefDoubles(ao1* bss) => bss;
+	internal static unsafe DoubleVector* SelfRefDoubles(DoubleVector* bss) => bss;
 
-	internal static unsafe ao1* SelfRefDoublesB(ao1* bss) => bss;
+	internal static unsafe DoubleVector* SelfRefDoublesB(DoubleVector* bss) => bss;
 
 	internal static unsafe NativeBuffer* SelfRefJ(NativeBuffer* bss) => bss;
 

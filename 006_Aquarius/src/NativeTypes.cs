@@ -109,39 +109,39 @@ internal struct anz
 {
 }
 
-internal struct ao1
+internal struct DoubleVector
 {
 }
 
-internal struct ao2
+internal struct LabeledBlocks
 {
 }
 
-internal struct ao3
+internal struct LabeledFloatLists
 {
 }
 
-internal struct ao4
+internal struct LabeledFloatListsVector
 {
 }
 
-internal struct ao5
+internal struct LabeledBlocksVector
 {
 }
 
-internal struct ao6
+internal struct LabeledFloatListsView
 {
 }
 
-internal struct ao7
+internal struct LabeledFloatListsAllocator
 {
 }
 
-internal struct ao8
+internal struct LabeledBlocksView
 {
 }
 
-internal struct ao9
+internal struct LabeledBlocksAllocator
 {
 }
 
@@ -181,19 +181,19 @@ internal struct aon
 {
 }
 
-internal struct aoo
+internal struct LabeledFloatListsVectorRef
 {
 }
 
-internal struct aop
+internal struct LabeledBlocksVectorRef
 {
 }
 
-internal struct aoq
+internal struct DoublePairEntryVectorRef
 {
 }
 
-internal struct aor
+internal struct DoublePairEntry
 {
 }
 
@@ -229,11 +229,11 @@ internal struct aoz
 {
 }
 
-internal struct ap0
+internal struct WallTransformPointerHolder
 {
 }
 
-internal struct ap1
+internal struct WallTransformAllocator
 {
 }
 
@@ -249,51 +249,51 @@ internal struct ap5
 {
 }
 
-internal struct apa
+internal struct DoubleVectorView
 {
 }
 
-internal struct apb
+internal struct DoubleAllocator
 {
 }
 
-internal struct apc
+internal struct DoublePairEntryView
 {
 }
 
-internal struct apd
+internal struct DoublePairEntryAllocator
 {
 }
 
-internal struct ape
+internal struct LabeledFloatListsStorage
 {
 }
 
-internal struct apf
+internal struct LabeledFloatListsPointers
 {
 }
 
-internal struct apg
+internal struct LabeledBlocksStorage
 {
 }
 
-internal struct aph
+internal struct LabeledBlocksPointers
 {
 }
 
-internal struct api
+internal struct DoubleStorage
 {
 }
 
-internal struct apj
+internal struct DoublePointers
 {
 }
 
-internal struct apk
+internal struct DoublePairEntryStorage
 {
 }
 
-internal struct apl
+internal struct DoublePairEntryPointers
 {
 }
 
@@ -301,38 +301,38 @@ internal struct Appender
 {
 }
 
-internal struct apq
+internal struct DoublePairEntryRange
 {
 }
 
-internal struct apr
+internal struct LabeledBlocksRange
 {
 }
 
-internal struct aps
+internal struct LabeledFloatListsRange
 {
 }
 
-internal struct apu
+internal struct ItemFloatPairRecord
 {
 	internal struct a
 	{
 	}
 }
 
-internal struct apw
+internal struct FloatPairVector
 {
 }
 
-internal struct apx
+internal struct WallTransformVector
 {
 }
 
-internal struct apy
+internal struct FloatPairPointerHolder
 {
 }
 
-internal struct apz
+internal struct FloatPairAllocator
 {
 }
 
@@ -3071,19 +3071,19 @@ internal struct v3
 {
 }
 
-internal struct v5
+internal struct StringTreeIterator
 {
 }
 
-internal struct v6
+internal struct StringTreeEntry
 {
 }
 
-internal struct v7
+internal struct StringTree
 {
 }
 
-internal struct v8
+internal struct StringTree2
 {
 }
 
@@ -3119,7 +3119,7 @@ internal struct ValueRef2
 {
 }
 
-internal struct vc
+internal struct ElementRangeGuard
 {
 }
 
@@ -3193,7 +3193,7 @@ internal struct vf
 {
 }
 
-internal struct vg
+internal struct StringTreeIterator2
 {
 }
 
@@ -3245,7 +3245,7 @@ internal struct vr
 {
 }
 
-internal struct wa
+internal struct StringTreeNode
 {
 }
 
@@ -3259,19 +3259,19 @@ partial struct WallAnalysisInput
 	}
 }
 
-internal struct wb
+internal struct StringTreeNodeAllocator
 {
 }
 
-internal struct wc
+internal struct StringTreeBase
 {
 }
 
-internal struct wd
+internal struct StringTreeAllocatorHolder
 {
 }
 
-internal struct we
+internal struct StringTreeNodeHolder
 {
 }
 
@@ -3279,11 +3279,11 @@ internal struct WeightedTree
 {
 }
 
-internal struct wf
+internal struct StringTreeIterator3
 {
 }
 
-internal struct wg
+internal struct StringTreeAllocator
 {
 }
 
