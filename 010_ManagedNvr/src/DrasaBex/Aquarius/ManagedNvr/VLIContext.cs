@@ -812,7 +812,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
             Monitor.Enter(this.lockObject);
             try
             {
-                result = Module1.a(this.context, (NativeMonitor*)iMonitor.Handle, iWhat);
+                result = Module1.a(this.context, iMonitor.Handle, iWhat);
             }
             finally
             {
@@ -857,7 +857,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
             Monitor.Enter(this.lockObject);
             try
             {
-                result = Module1.a(this.context, (NativeNotification*)iNotify.Handle);
+                result = Module1.a(this.context, iNotify.Handle);
             }
             finally
             {
@@ -872,7 +872,7 @@ namespace DrasaBex.Aquarius.ManagedNvr
             Monitor.Enter(this.lockObject);
             try
             {
-                result = Module1.b(this.context, (NativeNotification*)iNotify.Handle);
+                result = Module1.b(this.context, iNotify.Handle);
             }
             finally
             {
