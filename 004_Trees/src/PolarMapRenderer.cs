@@ -284,9 +284,9 @@ public class PolarMapRenderer
 		for (int tick = 0; tick <= tickCount; tick++)
 		{
 			byte* tickRow = scan0 + LockedData.Stride * (bottom - (int)((double)tick * (double)tickSpacing));
-			// Ticks extend three pixels to the left of the frame, so Region.Left must be at least
-			// 3.
-			for (int column = left - 3; column <= left; column++)
+			// Ticks extend three pixels to the left of the frame, clipped at the image's left
+			// edge.
+			for (int column = Math.Max(left - 3, 0); column <= left; column++)
 			{
 				WritePixel(tickRow + BytesPerPixel * column, frameColor);
 			}

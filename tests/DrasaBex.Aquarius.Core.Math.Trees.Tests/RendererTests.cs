@@ -78,6 +78,22 @@ public class RendererTests
 		}
 	}
 
+	// A legend at the left edge: its ticks stop at the edge and leave the row above alone.
+	[Fact]
+	public void RenderToBitmap_LegendAtTheLeftEdge()
+	{
+		var renderer = new PolarMapRenderer();
+		renderer.SetRange(0, 16);
+		renderer.SetStep(4);
+		renderer.SetRegion(new Rectangle(0, 10, 20, 50));
+		using (var bitmap = new Bitmap(40, 80, PixelFormat.Format32bppArgb))
+		{
+			Assert.True(renderer.RenderToBitmap(Palette, bitmap, Color.White));
+			AssertColor(Color.White, bitmap.GetPixel(0, 59));
+			Assert.Equal(0, bitmap.GetPixel(39, 58).ToArgb());
+		}
+	}
+
 	[Fact]
 	public void RenderSegmentModel_RefusesBadCountsAndFormats()
 	{
