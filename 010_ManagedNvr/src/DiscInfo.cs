@@ -34,11 +34,11 @@ public class DiscInfo
 
     public Boolean IsValid()
     {
-        // Returns true when the name or the label is null or empty, and false only when both are
+        // Returns false when the name or the label is null or empty, and true only when both are
         // present.
         if (name == null || name.Length == 0 || label == null || label.Length == 0)
-            return true;
-        return false;
+            return false;
+        return true;
     }
 
     public enum Type

@@ -475,6 +475,7 @@ public class ServerJobTests
             DiscInfo[] discs = burner.GetDiscs();
             Assert.Single(discs);
             Assert.Equal(DiscInfo.Type.HD, discs[0].mediaType);
+            Assert.True(discs[0].IsValid());
             Assert.NotNull(burner.FindDisc("DISC1"));
             Assert.Null(burner.FindDisc("DISC2"));
             Assert.Equal(0, burner.SetParameter(3, 2));
