@@ -48,6 +48,8 @@ public partial class PolygonExtractor
 
 	private PixelFormat format;
 
+	private int stride;
+
 	public PolygonExtractor()
 	{
 	}
@@ -130,8 +132,8 @@ public partial class PolygonExtractor
 	}
 
 	/// <summary>
-	/// Caches format and size used by GetPixel and GetDistance; it must run before either is
-	/// called.
+	/// Caches format, size and stride used by GetPixel and GetDistance; it must run before either
+	/// is called.
 	/// </summary>
 	private BitmapData LockBitmap(Bitmap bitmap)
 	{
@@ -140,7 +142,9 @@ public partial class PolygonExtractor
 		int num = bitmap.Height;
 		height = num;
 		Rectangle rect = new Rectangle(0, 0, width, num);
-		return bitmap.LockBits(rect, ImageLockMode.ReadWrite, bitmap.PixelFormat);
+		BitmapData bitmapData = bitmap.LockBits(rect, ImageLockMode.ReadWrite, bitmap.PixelFormat);
+		stride = bitmapData.Stride;
+		return bitmapData;
 	}
 
 	private void UnlockBitmap(Bitmap bitmap, BitmapData bitmapData)
@@ -164,13 +168,12 @@ public partial class PolygonExtractor
 			{
 				return 0;
 			}
-			// The row offset here is width times row, not the BitmapData stride, so it assumes
-			// rows with no padding.
-			return (sbyte)(*(byte*)(num2 + ((nint)data + num * num3)));
+			// Rows start a stride apart, so any row padding is skipped.
+			return (sbyte)(*(byte*)(num2 + ((nint)data + stride * num3)));
 		}
 		// Bit 7 is the leftmost pixel, so the result is the mask bit, not 0 or 1, e.g. column 9
 		// tests 0x40 of byte 1.
-		return (sbyte)(1 << 7 - num2 % 8 & *(byte*)(num2 / 8 + ((nint)data + num * num3 / 8)));
+		return (sbyte)(1 << 7 - num2 % 8 & *(byte*)(num2 / 8 + ((nint)data + stride * num3)));
 	}
 
 	private unsafe void FreeNodeList(NativeVectorHeader** list)

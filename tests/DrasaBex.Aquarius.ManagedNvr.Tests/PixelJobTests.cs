@@ -93,16 +93,19 @@ public class PixelJobTests
         Assert.Throws<System.NotSupportedException>(() => BitmapConverter.FillSurface("not a surface", Color.Red));
     }
 
-    private static Bitmap DrawnMask(Rectangle filled)
+    private static Bitmap DrawnMask(Rectangle filled, int size = 32, PixelFormat format = PixelFormat.Format8bppIndexed)
     {
-        Bitmap bitmap = new Bitmap(32, 32, PixelFormat.Format8bppIndexed);
-        BitmapData data = bitmap.LockBits(new Rectangle(0, 0, 32, 32), ImageLockMode.WriteOnly, bitmap.PixelFormat);
-        byte[] pixels = new byte[data.Stride * 32];
+        Bitmap bitmap = new Bitmap(size, size, format);
+        BitmapData data = bitmap.LockBits(new Rectangle(0, 0, size, size), ImageLockMode.WriteOnly, bitmap.PixelFormat);
+        byte[] pixels = new byte[data.Stride * size];
         for (int y = filled.Top; y < filled.Bottom; y++)
         {
             for (int x = filled.Left; x < filled.Right; x++)
             {
-                pixels[y * data.Stride + x] = 1;
+                if (format == PixelFormat.Format1bppIndexed)
+                    pixels[y * data.Stride + x / 8] |= (byte)(0x80 >> x % 8);
+                else
+                    pixels[y * data.Stride + x] = 1;
             }
         }
         System.Runtime.InteropServices.Marshal.Copy(pixels, 0, data.Scan0, pixels.Length);
@@ -150,6 +153,17 @@ public class PixelJobTests
             Point[] points = null;
             Assert.True(new PolygonExtractor().ScanPolygonPoints(ref points, mask));
             Assert.Equal(5 * 4 - 3 * 2, points.Length);
+        }
+        // Rows padded to their stride: 1 bit (20 of 32 bits used) and 8 bits (30 of 32 bytes used).
+        foreach (var (size, format) in new[] { (20, PixelFormat.Format1bppIndexed), (30, PixelFormat.Format8bppIndexed) })
+        {
+            using (Bitmap mask = DrawnMask(new Rectangle(4, 6, 5, 4), size, format))
+            {
+                Point[] points = null;
+                Assert.True(new PolygonExtractor().ScanPolygonPoints(ref points, mask));
+                Assert.Equal(5 * 4 - 3 * 2, points.Length);
+                Assert.Contains(new Point(8, 9), points);
+            }
         }
     }
 
