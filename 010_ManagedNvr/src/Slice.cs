@@ -85,7 +85,7 @@ public class Slice : IDisposable
 
 	internal unsafe SliceRecord* handle;
 
-	private bool ownsHandle;
+	internal bool ownsHandle;
 
 	public enum AuxID
 	{

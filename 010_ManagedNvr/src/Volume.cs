@@ -157,12 +157,13 @@ public partial class Volume : IDisposable
 	}
 
 	/// <summary>
-	/// Allocates a new 84-byte record for the caller to receive the slice. The Slice constructor
-	/// marks it as not owned, so disposing the Slice does not free it.
+	/// Allocates a new 84-byte record for the caller to receive the slice. The Slice owns it, so
+	/// disposing the Slice frees it.
 	/// </summary>
 	public unsafe int TryGetSlice(int index, out Slice slice)
 	{
 		Slice created = new Slice((SliceRecord*)Module1.NativeNew(84U));
+		created.ownsHandle = true;
 		slice = created;
 		return Module1.Volume_TryGetSlice(this.handle, index, created.handle);
 	}
