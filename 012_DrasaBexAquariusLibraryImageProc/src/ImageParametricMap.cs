@@ -78,7 +78,9 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
                     // row.
                     var outDouble = ((Int32)(*((UInt16*)(earlyValuePointer - preValuePointer + (Int64)preValuePointerRowBegin))) - (Int32)da) / (Double)da;
 
-                    *uptakeValuePointerRowBegin = (Byte)Math.Max(0, Math.Min(255, (Int32)Math.Round(outDouble / 3.0 * 255)));
+                    // Clamped before the cast: a zero pre value gives infinity (full uptake), or NaN
+                    // (none) when early is zero too.
+                    *uptakeValuePointerRowBegin = (Byte)(outDouble > 0 ? Math.Round(Math.Min(255, outDouble / 3.0 * 255)) : 0);
 
                     uptakeValuePointerRowBegin++;
                     preValuePointerRowBegin++;

@@ -217,10 +217,11 @@ namespace DrasaBex.Aquarius.Library.ImageProc.Tests
         [Fact]
         public void UptakeAndEnhancementMaps()
         {
-            var pre = Row16(ImageFormat.GrayscaleUnsigned16Bit, 100);
-            var early = Row16(ImageFormat.GrayscaleUnsigned16Bit, 200);
-            var post = Row16(ImageFormat.GrayscaleUnsigned16Bit, 150);
-            Assert.Equal(85, Bytes(ImageParametricMap.CalculateUptakeImage(early, pre))[0]);
+            var pre = Row16(ImageFormat.GrayscaleUnsigned16Bit, 100, 0, 0);
+            var early = Row16(ImageFormat.GrayscaleUnsigned16Bit, 200, 50, 0);
+            var post = Row16(ImageFormat.GrayscaleUnsigned16Bit, 150, 0, 0);
+            // A zero pre-contrast pixel: any early signal is the full uptake, none is no uptake.
+            Assert.Equal(new[] { 85, 255, 0 }, Bytes(ImageParametricMap.CalculateUptakeImage(early, pre)));
             Assert.Equal(64, Bytes(ImageParametricMap.CalculateEnhancementImage(early, pre, post))[0]);
         }
 
