@@ -178,7 +178,8 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
     {
         /// <summary>
         /// Replaces each signed pixel, in place, by its entry in the sign-extending table built for
-        /// BitsStored, marks the image unsigned and sets RescaleOffset to the 32768 the tables add.
+        /// BitsStored, marks the image unsigned and sets RescaleOffset to what the table adds (128 for
+        /// 8 bits, 32768 for 16).
         /// </summary>
         public unsafe void Execute()
         {
@@ -223,7 +224,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
                 Marshal.FreeHGlobal((IntPtr)table);
             }
             source.Format = ImageFormatHelper.GetUnsignedFormat(format);
-            rescaleOffset = 32768;
+            rescaleOffset = format == ImageFormat.GrayscaleSigned8Bit ? 128 : 32768;
         }
     }
 

@@ -67,7 +67,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 
 		/// <summary>
 		/// Builds a table over every bitsAllocated pattern that sign-extends the bitsStored value
-		/// and adds 32768.
+		/// and adds 128.
 		/// </summary>
 		protected unsafe byte* BuildSignedToUnsignedLut8(int bitsAllocated, int bitsStored)
 		{
@@ -94,7 +94,7 @@ namespace DrasaBex.Aquarius.Library.ImageProcessing
 					{
 						value = (int)(pattern | signExtension);
 					}
-					*(sbyte*)(pattern + result) = (sbyte)(value + 32768);
+					*(sbyte*)(pattern + result) = (sbyte)(value + 128);
 					pattern += 1u;
 				}
 				while (pattern < entryCount);

@@ -279,6 +279,14 @@ namespace DrasaBex.Aquarius.Library.ImageProc.Tests
                 ImageConverter.Convert16BitTo8BitUnsigned(ref image, 16, 0, 1.0, -250, 1500, "MONOCHROME1", range[0], range[1]);
                 Assert.Equal(new[] { 255, 169, 84, 0 }, Bytes(image));
             }
+            var signed8 = new Image(3, 1, 0, ImageFormat.GrayscaleSigned8Bit);
+            ((sbyte*)signed8.PixelData)[0] = -128;
+            ((sbyte*)signed8.PixelData)[1] = 0;
+            ((sbyte*)signed8.PixelData)[2] = 127;
+            int offset;
+            ImageSignedToUnsigned.Execute(signed8, 8, out offset);
+            Assert.Equal(new[] { 0, 128, 255 }, Bytes(signed8));
+            Assert.Equal(128, offset);
             var grey = new Image(2, 1, 0, ImageFormat.GrayscaleUnsigned8Bit);
             ((byte*)grey.PixelData)[0] = 0;
             ((byte*)grey.PixelData)[1] = 200;
