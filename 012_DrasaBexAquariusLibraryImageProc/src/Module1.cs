@@ -765,11 +765,11 @@ internal partial class Module1
         }
         switch (origin)
         {
-            // From the start, the offset is not applied: the position simply goes to 0.
+            // From the start, the position goes to the offset.
             case 0:
-                *(int*)((byte*)input + 12) = 0;
+                *(int*)((byte*)input + 12) = offset;
                 break;
-            // Only the current-position origin applies the offset.
+            // From the current position, the offset is added.
             case 1:
                 *(int*)((byte*)input + 12) = position;
                 break;
@@ -1336,7 +1336,7 @@ internal partial class Module1
                         {
                             // When the larger growth cannot be allocated, a second try asks for
                             // only a small fixed increase before giving up.
-                            System.IntPtr grown = System.Runtime.InteropServices.Marshal.ReAllocHGlobal(new System.IntPtr(begin), new System.IntPtr((int)(*__pexit_list_size * (uint)sizeof(void*) + 8)));
+                            System.IntPtr grown = System.Runtime.InteropServices.Marshal.ReAllocHGlobal(new System.IntPtr(begin), new System.IntPtr((int)((*__pexit_list_size + 4) * (uint)sizeof(void*))));
                             end = (delegate*<void>*)((byte*)grown.ToPointer() + usedBytes);
                             begin = (delegate*<void>*)grown.ToPointer();
                             *__pexit_list_size = *__pexit_list_size + 4;
