@@ -705,7 +705,8 @@ internal partial class Module1
                 Interlocked.Increment(ref domainCount);
                 counted = true;
             }
-            ProcessExit(state);
+            FailInitialization(state);
+            RegisterUnloadEvents(state);
         }
         catch (Exception ex)
         {
@@ -945,7 +946,7 @@ internal partial class Module1
                         }
                         catch (OutOfMemoryException)
                         {
-                            IntPtr grown = Marshal.ReAllocHGlobal(new IntPtr((void*)first), new IntPtr(*(int*)capacity * 4 + 8));
+                            IntPtr grown = Marshal.ReAllocHGlobal(new IntPtr((void*)first), new IntPtr(*(int*)capacity * 4 + 16));
                             last = (delegate*<void>*)((nint)grown.ToPointer() - (nint)first + (nint)last);
                             first = (delegate*<void>*)grown.ToPointer();
                             *(int*)capacity = *(int*)capacity + 4;
