@@ -148,14 +148,8 @@ public class PixelJobTests
     [Fact]
     public void ScanPolygonPoints_ListsEdgePixelsOnly()
     {
-        using (Bitmap mask = DrawnMask(new Rectangle(4, 6, 5, 4)))
-        {
-            Point[] points = null;
-            Assert.True(new PolygonExtractor().ScanPolygonPoints(ref points, mask));
-            Assert.Equal(5 * 4 - 3 * 2, points.Length);
-        }
-        // Rows padded to their stride: 1 bit (20 of 32 bits used) and 8 bits (30 of 32 bytes used).
-        foreach (var (size, format) in new[] { (20, PixelFormat.Format1bppIndexed), (30, PixelFormat.Format8bppIndexed) })
+        // Unpadded rows, then rows padded to their stride: 1 bit (20 of 32 bits used) and 8 bits (30 of 32 bytes used).
+        foreach (var (size, format) in new[] { (32, PixelFormat.Format8bppIndexed), (20, PixelFormat.Format1bppIndexed), (30, PixelFormat.Format8bppIndexed) })
         {
             using (Bitmap mask = DrawnMask(new Rectangle(4, 6, 5, 4), size, format))
             {
