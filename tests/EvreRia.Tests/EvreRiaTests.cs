@@ -193,6 +193,10 @@ namespace EvreRia.Tests
         public void SaveToAqnetStoresTheAccountThenReleasesTheToken()
         {
             var run = EvreRia("-l bob@corp -p pw -AqServer 127.0.0.1:" + aqnetPort + " -Subject \"Tumour board\"");
+            // Mono shows the window, started minimized, while Load still asks AQNET for the account; the box is
+            // disabled till then, and a click on it is lost.
+            WaitFor(() => aqnet.OpenTokens == 1);
+            Thread.Sleep(1000);
             Click("Save to AQNET");
             // xwininfo lists the top-most window first: the account fields stand above the group box.
             string tree = Tool("xwininfo", "-root -tree");
