@@ -48,6 +48,7 @@ namespace PatientAnnotationGroupSettingsCreator.Tests
             if (run != null && !run.HasExited) run.Kill();
             run?.WaitForExit();
             xvfb.Kill();
+            xvfb.WaitForExit();     // gone before the next test's display starts
             Directory.Delete(root, true);
         }
 
@@ -72,7 +73,8 @@ namespace PatientAnnotationGroupSettingsCreator.Tests
         void Open()
         {
             Start(Path.Combine(root, "SystemSettings.xml"));
-            main = Find("PatientAnnotationGroupSettingsCreator");
+            try { main = Find("PatientAnnotationGroupSettingsCreator"); }
+            catch (Exception e) { throw new Exception(e.Message + (run.HasExited ? ", the program ended with " + run.ExitCode : ", the program runs"), e); }
         }
 
         static string Tool(string args)
