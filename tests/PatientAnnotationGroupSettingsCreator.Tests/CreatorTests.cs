@@ -74,7 +74,11 @@ namespace PatientAnnotationGroupSettingsCreator.Tests
         {
             Start(Path.Combine(root, "SystemSettings.xml"));
             try { main = Find("PatientAnnotationGroupSettingsCreator"); }
-            catch (Exception e) { throw new Exception(e.Message + (run.HasExited ? ", the program ended with " + run.ExitCode : ", the program runs"), e); }
+            catch (Exception e)
+            {
+                throw new Exception(e.Message + ": the program " + (run.HasExited ? "ended with " + run.ExitCode : "runs") +
+                    ", the display " + (xvfb.HasExited ? "has ended" : "runs"), e);
+            }
         }
 
         static string Tool(string args)
