@@ -54,9 +54,10 @@ namespace EvreRia.Tests
             Directory.Delete(root, true);
         }
 
+        // -noreset: a server that resets whenever its last client leaves refuses a connection now and then meanwhile.
         static Process StartDisplay(out string name)
         {
-            var psi = new ProcessStartInfo("Xvfb", "-displayfd 1 -screen 0 1024x768x24 -nolisten tcp")
+            var psi = new ProcessStartInfo("Xvfb", "-displayfd 1 -screen 0 1024x768x24 -nolisten tcp -noreset")
             { UseShellExecute = false, RedirectStandardOutput = true };
             var server = Process.Start(psi);
             name = ":" + server.StandardOutput.ReadLine();
