@@ -73,12 +73,7 @@ namespace PatientAnnotationGroupSettingsCreator.Tests
         void Open()
         {
             Start(Path.Combine(root, "SystemSettings.xml"));
-            try { main = Find("PatientAnnotationGroupSettingsCreator"); }
-            catch (Exception e)
-            {
-                throw new Exception(e.Message + ": the program " + (run.HasExited ? "ended with " + run.ExitCode : "runs") +
-                    ", the display " + (xvfb.HasExited ? "has ended" : "runs"), e);
-            }
+            main = Find("PatientAnnotationGroupSettingsCreator");
         }
 
         static string Tool(string args)
